@@ -1,0 +1,12 @@
+using Cafe.Core;
+namespace Cafe.GameEvents
+{
+    public class EventGetRoleBrief : GameEvent
+    {
+        public EventGetRoleBrief(int roleId)
+            : base(EventID.GetRoleBrief)
+        {
+            SetProperty("BriefRoleId", roleId);
+        }
+    }
+}

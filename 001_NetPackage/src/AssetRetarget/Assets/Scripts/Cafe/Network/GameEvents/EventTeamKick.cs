@@ -1,0 +1,12 @@
+using Cafe.Core;
+namespace Cafe.GameEvents
+{
+    public class EventTeamKick : GameEvent
+    {
+        public EventTeamKick(uint roleid) :
+            base(EventID.TeamKick)
+		{
+            SetProperty("TeamKick", roleid);
+		}
+    }
+}

@@ -1,0 +1,27 @@
+using Cafe.Core;
+
+namespace Cafe.GameEvents
+{
+    public class EventAllyJoin : GameEvent
+    {
+        public string RoleName
+        {
+            get
+            {
+                return GetProperty("RoleName").ToString();
+            }
+        }
+        public uint RoleId
+        {
+            get
+            {
+                return GetProperty("JoinRoleId").ToUInt();
+            }
+        }
+        public EventAllyJoin(string roleName,uint roleid):base(EventID.AllyDisband)
+        {
+            SetProperty("RoleName", roleName);
+            SetProperty("JoinRoleId", roleid);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cafe.Core
+{
+	public interface IActorFactory
+	{
+		int[]				SupportedTypes								{ get; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace Cafe.Core
+{
+	public interface IEvent
+	{
+		int EventId		{ get; }
+		bool Remote		{ get; }
+	}
+}

@@ -1,0 +1,21 @@
+using System.Net.Sockets;
+
+using Cafe.Core;
+using Cafe.Utility;
+
+namespace Cafe.Model
+{
+	public enum TeamID
+	{
+		NonTeam					= 0,
+	}
+
+	public enum TeamTargetCategory
+	{
+		None					= 0,
+
+		Instance				= 1,
+		Pvp						= 2,
+		Other					= 3,
+	}
+}

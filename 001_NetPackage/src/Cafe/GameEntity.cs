@@ -1,0 +1,7 @@
+namespace Cafe
+{
+	public interface IGameEntityFactory
+	{
+		IGameEntity			SpawnEntity( GameUnit unit );
+	}
+}

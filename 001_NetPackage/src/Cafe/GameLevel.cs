@@ -1,0 +1,10 @@
+using Cafe.Core;
+using Cafe.Model;
+
+namespace Cafe
+{
+	public interface IGameLevel : IGamePlay, IObject
+	{
+		LevelID LevelId			{ get; }
+	}
+}

@@ -1,0 +1,16 @@
+namespace Cafe.Model
+{
+    public partial class Award
+    {
+        public Award.ID Id
+        {
+            get;
+            set;
+        }
+        public uint Quantity
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Cafe.Model
+{
+	public class GuildApplyInfo
+	{
+		public RoleID RoleId
+		{
+			get;
+			set;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using Cafe.Core;
+namespace Cafe.Model
+{
+    public class Camp : PropertySet
+    {
+    }
+}

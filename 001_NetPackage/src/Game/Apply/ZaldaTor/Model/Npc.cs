@@ -1,0 +1,6 @@
+namespace Cafe.Model
+{
+    public class Npc : NpcAttrSet
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Cafe.NetPacket
+{
+    public class get_wl_on_stone_list_req : RequestStream
+    {
+        public get_wl_on_stone_list_req() : base(ID.get_wl_on_stone_list_req)
+        {
+        }
+    }
+}

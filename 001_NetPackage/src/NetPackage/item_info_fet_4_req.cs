@@ -1,0 +1,22 @@
+using System;
+
+namespace Cafe.NetPacket
+{
+    public class item_info_fet_4_req : RequestStream
+    {
+        public static readonly int BufSize = 4;
+
+        public item_info_fet_4_req(uint[] unit_id_arr) : base(ID.item_info_fet_4_req)
+        {
+            int count = Math.Min(unit_id_arr.Length, item_info_fet_4_req.BufSize);
+            for (int i = 0; i < count; i++)
+            {
+                this.Write(unit_id_arr[i]);
+            }
+            for (int i = count; i < item_info_fet_4_req.BufSize; i++)
+            {
+                this.Write(0u);
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Cafe.Unity
+{
+    /// <summary>
+    /// GameEntry
+    /// </summary>
+    public class GameEntry : MonoBehaviour
+    {
+        void Start()
+        {        
+        }
+
+        void Update()
+        {
+        }
+    }
+}

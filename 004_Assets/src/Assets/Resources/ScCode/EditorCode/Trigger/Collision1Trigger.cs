@@ -1,0 +1,11 @@
+using UnityEngine;
+
+
+public class Collision1Trigger : BaseTrigger
+{
+
+    public Collision1Trigger()
+    {
+        triggerType = "CollisionTrigger";
+    }
+}

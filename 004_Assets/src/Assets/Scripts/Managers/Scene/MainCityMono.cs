@@ -1,0 +1,13 @@
+using UnityEngine;
+using GameEventCallBack;
+
+public class MainCityMono : MonoBehaviour
+{
+    void Update ()
+    {
+        if (EventCallBack.IsTriggerTime > 0)
+        {
+            EventCallBack.IsTriggerTime -= Time.deltaTime;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace SpawnTool
+{
+    using System.Xml.Serialization;
+
+
+    [Serializable]
+    public class MapObjectData
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+
+public class NpcQuset : MonoBehaviour
+{
+    public NpcQuset()
+    {
+    }
+}
+
+public class QuestData
+{
+    public QuestData()
+    {
+    }
+}

@@ -1,0 +1,58 @@
+using System.Xml.Serialization;
+using UnityEngine;
+
+namespace SpawnTool
+{
+    public class PlotPointCom : MapPointCom
+    {
+        [Header("剧情")] public uint Plot;
+
+        private PlotPointData Data = new PlotPointData();
+
+        public override void SetData(MapObjectData data)
+        {
+            this.Data = data as PlotPointData;
+        }
+
+        public override MapObjectData ToData()
+        {
+            Vector2 v = SpawnPointController.GetPointPosition(new Vector3(X, 0, Y));
+
+            PlotPointData data = new PlotPointData
+            {
+                Id = Id,
+                Geos = new int[]
+                {
+                    (int)v.x, // 0
+                    (int)v.y, // 1
+                    SpawnPointController.NormalizeAngle(Angle), // 2
+                    SpawnPointController.GetPointRadius(RadiusX), // 3
+                    SpawnPointController.GetPointRadius(RadiusY), // 4
+                    (int)Shape // 5
+                },
+                Plot = Plot,
+            };
+            this.Data = data;
+            return data;
+        }
+
+        public override void ToView()
+        {
+            Vector3 p = SpawnPointController.GetStandPosition(new Vector2(Data.X, Data.Y), null);
+            this.Id = Data.Id;
+            this.X = p.x;
+            this.Y = p.z;
+            this.Angle = SpawnPointController.NormalizeAngle(Data.Angle);
+            this.RadiusX = SpawnPointController.GetRadius(Data.RadiusX);
+            this.RadiusY = SpawnPointController.GetRadius(Data.RadiusY);
+            this.Shape = Data.Shape;
+            this.Plot = Data.Plot;
+            UpdateSceneView();
+        }
+
+        public override string GetGameObjectName()
+        {
+            return "Plot" + Id;
+        }
+    }
+}

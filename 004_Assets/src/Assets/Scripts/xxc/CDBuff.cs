@@ -1,0 +1,23 @@
+using UnityEngine;
+using Cafe.Model;
+
+public class CDBuff : SuperBuff
+{
+    public int _moveSpeedValue = 0;
+    private float _height = 0;
+    private float stopTime;
+    public CDBuff(AnimatedObject owner) : base(owner)
+    {
+    }
+
+    protected override void LoadData(BuffProto buffProto)
+    {
+        base.LoadData(buffProto);
+    }
+
+    public override void Start()
+    {
+        base.Start();
+
+    }
+}

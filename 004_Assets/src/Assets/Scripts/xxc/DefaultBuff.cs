@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DefaultBuff : SuperBuff {
+    public DefaultBuff(AnimatedObject owner) : base(owner)
+    {
+    }
+}

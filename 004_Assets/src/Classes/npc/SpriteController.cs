@@ -1,0 +1,9 @@
+using WelvaBex.Managers.UI;
+using Landemex.UI;
+using UnityEngine;
+
+
+public class SpriteController : NpcController
+{
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WayPointComponent : MonoBehaviour
+{
+
+    public void OnDrawGizmos()
+    {
+    }
+}

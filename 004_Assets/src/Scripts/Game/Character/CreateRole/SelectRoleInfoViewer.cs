@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace WelvaBex.Character.CreateRole
+{
+    public class SelectRoleInfoViewer : MonoBehaviour
+    {
+    }
+}

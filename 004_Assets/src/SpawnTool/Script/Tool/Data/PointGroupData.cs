@@ -1,0 +1,20 @@
+using System.Xml.Serialization;
+
+namespace SpawnTool
+{
+	public class PointGroupData: MapPointGroupData
+	{
+		[XmlElement("NpcPts")]
+		public NpcPointData[] NpcPointDatas = new NpcPointData[0];
+		[XmlElement("EntryPts")]
+		public EntryPointData[] EntryPointDatas = new EntryPointData[0];
+		[XmlElement("RevivePts")]
+		public RevivePointData[] RevivePointDatas = new RevivePointData[0];
+		[XmlElement("TelePts")]
+		public TelePointData[] TelePointDatas = new TelePointData[0];
+		[XmlElement("PlotPts")]
+		public PlotPointData[] PlotPointDatas = new PlotPointData[0];
+		[XmlElement("MapPts")]
+		public MapPointData[] MapPointDatas = new MapPointData[0];
+	}
+}
