@@ -1,0 +1,54 @@
+// Stand-in for UnityEngine.Component and Behaviour: a part attached to a GameObject.
+using System;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        GameObject owner;
+
+        internal virtual void attach(GameObject go) { owner = go; name = go.name; }
+
+        public GameObject gameObject { get { return owner; } }
+        public Transform transform { get { return owner == null ? null : owner.transform; } }
+        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+
+        public T GetComponent<T>() { return owner.GetComponent<T>(); }
+        public Component GetComponent(Type type) { return owner.GetComponent(type); }
+        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
+        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
+        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+
+        internal override void DestroyNow()
+        {
+            if (destroyed) return;
+            if (this is Transform) { owner.DestroyNow(); return; }
+            if (this is MonoBehaviour mb) Host.Unregister(mb);
+            destroyed = true;
+            owner.components.Remove(this);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        bool enabledValue = true;
+
+        public bool enabled
+        {
+            get { return enabledValue; }
+            set
+            {
+                if (enabledValue == value) return;
+                enabledValue = value;
+                if (this is MonoBehaviour mb) Host.EnabledChanged(mb);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
+    }
+}

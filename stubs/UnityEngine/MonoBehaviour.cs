@@ -1,0 +1,78 @@
+// Stand-in for UnityEngine.MonoBehaviour: script components whose messages the frame loop (Host) sends.
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool awoken, started;
+
+        public bool useGUILayout { get; set; }
+
+        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
+
+        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+
+        public Coroutine StartCoroutine(string methodName, object value)
+        {
+            return StartCoroutine(Host.Call(this, methodName, value) as IEnumerator);
+        }
+
+        public void StopCoroutine(Coroutine routine) { Host.StopCoroutine(this, routine); }
+        public void StopCoroutine(IEnumerator routine) { Host.StopCoroutine(this, routine); }
+        public void StopCoroutine(string methodName) { Host.StopCoroutine(this, methodName); }
+        public void StopAllCoroutines() { Host.StopAllCoroutines(this); }
+
+        public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Invoke(this, methodName, time, repeatRate); }
+        public void CancelInvoke() { Host.CancelInvoke(this, null); }
+        public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
+        public bool IsInvoking() { return Host.IsInvoking(this, null); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        internal readonly System.Collections.Generic.Stack<IEnumerator> stack = new System.Collections.Generic.Stack<IEnumerator>();
+        internal MonoBehaviour owner;
+        internal IEnumerator routine;
+        internal object waitingOn;
+        internal bool done;
+    }
+
+    public class CustomYieldInstruction : IEnumerator
+    {
+        public virtual bool keepWaiting { get { return false; } }
+        public object Current { get { return null; } }
+        public bool MoveNext() { return keepWaiting; }
+        public virtual void Reset() { }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal readonly float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly System.Func<bool> predicate;
+        public WaitUntil(System.Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting { get { return !predicate(); } }
+    }
+
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        readonly System.Func<bool> predicate;
+        public WaitWhile(System.Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting { get { return predicate(); } }
+    }
+}

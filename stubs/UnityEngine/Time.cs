@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.Time: set by the frame loop (Host).
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
+        public static float realtimeSinceStartup { get { return (float)Host.clock.Elapsed.TotalSeconds; } }
+        public static int frameCount { get; internal set; }
+        public static float timeScale { get; set; } = 1f;
+    }
+}

@@ -1,0 +1,61 @@
+// Stand-in for UnityEngine.Transform: the parent/child hierarchy of GameObjects.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public partial class Transform : Component, IEnumerable
+    {
+        internal readonly List<Transform> children = new List<Transform>();
+        Transform parentValue;
+
+        public Transform parent { get { return parentValue; } set { SetParent(value); } }
+        public int childCount { get { return children.Count; } }
+        public Transform root { get { var t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
+
+        public Transform GetChild(int index) { return children[index]; }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (parentValue == p) return;
+            if (parentValue != null) parentValue.children.Remove(this);
+            parentValue = p;
+            if (p != null) p.children.Add(this);
+        }
+
+        /// <summary>Finds a descendant by a slash-separated path of names.</summary>
+        public virtual Transform Find(string path)
+        {
+            var t = this;
+            foreach (var part in path.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform next = null;
+                foreach (var c in t.children) if (c.gameObject.name == part) { next = c; break; }
+                if (next == null) return null;
+                t = next;
+            }
+            return t;
+        }
+
+        public Transform FindChild(string path) { return Find(path); }
+
+        public int GetSiblingIndex() { return parentValue == null ? 0 : parentValue.children.IndexOf(this); }
+
+        public void SetSiblingIndex(int index)
+        {
+            if (parentValue == null) return;
+            parentValue.children.Remove(this);
+            parentValue.children.Insert(System.Math.Max(0, System.Math.Min(index, parentValue.children.Count)), this);
+        }
+
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+
+        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentValue) if (t == p) return true; return false; }
+
+        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+    }
+}
