@@ -3,7 +3,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Cafe.Core;
 using Cafe.Model;
-using GameSystem;
 using Cafe.GameEvents;
 
 namespace Cafe

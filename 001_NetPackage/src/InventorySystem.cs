@@ -3,7 +3,6 @@ using System.Linq;
 using Cafe.DB;
 using Cafe.Model;
 using GameEvents = Cafe.GameEvents;
-using Cafe.A;
 using Cafe.Model.Inventory;
 using System;
 
@@ -47,12 +46,12 @@ namespace Cafe
 
 		public InventorySystem()
 		{
-			_bags[(int)ItemContainer.Equipments] = new Model.Inventory.Equipments();
-			_bags[(int)ItemContainer.Backpack] = new Model.Inventory.Backpack();
-			_bags[(int)ItemContainer.Fashions] = new Model.Inventory.FashionBag();
-			_bags[(int)ItemContainer.OtherEquipments] = new Model.Inventory.OtherEquipments();
-			_bags[(int)ItemContainer.CarryBag] = new Model.Inventory.CarryBag();
-            _bags[(int)ItemContainer.OtherPieceBag] = new Model.Inventory.PieceBag();
+			_bags[(int)Container.ID.Equipments] = new Model.Inventory.Equipments();
+			_bags[(int)Container.ID.Backpack] = new Model.Inventory.Backpack();
+			_bags[(int)Container.ID.Fashion] = new Model.Inventory.FashionBag();
+			_bags[(int)Container.ID.OtherEquip] = new Model.Inventory.OtherEquipments();
+			_bags[(int)Container.ID.CarryBag] = new Model.Inventory.CarryBag();
+            _bags[(int)Container.ID.PieceBag] = new Model.Inventory.PieceBag();
 		}
 
         #endregion
@@ -322,33 +321,33 @@ namespace Cafe
 
 		public static Equipments GetMyEquipments()
 		{
-			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)ItemContainer.Equipments] as Equipments;
+			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)Container.ID.Equipments] as Equipments;
 		}
 
 		public static Backpack GetBackpack()
 		{
-			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)ItemContainer.Backpack] as Backpack;
+			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)Container.ID.Backpack] as Backpack;
 		}
 
 		public static FashionBag GetFashionBag()
 		{
-			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)ItemContainer.Fashions] as FashionBag;
+			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)Container.ID.Fashion] as FashionBag;
 		}
 
 		public static OtherEquipments GetOtherEquips()
 		{
-			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)ItemContainer.OtherEquipments] as OtherEquipments;
+			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)Container.ID.OtherEquip] as OtherEquipments;
 		}
 
 		public static CarryBag GetCarryBag()
 		{
-			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)ItemContainer.CarryBag] as CarryBag;
+			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)Container.ID.CarryBag] as CarryBag;
 		}
 
 		
         public static PieceBag GetOtherPieceBag()
         {
-			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)ItemContainer.OtherPieceBag] as PieceBag;
+			return GameSystem.Singleton<InventorySystem>.Current._bags[(int)Container.ID.PieceBag] as PieceBag;
 		}
         #endregion
 

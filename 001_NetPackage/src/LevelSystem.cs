@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using PacketSharp;
-using nona3D;
 
 namespace Cafe
 {
@@ -291,7 +289,7 @@ namespace Cafe
                         piece.Id = (Model.ItemPrototype.ID)carrier.pieceId;
                         piece.OwnerId = (Model.RoleID)carrier.unitId;
                         if (piece.State != Model.Piece.StateID.Submitted) {
-                            piece.State = piece.OwnerId > 0 ? Model.Piece.StateID.Carrying : Model.Piece.StateID.None;
+                            piece.State = piece.OwnerId > 0 ? Model.Piece.StateID.Carrying : Model.Piece.StateID.Undetected;
                         }
                     }
                 }

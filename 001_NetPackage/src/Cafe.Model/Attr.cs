@@ -1,6 +1,4 @@
 using Cafe.Core;
-using Cafe.Localization;
-using Cafe.Utility;
 
 namespace Cafe.Model
 {

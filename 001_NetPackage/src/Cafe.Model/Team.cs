@@ -1,7 +1,6 @@
 using System.Net.Sockets;
 
 using Cafe.Core;
-using Cafe.Utility;
 
 namespace Cafe.Model
 {

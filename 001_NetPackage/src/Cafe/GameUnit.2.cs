@@ -1,7 +1,5 @@
-using Cafe.Assets;
 using Cafe.Core;
 using Cafe.Model;
-using Cafe.World;
 
 namespace Cafe
 {

@@ -385,13 +385,13 @@ namespace Cafe
         public bool TakeBuff(Model.BuffID buffId)
         {
             int id = (int)buffId;
-            if (id >= (int)Model.BuffID.BuffMin && id < (int)Model.BuffID.BuffMax)
+            if (id >= (int)Model.BuffID.BuffIdBegin && id < (int)Model.BuffID.BuffIdMax)
             {
-                int attrIndex = (id - (int)Model.BuffID.BuffMin) / 32;
-                var attr = GetAttribute((Model.AttrID)((int)Model.AttrID.Buff0 + attrIndex));
+                int attrIndex = (id - (int)Model.BuffID.BuffIdBegin) / 32;
+                var attr = GetAttribute((Model.AttrID)((int)Model.AttrID.Buff + attrIndex));
                 if (null != attr)
                 {
-                    int offset = (id - (int)Model.BuffID.BuffMin) % 32;
+                    int offset = (id - (int)Model.BuffID.BuffIdBegin) % 32;
                     uint flags = attr.ToUInt();
                     flags = (flags >> offset) & 1;
                     return flags != 0;
@@ -402,13 +402,13 @@ namespace Cafe
         public Model.Buff GetBuff(Model.BuffID buffId)
         {
             int id = (int)buffId;
-            if (id >= (int)Model.BuffID.BuffMin && id < (int)Model.BuffID.BuffMax)
+            if (id >= (int)Model.BuffID.BuffIdBegin && id < (int)Model.BuffID.BuffIdMax)
             {
-                int attrIndex = (id - (int)Model.BuffID.BuffMin) / 32;
-                var attr = GetAttribute((Model.AttrID)((int)Model.AttrID.Buff0 + attrIndex));
+                int attrIndex = (id - (int)Model.BuffID.BuffIdBegin) / 32;
+                var attr = GetAttribute((Model.AttrID)((int)Model.AttrID.Buff + attrIndex));
                 if (null != attr)
                 {
-                    int offset = (id - (int)Model.BuffID.BuffMin) % 32;
+                    int offset = (id - (int)Model.BuffID.BuffIdBegin) % 32;
                     uint flags = attr.ToUInt();
                     flags = (flags >> offset) & 1;
                     if (flags != 0)
@@ -424,7 +424,7 @@ namespace Cafe
             var buffs = new List<Model.Buff>();
             for (int attrIndex = 0; attrIndex < 4; ++attrIndex)
             {
-                var attr = GetAttribute((Model.AttrID)((int)Model.AttrID.Buff0 + attrIndex));
+                var attr = GetAttribute((Model.AttrID)((int)Model.AttrID.Buff + attrIndex));
                 if (null != attr)
                 {
                     uint flags = attr.ToUInt();
@@ -434,7 +434,7 @@ namespace Cafe
                         if ((flags & keyFlag) != 0)
                         {
                             int id = offset + 32 * attrIndex;
-                            buffs.Add(new Model.Buff((Model.BuffID)((int)Model.BuffID.BuffMin + id)));
+                            buffs.Add(new Model.Buff((Model.BuffID)((int)Model.BuffID.BuffIdBegin + id)));
                         }
                         keyFlag <<= 1;
                     }
@@ -462,7 +462,7 @@ namespace Cafe
             Model.AttrID attrID = Model.Attr.GetId(prop.GetName());
             if (attrID != 0)
             {
-                if (attrID >= Model.AttrID.Buff0 && attrID <= Model.AttrID.Buff3)
+                if (attrID >= Model.AttrID.Buff && attrID <= Model.AttrID.Buff3)
                 {
                     uint flags = prop.ToUInt();
                     for (int i = 0; i < 32; ++i)
@@ -470,7 +470,7 @@ namespace Cafe
                         bool toOn = Utility.check_bit(flags, i);
                         if (toOn)
                         {
-                            OnBuffChanged((Model.BuffID)((int)Model.BuffID.BuffMin + i + ((int)attrID - (int)Model.AttrID.Buff0) * 32)
+                            OnBuffChanged((Model.BuffID)((int)Model.BuffID.BuffIdBegin + i + ((int)attrID - (int)Model.AttrID.Buff) * 32)
                                 , Model.BuffChangFlag.Append);
                         }
                     }
@@ -505,7 +505,7 @@ namespace Cafe
 
         protected virtual void OnAttrChanged(Model.AttrID id)
         {
-            if (id<Model.AttrID.Buff0 || id> Model.AttrID.Buff3)
+            if (id<Model.AttrID.Buff || id> Model.AttrID.Buff3)
             {
                 if (id != Model.AttrID.State)
                 {
@@ -518,7 +518,7 @@ namespace Cafe
         }
         protected virtual void OnAttrChanged(Model.Attr attr, Model.Attr expired)
         {
-            if (attr.Id >= Model.AttrID.Buff0 && attr.Id <= Model.AttrID.Buff3)
+            if (attr.Id >= Model.AttrID.Buff && attr.Id <= Model.AttrID.Buff3)
             {
                 uint BuffFlags = expired.ToUInt();
                 uint BuffFlags2 = attr.ToUInt();
@@ -529,8 +529,8 @@ namespace Cafe
                     bool f1 = Utility.check_bit(BuffFlags2, i);
                     if (f0 != f1)
                     {
-                        OnBuffChanged((Model.BuffID)((int)Model.BuffID.BuffMin + i + ((int)attr.Id - (int)Model.AttrID.Buff0) * 32)
-                            , f1 ? Model.BuffChangFlag.Append : Model.BuffChangFlag.Remove);
+                        OnBuffChanged((Model.BuffID)((int)Model.BuffID.BuffIdBegin + i + ((int)attr.Id - (int)Model.AttrID.Buff) * 32)
+                            , f1 ? Model.BuffChangFlag.Append : Model.BuffChangFlag.Removed);
                     }
                 }
             }
@@ -586,7 +586,7 @@ namespace Cafe
         {
             if (stateId == 0x7)
             {
-                if (((uint)UnitId) == RoleSystem.MyId)
+                if (((uint)UnitId) == (uint)RoleSystem.MyId)
                 {
                     Net.Send(new NetPacket.role_revive_list_fet_req());
                 }
@@ -795,7 +795,7 @@ namespace Cafe
                 da.DelaySeconds -= delta;
                 if (da.DelaySeconds < float.Epsilon && _entity != null)
                 {
-                    if (((uint)UnitId) == RoleSystem.MyId)
+                    if (((uint)UnitId) == (uint)RoleSystem.MyId)
                     {
                         Log.Debug("damage data {0} {1}", da.SourceUnitId, da.TargetUnitId);
                     }

@@ -1,5 +1,4 @@
 using Cafe.Core;
-using Cafe.World;
 
 namespace Cafe
 {

@@ -3,15 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Cafe.Core;
 using Cafe.Model;
-using GameSystem;
 using Cafe.GameEvents;
-using Cafe.Json;
 using RenderHeads.Media.AVProVideo;
 using Cafe.NetPacket;
 
 namespace Cafe
 {
-    public class ChatSystem : Singleton<ChatSystem>
+    public class ChatSystem : GameSystem.Singleton<ChatSystem>
     {
         public override void Initialize()
         {

@@ -1,4 +1,3 @@
-using GameSystem;
 using Cafe.Model;
 using Cafe.NetPacket;
 using Cafe.Core;
@@ -6,7 +5,7 @@ using Cafe.GameEvents;
 
 namespace Cafe
 {
-    public class CombatSystem : Singleton<CombatSystem>
+    public class CombatSystem : GameSystem.Singleton<CombatSystem>
     {
         ICombatEntry _entry;
 

@@ -1,9 +1,8 @@
 using Cafe.Model;
-using GameSystem;
 
 namespace Cafe
 {
-    public class ComposeSystem : Singleton<ComposeSystem>
+    public class ComposeSystem : GameSystem.Singleton<ComposeSystem>
     {
 
         public override void Initialize()

@@ -1,14 +1,12 @@
 using System;
 using Cafe.Core;
 using Cafe.Model;
-using GameSystem;
 using Cafe.GameEvents;
-using Cafe.Json;
 using RenderHeads.Media.AVProVideo;
 
 namespace Cafe
 {
-    public class CustomInfoSystem : Singleton<CustomInfoSystem>
+    public class CustomInfoSystem : GameSystem.Singleton<CustomInfoSystem>
     {
         private static byte[] _blob;
 

@@ -1,5 +1,4 @@
 using Cafe.Model;
-using GameSystem;
 using System.Collections.Generic;
 using System.Linq;
 using Cafe.NetPacket;
@@ -8,7 +7,7 @@ using Cafe.DB;
 
 namespace Cafe
 {
-    public class DailySystem : Singleton<DailySystem>
+    public class DailySystem : GameSystem.Singleton<DailySystem>
     {
         uint idcount = 1;
         readonly Dictionary<DailyID, WQuestDaily> _dailies = new Dictionary<DailyID, WQuestDaily>();

@@ -1,5 +1,4 @@
 using Cafe.Model;
-using GameSystem;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +8,7 @@ using Cafe.GameEvents;
 
 namespace Cafe
 {
-    public class DojoSystem : Singleton<DojoSystem>
+    public class DojoSystem : GameSystem.Singleton<DojoSystem>
     {
 
         private readonly Dictionary<UInt32, DojoPlayer> _players = new Dictionary<uint, DojoPlayer>();

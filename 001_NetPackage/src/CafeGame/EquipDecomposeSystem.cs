@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GameSystem;
 using Cafe.Model;
 using Cafe.NetPacket;
 using Cafe.Core;
@@ -9,7 +8,7 @@ using Cafe.GameEvents;
 
 namespace Cafe
 {
-    public class EquipDecomposeSystem : Singleton<EquipDecomposeSystem>
+    public class EquipDecomposeSystem : GameSystem.Singleton<EquipDecomposeSystem>
     {
         private List<EquipDecompose.Product> _products = new List<EquipDecompose.Product>();
 

@@ -1,5 +1,4 @@
 using Cafe.Model;
-using GameSystem;
 using System.Collections.Generic;
 using Cafe.DB;
 using Cafe.NetPacket;
@@ -7,7 +6,7 @@ using Cafe.GameEvents;
 
 namespace Cafe
 {
-    public class EquipEnhanceSystem : Singleton<EquipEnhanceSystem>
+    public class EquipEnhanceSystem : GameSystem.Singleton<EquipEnhanceSystem>
     {
         private static List<EquipEnhance> equipenhance = new List<EquipEnhance>();
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Cafe.Model;
 
 namespace Cafe
 {
@@ -474,8 +475,8 @@ namespace Cafe
                 if (rsp.target_unit_id != 0)
                 {
                     Net.Send(new NetPacket.C2S_ROLE_ATTR_FET8(rsp.target_unit_id, new[] {
-                        (uint)Model.AttrID.MaxHp,
-                        (uint)Model.AttrID.CsDY,
+                        (uint)Model.AttrID.HpMax,
+                        (uint)Model.AttrID.Hp,
                     }));
                 }
             }
@@ -563,7 +564,7 @@ namespace Cafe
                         cache.Name = ava.role_name;
                         cache.GuildName = ava.guild_name;
                         cache.AvatarHeadColor = (uint)(ava.color_id >> 4);
-                        cache.AvatarBodyColor = ava.color_id & 0xF;
+                        cache.AvatarBodyColor = (uint)(ava.color_id & 0xF);
                         AddCacheFlag(ava.unit_id, SightCache.CacheFlag.AvatarEx);
                         RemoveCache(ava.unit_id);
                     }
@@ -575,7 +576,7 @@ namespace Cafe
                         player.Attr.Name = ava.role_name;
                         player.Attr.GuildName = ava.guild_name;
                         player.Attr.AvatarHeadColor = (uint)(ava.color_id >> 4);
-                        player.Attr.AvatarBodyColor = ava.color_id & 0xF;
+                        player.Attr.AvatarBodyColor = (uint)(ava.color_id & 0xF);
                         player.OnAvatarPatched();
                     }
                 }
@@ -596,7 +597,7 @@ namespace Cafe
                         cache.Name = ava.role_name;
                         cache.GuildName = ava.guild_name;
                         cache.AvatarHeadColor = (uint)(ava.color_id >> 4);
-                        cache.AvatarBodyColor = ava.color_id & 0xF;
+                        cache.AvatarBodyColor = (uint)(ava.color_id & 0xF);
                         AddCacheFlag(ava.unit_id, SightCache.CacheFlag.AvatarEx);
                         RemoveCache(ava.unit_id);
                     }
@@ -608,7 +609,7 @@ namespace Cafe
                         player.Attr.Name = ava.role_name;
                         player.Attr.GuildName = ava.guild_name;
                         player.Attr.AvatarHeadColor = (uint)(ava.color_id >> 4);
-                        player.Attr.AvatarBodyColor = ava.color_id & 0xF;
+                        player.Attr.AvatarBodyColor = (uint)(ava.color_id & 0xF);
                         player.OnAvatarPatched();
                     }
                 }

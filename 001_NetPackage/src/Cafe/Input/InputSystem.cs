@@ -1,11 +1,10 @@
-using GameSystem;
 using System.Collections.Generic;
 using Cafe.Model;
 
 
 namespace Cafe
 {
-    public class InputSystem : Singleton<InputSystem>
+    public class InputSystem : GameSystem.Singleton<InputSystem>
     {
         public enum InputKey : int
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using Cafe.Scripting;
 
 
 namespace Cafe.NetPacket
@@ -9,7 +8,6 @@ namespace Cafe.NetPacket
     using Cafe.GameEvents;
     using System;
     using Cafe.Model;
-    using Cafe.Data;
 
 
 

@@ -12,6 +12,11 @@ namespace Cafe
 {
     public class RoleSystem : GameSystem.Singleton<RoleSystem>
     {
+        public enum RoleType
+        {
+            Role = 1,
+        }
+
         Dictionary<RoleID, Role> _roles;
 
         public RoleSystem()

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Cafe.NetPacket;
 using Cafe.Model;
+using Cafe.GameEvents;
 
 namespace Cafe
 {

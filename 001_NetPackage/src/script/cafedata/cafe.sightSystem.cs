@@ -301,8 +301,8 @@ namespace Cafe
 		public void ApplyConfigure()
 		{
 			_sightAllocator[ (int)UnitCategory.Player ].SetSize( _sightConfigure.MaxPlayer );
-			_sightAllocator[ (int)UnitCategory.NPC ].SetSize( _sightConfigure.MaxNPC );
-			_sightAllocator[ (int)UnitCategory.Monster ].SetSize( _sightConfigure.MaxMonster );
+			_sightAllocator[ (int)UnitCategory.Npc ].SetSize( _sightConfigure.MaxNPC );
+			_sightAllocator[ (int)UnitCategory.Minion ].SetSize( _sightConfigure.MaxMonster );
 		}
 
 		public override void Initialize()
@@ -352,7 +352,7 @@ namespace Cafe
 		public void SightRelease( int key )
 		{
 			UnitCategory cate = SightAllocator.Key2Cate( key );
-			if ( cate != UnitCategory.Invalid )
+			if ( cate != UnitCategory.Unknown )
 			{
 				SightAllocator allocator = _sightAllocator[ (int)cate ];
 				if ( allocator != null )

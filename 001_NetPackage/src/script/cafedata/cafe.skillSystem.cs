@@ -33,7 +33,7 @@ namespace Cafe
 			Net.Listen( ID.magic_virtue_upgrade_rsp, magic_virtue_upgrade_rsp );
 			foreach( WSkillPrototype proto in _wskills.Values )
 			{
-				if ( ( proto.Category >= WSkillPrototype.SkillCategory.OnlyAttack ) && ( proto.Category <= WSkillPrototype.SkillCategory.OnlyApply ) )
+				if ( ( proto.Category >= WSkillPrototype.SkillCategory.RoleSkillStart ) && ( proto.Category <= WSkillPrototype.SkillCategory.RoleSkillEnd ) )
 				{
 					PatchSkillInfo( new SkillInfo(){ Id = proto.Id, Exp = 0 } );
 				}

@@ -1,6 +1,5 @@
 using System;
 
-using Led.NetMessage;
 
 namespace Cafe.NetPacket
 {

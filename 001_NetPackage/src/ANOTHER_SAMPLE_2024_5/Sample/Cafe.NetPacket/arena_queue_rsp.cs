@@ -1,4 +1,3 @@
-using Led.NetMessage;
 using Cafe.GameEvents;
 
 namespace Cafe.NetPacket

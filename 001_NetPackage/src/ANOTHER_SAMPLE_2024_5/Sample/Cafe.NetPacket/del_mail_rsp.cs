@@ -1,5 +1,4 @@
 using System;
-using Led.NetMessage;
 
 namespace Cafe.NetPacket
 {

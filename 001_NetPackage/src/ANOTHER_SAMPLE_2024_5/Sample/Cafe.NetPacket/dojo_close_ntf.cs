@@ -1,4 +1,3 @@
-using Led.NetMessage;
 
 namespace Cafe.NetPacket
 {

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using GameSystem;
 using Cafe.DB;
 using Cafe.Model;
 using Cafe.NetPacket;
 
 namespace Cafe
 {
-public class MaskwordSystem : Singleton<MaskwordSystem>
+public class MaskwordSystem : GameSystem.Singleton<MaskwordSystem>
 {
   // 屏蔽字库
   private static List<MaskwordLibrary> _maskword = new List<MaskwordLibrary>();	

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GameSystem;
 using Cafe.DB;
 using Cafe.Model;
 using Cafe.NetPacket;
@@ -9,7 +8,7 @@ using Cafe.NetPacket;
 namespace Cafe
 {
 
-public class MessageLoadingSystem : Singleton<MessageLoadingSystem>
+public class MessageLoadingSystem : GameSystem.Singleton<MessageLoadingSystem>
 {
   private readonly Dictionary<WMsgLoading.ID, WMsgLoading> _msgs = new Dictionary<WMsgLoading.ID, WMsgLoading>();
 

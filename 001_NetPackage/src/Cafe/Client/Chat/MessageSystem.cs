@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameSystem;
 using Cafe.DB;
 using Cafe.Model;
 using Cafe.NetPacket;
@@ -8,7 +7,7 @@ using Cafe.GameEvents;
 
 namespace Cafe
 {
-public class MessageSystem : Singleton<MessageSystem>
+public class MessageSystem : GameSystem.Singleton<MessageSystem>
 {
   private uint idcount = 1;
   private readonly Dictionary<MessageID,          Model.Message>         _msgs     = new Dictionary<MessageID, Model.Message>();

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using GameSystem;
 using Cafe.DB;
 using Cafe.Model;
 using Cafe.NetPacket;
 
 namespace Cafe
 {
-public class MessageTipSystem : Singleton<MessageTipSystem>
+public class MessageTipSystem : GameSystem.Singleton<MessageTipSystem>
 {
   private readonly Dictionary<MessageTip.ID, MessageTip> _tips = new Dictionary<MessageTip.ID, MessageTip>();
 

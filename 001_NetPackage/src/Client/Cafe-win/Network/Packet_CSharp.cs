@@ -396,7 +396,7 @@ namespace Cafe.NetPacket
           }
           else if (cate == 2u)
           {
-            Cafe.Model.Npc Npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((Cafe.Model.UnitID)(int)id);
+            Cafe.Model.Npc Npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((Cafe.UnitID)(int)id);
             if (null != Npc)
               GameEvent.Notify(new Cafe.GameEvents.EventSightNpcLeave((int)Npc.Id));
           }

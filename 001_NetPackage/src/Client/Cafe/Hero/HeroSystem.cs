@@ -1,12 +1,11 @@
 using Cafe.DB;
 using Cafe.Model;
-using GameSystem;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Cafe
 {
-    public class HeroSystem : Singleton<HeroSystem>
+    public class HeroSystem : GameSystem.Singleton<HeroSystem>
     {
         private Dictionary<HeroID, Hero> _heroes = new Dictionary<HeroID, Hero>();
 

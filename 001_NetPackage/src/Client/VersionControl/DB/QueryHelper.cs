@@ -15,7 +15,7 @@ namespace Cafe.DB
         /// 读取进入 T 的一维数组中
         /// </summary>
         /// <returns></returns>
-        public static T[] QueryAll()
+        public static List<T> QueryAll()
         {
 	        TableAttribute attribute;
 	        List<T> data;
@@ -35,14 +35,14 @@ namespace Cafe.DB
                     DbManager.Current.UseRemote ? "MySql" : "Sqlite",
 			        attribute.Name, data.Count);
 
-                return data.ToArray();
+                return data;
             }
 	        catch (Exception ex)
 	        {
 		        Log.Error("Error,table {0} read failed, {1} ", typeof(T), ex.Message);
 	        }
 
-            return new T[0];
+            return new List<T>();
         }
     };
 }

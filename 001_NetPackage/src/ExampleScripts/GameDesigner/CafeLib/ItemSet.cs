@@ -45,18 +45,18 @@ namespace Cafe.Model
 
         public bool IsEquip()
         {
-            return Category >= ItemCategory.Equip_Weapon &&
-                Category <= ItemCategory.Equip_Accessory;
+            return Category >= ItemCategory.Head &&
+                Category <= ItemCategory.Sling;
         }
 
         public bool IsWeapon()
         {
-            return Category >= ItemCategory.Equip_WeaponStart && Category <= ItemCategory.Equip_WeaponEnd;
+            return Category >= ItemCategory.Fist && Category <= ItemCategory.Sling;
         }
 
         public bool IsFashion()			// 时装
         {
-            return Category >= ItemCategory.Equip_FashionStart && Category <= ItemCategory.Equip_FashionEnd;
+            return Category >= ItemCategory.FashionHead && Category <= ItemCategory.FashionBody;
         }
 
         public bool IsGoods()
@@ -78,7 +78,7 @@ namespace Cafe.Model
 
         public bool IsMaterial()
         {
-            return (Category >= ItemCategory.Material_Wood && Category <= ItemCategory.Material_Silk)
+            return (Category >= ItemCategory.Misc && Category <= ItemCategory.Misc)
                 || Category == ItemCategory.Dye;
         }
 

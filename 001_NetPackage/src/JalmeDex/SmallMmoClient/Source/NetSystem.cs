@@ -6,7 +6,6 @@ using System.Text;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
-using GameSystem;
 using Cafe.GameEvents;
 using Cafe.Model;
 using Cafe.DB;

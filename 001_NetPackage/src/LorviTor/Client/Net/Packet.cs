@@ -1,4 +1,3 @@
-using Cafe.GameMessages;
 using Cafe.Model;
 using Cafe.GameEvents;
 namespace Cafe.NetPacket

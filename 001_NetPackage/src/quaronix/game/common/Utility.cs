@@ -81,7 +81,7 @@ namespace Cafe {
             return result[0];
         }
 
-        public static DateTime FromCTime(uint t) {
+        public static DateTime FromCTime(this uint t) {
             return (new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).AddSeconds((double)t);
         }
 

@@ -215,6 +215,10 @@ namespace KidsGame
         public List<StoryInfo> data { get; set; }
     }
 
+    public class StoryInfo
+    {
+    }
+
     public class ProgressShowRsp : BaseRsp
     {
         public List<CourseInfo> data { get; set; }

@@ -1,12 +1,11 @@
 using System.Collections.Generic;
-using GameSystem;
 using Cafe.DB;
 using Cafe.Model;
 using Cafe.NetPacket;
 
 namespace Cafe
 {
-public class MallSystem : Singleton<MallSystem>
+public class MallSystem : GameSystem.Singleton<MallSystem>
 {
   private Dictionary<SellItem.ID, SellItem>  _sells  =  new Dictionary<SellItem.ID, SellItem>();
   private Dictionary<MallShelf.ID, MallShelf> _shelfs = new Dictionary<MallShelf.ID, MallShelf>();

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameSystem;
 using Cafe.DB;
 using Cafe.Model;
 using Cafe.NetPacket;
@@ -8,7 +7,7 @@ using Cafe.GameEvents;
 
 namespace Cafe
 {
-	public class MatchSystem : Singleton<MatchSystem>
+	public class MatchSystem : GameSystem.Singleton<MatchSystem>
 	{
 		private Dictionary<RoleID, MatchPlayer> _players = new Dictionary<RoleID, MatchPlayer>();
 		private MatchInfo _info = new MatchInfo();

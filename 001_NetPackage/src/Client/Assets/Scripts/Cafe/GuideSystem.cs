@@ -1,10 +1,9 @@
-using GameSystem;
 using System;
 using System.Collections.Generic;
 
 namespace Cafe
 {
-    public class GuideSystem : Singleton<GuideSystem>
+    public class GuideSystem : GameSystem.Singleton<GuideSystem>
     {
         private Dictionary<Model.WGuide.ID, Model.WGuide> _guides = new Dictionary<Model.WGuide.ID, Model.WGuide>();
 
@@ -59,7 +58,7 @@ namespace Cafe
 
         private void loadTable()
         {
-            DB.w_guide[] guides = DB.QueryHelper<DB.w_guide>.QueryAll();
+            var guides = DB.QueryHelper<DB.w_guide>.QueryAll();
             foreach(DB.w_guide g in guides)
             {
                 Model.WGuide m = new Model.WGuide();

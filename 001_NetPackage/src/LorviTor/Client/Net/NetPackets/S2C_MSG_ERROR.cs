@@ -1,5 +1,4 @@
 using Cafe.Model;
-using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {
@@ -15,9 +14,9 @@ namespace Cafe.NetPacket
             SetProperty("ErrorID", ErrorID);
         }
 
-        public override GameEvents.GameEvent ConvertToEvent()
+        public override GameEvent ConvertToEvent()
         {
-            var evt = new GameEvents.GameEvent(GameEvents.EventID.Error);
+            var evt = new GameEvent(EventID.Error);
 
             int id = GetProperty("ErrorID").ToInt();
             MessageTip msg = GameSystem.Singleton<MessageTipSystem>.Current.GetMessageTip((MessageTip.ID)id);
@@ -32,7 +31,7 @@ namespace Cafe.NetPacket
                 Log.Debug ("error: {0}", id);				
             }
 
-            GameEvents.GameEvent.Notify(new GameEvents.EventMessageTip(id));
+            GameEvent.Notify(new GameEvents.EventMessageTip(id));
             return evt;
         }
     }

@@ -5,7 +5,7 @@ namespace Cafe.NetPacket
         public mod_guild_announce_rsp(byte[] data)
             : base(ID.mod_guild_announce_rsp, data)
         {
-            GameEvents.GameEvent.Notify(GameEvents.EventID.GuildDesc);
+            GameEvent.Notify(EventID.GuildDesc);
         }
     }
 }

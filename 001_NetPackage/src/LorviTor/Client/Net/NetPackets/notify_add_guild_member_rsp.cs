@@ -1,4 +1,3 @@
-using Cafe.GameSystems;
 using Cafe.GameEvents;
 using Cafe.Model;
 

@@ -1,4 +1,3 @@
-using Cafe.GameSystems;
 using Cafe.Model;
 
 namespace Cafe.NetPacket

@@ -1,7 +1,6 @@
 using System;
 using Cafe.GameEvents;
 using Cafe.Model;
-using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

@@ -1,6 +1,5 @@
 using Cafe.GameEvents;
 using Cafe.Model;
-using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

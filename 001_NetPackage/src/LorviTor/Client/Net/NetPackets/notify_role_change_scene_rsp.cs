@@ -9,7 +9,7 @@ namespace Cafe.NetPacket
         {
             int offset = 0;
             uint scene_id = Packet.ReadUInt32(data, ref offset);
-            GameEvents.GameEvent.Notify(new GameEvents.EventSceneNotifyChange((int)scene_id));
+            GameEvent.Notify(new GameEvents.EventSceneNotifyChange((int)scene_id));
             Log.Debug("notify_role_change_scene_rsp " + scene_id);
         }
     }

@@ -1,6 +1,5 @@
 using System;
 using Cafe.Model;
-using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

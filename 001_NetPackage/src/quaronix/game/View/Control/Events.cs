@@ -1,6 +1,5 @@
 using Cafe;
 using Cafe.Core;
-using Cafe.Core.Resource;
 
 using System.Collections.Generic;
 

@@ -1,5 +1,4 @@
 using Cafe.Core;
-using Cafe.Character;
 
 namespace Cafe.GameEvents
 {
@@ -11,40 +10,40 @@ namespace Cafe.GameEvents
             UnitId = gameUnit.UnitId;
             TargetUnitId = targetUnit.UnitId;
         }
-        public Character.UnitID UnitId
+        public UnitID UnitId
         {
             get
             {
-                return (Character.UnitID)GetProperty("UnitId").ToUInt();
+                return (UnitID)GetProperty("UnitId").ToUInt();
             }
 			private set
 			{
 				SetProperty("UnitId", (int)(uint)value);
 			}
         }
-        public Character.GameUnit gameUnit
+        public GameUnit gameUnit
         {
             get
             {
-                return Character.GameUnit.GetGameUnit(UnitId);
+                return GameUnit.GetGameUnit(UnitId);
             }
         }
-        public Character.UnitID TargetUnitId
+        public UnitID TargetUnitId
         {
             get
             {
-                return (Character.UnitID)GetProperty("TargetUnitId").ToUInt();
+                return (UnitID)GetProperty("TargetUnitId").ToUInt();
             }
 			private set
 			{
 				SetProperty("TargetUnitId", (uint)value);
 			}
         }
-        public Character.GameUnit targetUnit
+        public GameUnit targetUnit
         {
             get
             {
-                return Character.GameUnit.GetGameUnit(TargetUnitId);
+                return GameUnit.GetGameUnit(TargetUnitId);
             }
         }
     }

@@ -1,6 +1,4 @@
 using Cafe.Core;
-using Cafe.Utils;
-using Cafe.Module;
 
 namespace Cafe.GameEvents
 {

@@ -1,4 +1,3 @@
-using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

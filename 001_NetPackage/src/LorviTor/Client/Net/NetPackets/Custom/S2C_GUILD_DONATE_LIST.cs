@@ -1,5 +1,4 @@
 using Cafe.Model;
-using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using Cafe.DB;
 using Cafe.Model;
-using GameSystem;
 using Cafe.NetPacket;
-using Cafe.Net;
 using UnityEngine;
 
 namespace Cafe
 {
-    public class BuffSystem : Singleton<BuffSystem>
+    public class BuffSystem : GameSystem.Singleton<BuffSystem>
     {
         public Dictionary<BuffID, BuffProto> BuffProtoSet { get; protected set; }
 

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using GameSystem;
 using UnityEngine;
 using Cafe;
-using Cafe.Net;
 using Cafe.NetPacket;
 using Cafe.Model;
 using Cafe.GameEvents;
@@ -12,7 +10,7 @@ using Cafe.DB;
 
 namespace Cafe
 {
-    public class EquipSystem : Singleton<EquipSystem>
+    public class EquipSystem : GameSystem.Singleton<EquipSystem>
     {
         // slots list
         public static EquipSlot.ID[] slots = { EquipSlot.ID.HeadSlot, EquipSlot.ID.AccessorySlot, EquipSlot.ID.WeaponSlot, EquipSlot.ID.BodySlot, EquipSlot.ID.ArmSlot, EquipSlot.ID.LegSlot, 
@@ -177,7 +175,7 @@ namespace Cafe
                 EventEquipDecompose evt = new EventEquipDecompose();
                 foreach (decompose_wl_equip_rsp.Info info in rsp.add_arr)
                 {
-                    evt.Items.Add(new Entity() { Id = (Entity.ID)info.id, Quantity = info.count });
+                    evt.Items.Add(new Model.Entity() { Id = (Model.Entity.ID)info.id, Quantity = info.count });
                 }
                 evt.Notify();
             }
@@ -260,7 +258,7 @@ namespace Cafe
          * Equip Crafts Details
          * 
          **************************************************/
-        public static EquipSlot.ID ToEquipSlot(Inventory.Container.Slot slot)
+        public static EquipSlot.ID ToEquipSlot(Model.Inventory.Container.Slot slot)
         {
             if((int)slot>=0 && (int)slot< slots.Length)
             {
@@ -269,17 +267,17 @@ namespace Cafe
             return EquipSlot.ID.None;
         }
 
-        public static Inventory.Container.Slot ToSlot(EquipSlot.ID equipSlot)
+        public static Model.Inventory.Container.Slot ToSlot(EquipSlot.ID equipSlot)
         {
             for (int i = 0; i < slots.Length;++i )
             {
                 if (slots[i] == equipSlot)
                 {
-                    return (Inventory.Container.Slot)i;
+                    return (Model.Inventory.Container.Slot)i;
                 }
             }
 
-            return Inventory.Container.Slot.None;
+            return Model.Inventory.Container.Slot.None;
         }
 
         public UInt32 GetSlotEnhanceLevel(EquipSlot.ID part)

@@ -1,9 +1,8 @@
-using GameSystem;
 using UnityEngine;
 
 namespace Cafe
 {
-    public class FightSystem : Singleton<FightSystem>
+    public class FightSystem : GameSystem.Singleton<FightSystem>
     {
         public FightSystem()
         {

@@ -1,14 +1,12 @@
-using GameSystem;
 using System.Collections.Generic;
 using System.Linq;
 using Cafe.GameEvents;
 using Cafe.Model;
-using Cafe.Net;
 using Cafe.NetPacket;
 
 namespace Cafe
 {
-    public class FriendSystem : Singleton<FriendSystem>
+    public class FriendSystem : GameSystem.Singleton<FriendSystem>
     {
         #region fields
 

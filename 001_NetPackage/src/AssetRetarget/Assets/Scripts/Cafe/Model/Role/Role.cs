@@ -1,4 +1,3 @@
-using Cafe.Character;
 using UnityEngine;
 
 namespace Cafe.Model

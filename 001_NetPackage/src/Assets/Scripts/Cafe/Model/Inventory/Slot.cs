@@ -1,0 +1,10 @@
+namespace Cafe.Model.Inventory
+{
+    public partial class Container
+    {
+        public enum Slot
+        {
+            None = -1,
+        }
+    }
+}

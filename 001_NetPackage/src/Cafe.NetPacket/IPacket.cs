@@ -1,0 +1,9 @@
+namespace Cafe.NetPacket
+{
+    public interface IPacket
+    {
+        ID PacketID { get; }
+
+        GameEvent ConvertToEvent();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Cafe.NetPacket
+{
+    public interface IRequest
+    {
+        byte[] GetBytes();
+    }
+}

@@ -1,0 +1,9 @@
+using Cafe.Core;
+
+namespace Cafe
+{
+	public interface IGameScene : IGamePlay, IObject
+	{
+		int SceneId				{ get; }
+	}
+}

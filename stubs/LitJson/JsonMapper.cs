@@ -1,0 +1,41 @@
+// Stand-in for LitJson (JsonMapper, JsonData): hands the parsing on to System.Text.Json.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+
+namespace LitJson
+{
+    public static class JsonMapper
+    {
+        public static JsonData ToObject(string json)
+        {
+            using (var doc = JsonDocument.Parse(json))
+            {
+                return new JsonData(doc.RootElement.Clone());
+            }
+        }
+    }
+
+    public class JsonData
+    {
+        readonly JsonElement element;
+
+        internal JsonData(JsonElement element) { this.element = element; }
+
+        public ICollection<string> Keys
+        {
+            get
+            {
+                if (element.ValueKind != JsonValueKind.Object) return new string[0];
+                return element.EnumerateObject().Select(p => p.Name).ToList();
+            }
+        }
+
+        public JsonData this[string key] { get { return new JsonData(element.GetProperty(key)); } }
+
+        public override string ToString()
+        {
+            return element.ValueKind == JsonValueKind.String ? element.GetString() : element.GetRawText();
+        }
+    }
+}
