@@ -143,7 +143,7 @@ namespace UnityEngine
         {
             if (destroyed) return;
             foreach (var child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (var c in components.ToArray()) c.DestroyNow();
+            foreach (var c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
             transform.SetParent(null);
             destroyed = true;
             Host.objects.Remove(this);
