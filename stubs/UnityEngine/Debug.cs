@@ -16,5 +16,6 @@ namespace UnityEngine
         public static void LogError(object message, Object context) { LogError(message); }
         public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { Host.Emit(e.ToString(), LogType.Exception); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }
 }

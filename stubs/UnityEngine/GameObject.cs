@@ -8,7 +8,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool keepOnLoad;
+        internal bool keepOnLoad, asset;
         bool activeSelfValue = true;
 
         public Transform transform { get; private set; }
@@ -18,17 +18,34 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name, params Type[] components) : this(name, false)
         {
-            this.name = name;
-            transform = NewTransform();
-            transform.attach(this);
-            this.components.Add(transform);
-            Host.objects.Add(this);
             foreach (var type in components) AddComponent(type);
         }
 
+        /// <summary>An asset (a loaded prefab) is not in the scene: its scripts don't run.</summary>
+        internal GameObject(string name, bool asset)
+        {
+            this.name = name;
+            this.asset = asset;
+            transform = NewTransform();
+            transform.attach(this);
+            this.components.Add(transform);
+            if (!asset) Host.objects.Add(this);
+        }
+
         internal virtual Transform NewTransform() { return new Transform(); }
+
+        /// <summary>Turns the Transform into a RectTransform, as Unity does for UI components.</summary>
+        internal void UseRect()
+        {
+            if (transform is RectTransform) return;
+            var rt = new RectTransform();
+            rt.attach(this);
+            transform.MoveTo(rt);
+            components[components.IndexOf(transform)] = rt;
+            transform = rt;
+        }
 
         public bool activeSelf { get { return activeSelfValue; } }
 
@@ -38,7 +55,7 @@ namespace UnityEngine
             {
                 if (destroyed || !activeSelfValue) return false;
                 var parent = transform.parent;
-                return parent == null || parent.gameObject.activeInHierarchy;
+                return parent == null ? !asset : parent.gameObject.activeInHierarchy;
             }
         }
 
@@ -55,16 +72,33 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            var c = Attach(type, true);
+            if (c is MonoBehaviour mb) Host.Register(mb);
+            return c;
+        }
+
+        /// <summary>Adds a component (and, when asked, those it requires) without waking it.</summary>
+        internal Component Attach(Type type, bool required)
+        {
+            if (typeof(Transform).IsAssignableFrom(type))
+            {
+                if (type == typeof(RectTransform)) UseRect();
+                return transform;
+            }
+            if (required)
+                foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                    if (FindComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.attach(this);
             components.Add(c);
-            if (c is MonoBehaviour mb) Host.Register(mb);
             return c;
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-        public virtual Component GetComponent(Type type)
+        public virtual Component GetComponent(Type type) { return FindComponent(type); }
+
+        internal Component FindComponent(Type type)
         {
             return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
         }
@@ -80,7 +114,8 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            var found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            return found == null && this is Placeholder ? GetComponent<T>() : found;
         }
 
         public Component GetComponentInChildren(Type type)
@@ -139,13 +174,28 @@ namespace UnityEngine
             return Host.objects.FirstOrDefault(g => !g.destroyed && g.activeInHierarchy && g.name == name);
         }
 
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return Host.objects.Where(g => !g.destroyed && g.activeInHierarchy && g.tag == tag).ToArray();
+        }
+
+        /// <summary>A primitive shape: a mesh, a renderer and a collider.</summary>
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            var go = new GameObject(type.ToString());
+            go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString() };
+            go.AddComponent<MeshRenderer>();
+            if (type == PrimitiveType.Cube) go.AddComponent<BoxCollider>(); else go.AddComponent<Collider>();
+            return go;
+        }
+
         internal override void DestroyNow()
         {
             if (destroyed) return;
             foreach (var child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (var c in components.ToArray()) c.DestroyNow();
-            transform.SetParent(null);
-            destroyed = true;
+            foreach (var c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
+            transform.SetParent(null, false);
+            destroyed = transform.destroyed = true;
             Host.objects.Remove(this);
         }
     }

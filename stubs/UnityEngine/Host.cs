@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Timer> timers = new List<Timer>();
+        static readonly List<Func<bool>> steps = new List<Func<bool>>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly Stopwatch clock = Stopwatch.StartNew();
         internal static bool quitRequested;
@@ -61,13 +62,21 @@ namespace UnityEngine
 
             foreach (var c in coroutines.ToArray())
             {
-                if (c.done) continue;
+                if (c.done || c.frame == Time.frameCount) continue;
                 if (c.waitingOn is Coroutine other && !other.done) continue;
                 if (c.waitingOn is float at && at > Time.time) continue;
                 c.waitingOn = null;
                 Advance(c);
             }
             coroutines.RemoveAll(c => c.done);
+
+            foreach (var step in steps.ToArray())
+            {
+                bool more;
+                try { more = step(); }
+                catch (Exception e) { Debug.LogException(e); more = false; }
+                if (!more) steps.Remove(step);
+            }
 
             foreach (var mb in behaviours.ToArray())
                 if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "LateUpdate", null);
@@ -87,6 +96,7 @@ namespace UnityEngine
             behaviours.Clear();
             coroutines.Clear();
             timers.Clear();
+            steps.Clear();
             quitRequested = false;
             Time.time = 0f;
             Time.frameCount = 0;
@@ -103,6 +113,9 @@ namespace UnityEngine
         {
             timers.Add(new Timer { action = action, at = Time.time + seconds, repeat = -1f });
         }
+
+        /// <summary>Per-frame work of the stand-in libraries (tweens, players): runs each frame until it returns false.</summary>
+        internal static void EachFrame(Func<bool> step) { steps.Add(step); }
 
         static bool Live(MonoBehaviour mb) { return !ReferenceEquals(mb, null) && !mb.destroyed; }
 
@@ -213,11 +226,19 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>Runs a coroutine to its next yield (once a frame); one that ends wakes those waiting on it.</summary>
         static void Advance(Coroutine c)
         {
+            c.frame = Time.frameCount;
             while (!c.done)
             {
-                if (c.stack.Count == 0 || !Live(c.owner)) { c.done = true; return; }
+                if (c.stack.Count == 0 || !Live(c.owner))
+                {
+                    c.done = true;
+                    foreach (var waiter in coroutines.ToArray())
+                        if (waiter.waitingOn == c && !waiter.done) { waiter.waitingOn = null; Advance(waiter); }
+                    return;
+                }
                 var top = c.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }

@@ -42,6 +42,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal object waitingOn;
         internal bool done;
+        internal int frame;
     }
 
     public class CustomYieldInstruction : IEnumerator

@@ -13,16 +13,40 @@ namespace UnityEngine
         public int childCount { get { return children.Count; } }
         public Transform root { get { var t = this; while (t.parentValue != null) t = t.parentValue; return t; } }
 
-        public Transform GetChild(int index) { return children[index]; }
+        public Transform GetChild(int index)
+        {
+            while (this is PlaceholderTransform && index >= children.Count) Find(name + "_" + children.Count);
+            return children[index];
+        }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (parentValue == p) return;
+            Vector3 pos = position, scale = lossyScale;
+            var rot = rotation;
             if (parentValue != null) parentValue.children.Remove(this);
             parentValue = p;
             if (p != null) p.children.Add(this);
+            if (!worldPositionStays) return;
+            position = pos;
+            rotation = rot;
+            var ps = p == null ? Vector3.one : p.lossyScale;
+            localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+        }
+
+        /// <summary>Hands this place in the hierarchy to another Transform (see GameObject.UseRect).</summary>
+        internal void MoveTo(Transform t)
+        {
+            t.parentValue = parentValue;
+            if (parentValue != null) parentValue.children[parentValue.children.IndexOf(this)] = t;
+            foreach (var c in children) { c.parentValue = t; t.children.Add(c); }
+            children.Clear();
+            parentValue = null;
+            t.localPos = localPos;
+            t.localRot = localRot;
+            t.localScl = localScl;
         }
 
         /// <summary>Finds a descendant by a slash-separated path of names.</summary>
@@ -32,12 +56,16 @@ namespace UnityEngine
             foreach (var part in path.Split('/'))
             {
                 if (part.Length == 0) continue;
-                Transform next = null;
-                foreach (var c in t.children) if (c.gameObject.name == part) { next = c; break; }
-                if (next == null) return null;
-                t = next;
+                t = t.Child(part);
+                if (t == null) return null;
             }
             return t;
+        }
+
+        internal Transform Child(string name)
+        {
+            foreach (var c in children) if (c.gameObject.name == name) return c;
+            return null;
         }
 
         public Transform FindChild(string path) { return Find(path); }

@@ -1,0 +1,54 @@
+// Stand-in for UnityEngine.Camera, Screen, SystemInfo, Canvas and RectTransformUtility: a fixed
+// 1280x720 screen; nothing is drawn.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        /// <summary>The live camera tagged MainCamera; a scene always has one, so one is made if none is.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (var c in FindObjectsOfType<Camera>()) if (c.tag == "MainCamera") return c;
+                var go = new GameObject("Main Camera") { tag = "MainCamera" };
+                go.AddComponent<AudioListener>();
+                return go.AddComponent<Camera>();
+            }
+        }
+
+        public float orthographicSize { get; set; } = 5f;
+        public RenderTexture targetTexture { get; set; }
+
+        public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
+    }
+
+    public struct Resolution
+    {
+        public int width { get; set; }
+        public int height { get; set; }
+    }
+
+    public static class Screen
+    {
+        public static Resolution currentResolution { get { return new Resolution { width = 1280, height = 720 }; } }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get { return System.Environment.MachineName; } }
+    }
+
+    public class Canvas : Behaviour
+    {
+        public int sortingOrder { get; set; }
+    }
+
+    public static class RectTransformUtility
+    {
+        public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
+        {
+            worldPoint = new Vector3(screenPoint.x, screenPoint.y, rect.position.z);
+            return true;
+        }
+    }
+}

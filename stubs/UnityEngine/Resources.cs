@@ -1,0 +1,52 @@
+// Stand-in for UnityEngine.Resources and AssetBundle: the art is not shipped, so every asset asked
+// for is a blank one (a placeholder object for a prefab, an empty instance otherwise).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        public static Object Load(string path) { return Load(path, typeof(GameObject)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type type) { return Blank(Path.GetFileNameWithoutExtension(path), type); }
+
+        /// <summary>A blank asset of the type asked for; a GameObject (or a component) is a placeholder prefab.</summary>
+        internal static Object Blank(string name, Type type)
+        {
+            if (type == typeof(Object) || type == typeof(GameObject)) return new Placeholder(name, true);
+            if (typeof(Component).IsAssignableFrom(type)) return new Placeholder(name, true).GetComponent(type);
+            var o = (Object)Activator.CreateInstance(type, true);
+            o.name = name;
+            return o;
+        }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public bool isDone { get { return true; } }
+        public float progress { get { return 1f; } }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    public class AssetBundle : Object
+    {
+        string[] names;
+
+        /// <summary>A bundle of blank assets; its one asset is named after the file.</summary>
+        public static AssetBundle LoadFromFile(string path)
+        {
+            var name = Path.GetFileNameWithoutExtension(path);
+            return new AssetBundle { name = name, names = new[] { "assets/" + name + ".prefab" } };
+        }
+
+        public string[] GetAllAssetNames() { return (string[])names.Clone(); }
+        public Object LoadAsset(string name, Type type) { return Resources.Blank(Path.GetFileNameWithoutExtension(name), type); }
+        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
+        public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
+    }
+}
