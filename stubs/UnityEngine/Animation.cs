@@ -57,7 +57,10 @@ namespace UnityEngine
             start = Time.time;
         }
 
-        public void CrossFade(int stateHashName, float transitionDuration, int layer, float normalizedTime) { Play(stateHashName, layer, normalizedTime); }
+        public void CrossFade(int stateHashName, float transitionDuration, int layer, float normalizedTime)
+        {
+            Play(stateHashName, layer, normalizedTime);
+        }
 
         public void SetBool(string name, bool value) { }
         public void SetTrigger(string name) { }

@@ -78,8 +78,6 @@ namespace UnityEngine
             return (T)copy;
         }
 
-        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Host.objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components)

@@ -8,7 +8,7 @@ namespace UnityEngine
         Material materialValue;
 
         public bool enabled { get; set; } = true;
-        public Material material { get { return materialValue ?? (materialValue = new Material(Shader.Find("Standard"))); } set { materialValue = value; } }
+        public Material material { get { return materialValue ?? (materialValue = new Material(Shader.Find("Standard"))); } }
     }
 
     public class SpriteRenderer : Renderer

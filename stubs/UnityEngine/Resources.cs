@@ -2,6 +2,8 @@
 // for is a blank one (a placeholder object for a prefab, an empty instance otherwise).
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -16,7 +18,8 @@ namespace UnityEngine
         {
             if (type == typeof(Object) || type == typeof(GameObject)) return new Placeholder(name, true);
             if (typeof(Component).IsAssignableFrom(type)) return new Placeholder(name, true).GetComponent(type);
-            var o = (Object)Activator.CreateInstance(type, true);
+            var o = (Object)(type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type));
             o.name = name;
             return o;
         }
