@@ -35,11 +35,11 @@ namespace UnityEngine
         /// <summary>Log lines: written to the console unless a host turns it off.</summary>
         public static bool EchoLog { get; set; } = true;
 
-        /// <summary>Runs one frame of deltaTime seconds.</summary>
+        /// <summary>Runs one frame of deltaTime real seconds (game time runs at Time.timeScale).</summary>
         public static void Frame(float deltaTime)
         {
-            Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
+            Time.deltaTime = deltaTime * Time.timeScale;
+            Time.time += Time.deltaTime;
             Time.frameCount++;
 
             foreach (var mb in behaviours.ToArray())
@@ -99,6 +99,7 @@ namespace UnityEngine
             steps.Clear();
             quitRequested = false;
             Time.time = 0f;
+            Time.timeScale = 1f;
             Time.frameCount = 0;
         }
 
