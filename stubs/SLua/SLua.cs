@@ -1,5 +1,5 @@
-// Stand-in for SLua: the project names the namespace in using lines only.
+// Stand-in for SLua: the project names its namespace in using lines only, so the namespace is all there is.
 namespace SLua
 {
-    internal static class Namespace { }
+    sealed class NamespaceMark { }
 }
