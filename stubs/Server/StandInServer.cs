@@ -108,6 +108,16 @@ namespace Server
             }
         }
 
+        // Pushes a frame to every connected client (a test's input, as a script line would).
+        public void Send(string idName, byte[] body)
+        {
+            var r = new Rule { Id = (uint)Enum.Parse<ID>(idName), Body = body ?? new byte[0] };
+            lock (clients)
+            {
+                clients.ToList().ForEach(c => Do(c, r));
+            }
+        }
+
         public void Stop()
         {
             stop.Cancel();

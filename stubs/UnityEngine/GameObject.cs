@@ -90,6 +90,7 @@ namespace UnityEngine
                     if (FindComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.attach(this);
+            Host.ApplyInspector(c);
             components.Add(c);
             return c;
         }

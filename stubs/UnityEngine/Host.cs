@@ -35,6 +35,20 @@ namespace UnityEngine
         /// <summary>Log lines: written to the console unless a host turns it off.</summary>
         public static bool EchoLog { get; set; } = true;
 
+        /// <summary>Values a scene would set in the inspector, by "Type.FullName.field": applied before Awake.</summary>
+        public static readonly Dictionary<string, object> Inspector = new Dictionary<string, object>();
+
+        internal static void ApplyInspector(Component c)
+        {
+            foreach (var pair in Inspector)
+            {
+                var cut = pair.Key.LastIndexOf('.');
+                if (cut < 0 || !c.GetType().FullName.Equals(pair.Key.Substring(0, cut))) continue;
+                var field = c.GetType().GetField(pair.Key.Substring(cut + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (field != null) field.SetValue(c, Convert.ChangeType(pair.Value, field.FieldType));
+            }
+        }
+
         /// <summary>Runs one frame of deltaTime real seconds (game time runs at Time.timeScale).</summary>
         public static void Frame(float deltaTime)
         {

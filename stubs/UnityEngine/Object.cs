@@ -84,6 +84,8 @@ namespace UnityEngine
                 .Where(c => !c.destroyed && (!(c is Behaviour b) || b.enabled)).OfType<T>().ToArray();
         }
 
+        public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
+
         /// <summary>A deep copy of a GameObject (children, components and their fields, references into the
         /// original pointing into the copy), woken once whole; other objects are copied shallowly.</summary>
         static Object Copy(Object original)

@@ -496,7 +496,7 @@ namespace Cafe
 			Socket client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			client.SetSocketOption(SocketOptionLevel.Socket,SocketOptionName.KeepAlive, true);
 			// socket no wait
-			client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
+			client.LingerState = new LingerOption(false, 0);
 			client.BeginConnect(new IPEndPoint(ip, port), new AsyncCallback(ConnectCallback), client);
 			return true;
 		}
@@ -561,7 +561,7 @@ namespace Cafe
 						client.SetSocketOption(SocketOptionLevel.Socket,SocketOptionName.KeepAlive, _keepAliveOPValues);
 					}
 					client.NoDelay = true;
-					client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
+					client.LingerState = new LingerOption(false, 0);
 
 					Log.Info("Socket connect success: {0} ", client.RemoteEndPoint.ToString());
 				}

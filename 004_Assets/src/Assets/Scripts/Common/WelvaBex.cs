@@ -3,7 +3,6 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using WelvaBex.Managers.Res;
-using WelvaBex.Util;
 
 #if UNITY_EDITOR
 using UnityEditor;

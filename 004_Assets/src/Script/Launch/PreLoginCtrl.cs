@@ -1,0 +1,56 @@
+using Cafe;
+using Cafe.NetPacket;
+using Cafe.Unity;
+using UnityEngine;
+
+namespace WelvaBex
+{
+    /// <summary>
+    /// 登录前: 启动客户端, 连接游戏服务器, 用玩家给出的帐号登录
+    /// </summary>
+    public class PreLoginCtrl : MonoBehaviour
+    {
+        public int Port = 7000;
+        public string Account = "";
+        public string Key = "";
+
+        bool _inLogin;
+
+        void Awake()
+        {
+            Cafe.Game.BootClient();
+        }
+
+        void Start()
+        {
+            GameEvent.Listen(this, EventID.NetConnected, OnConnected);
+            GameEvent.Listen(this, EventID.NetConnectFailed, OnConnectFailed);
+        }
+
+        void Update()
+        {
+            // 每次进入登录状态(系统已启动)时连接
+            var inLogin = Client.Current != null && Client.Current.InState("Login");
+            if (inLogin && !_inLogin)
+            {
+                Net.Connect(FindObjectOfType<ClientGame>().ServerIP, Port);
+            }
+            _inLogin = inLogin;
+        }
+
+        void OnDestroy()
+        {
+            GameEvent.Unlisten(this);
+        }
+
+        void OnConnected(GameEvent e)
+        {
+            Net.Send(new C2S_ACCOUNT_LOGIN(Account, Key));
+        }
+
+        void OnConnectFailed(GameEvent e)
+        {
+            Loger.LogError("连接服务器失败: " + FindObjectOfType<ClientGame>().ServerIP + ":" + Port);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Cafe;
+using Server;
+using UnityEngine;
+
+namespace Game.Tests
+{
+    // The client as the first scene starts it, against the server stand-in over loopback.
+    static class Online
+    {
+        /// <summary>The game's own log (Cafe.Log) since the last Start.</summary>
+        public static readonly System.Collections.Generic.List<string> Log = new System.Collections.Generic.List<string>();
+
+        static Online()
+        {
+            Cafe.Log.AppendDelegateAll(line => { lock (Log) Log.Add(line); });
+            Application.logMessageReceived += (m, stack, type) => { lock (Log) Log.Add("[" + type + "] " + m); };
+        }
+
+        public static string LoginScript
+        {
+            get
+            {
+                var dir = new DirectoryInfo(AppContext.BaseDirectory);
+                while (!File.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts/login.txt"))) dir = dir.Parent;
+                return File.ReadAllText(Path.Combine(dir.FullName, "stubs/Server/scripts/login.txt"));
+            }
+        }
+
+        public static StandInServer Start(string script, string account = "tester")
+        {
+            Host.Reset();
+            Host.EchoLog = false;
+            lock (Log) Log.Clear();
+            var server = new StandInServer(0, script);
+            Host.Inspector["Cafe.Unity.ClientGame.ServerIP"] = "127.0.0.1";
+            Host.Inspector["WelvaBex.PreLoginCtrl.Port"] = server.Port;
+            Host.Inspector["WelvaBex.PreLoginCtrl.Account"] = account;
+            new GameObject("CafeApp").AddComponent<Cafe.Unity.ClientGame>(); new GameObject("PreLogin").AddComponent<WelvaBex.PreLoginCtrl>();
+            return server;
+        }
+
+        /// <summary>Logs in with the stand-in's login script (plus extra rules) and runs until the world is entered.</summary>
+        public static StandInServer InWorld(string extra = "")
+        {
+            var server = Start(LoginScript + "\n" + extra);
+            if (!Until(() => Client.Current != null && Client.Current.InState("World"))) throw new TimeoutException("world not entered:\n" + string.Join("\n", server.Lines) + "\n" + string.Join("\n", Log));
+            return server;
+        }
+
+        /// <summary>Runs frames in real time until the condition holds; false after the timeout.</summary>
+        public static bool Until(Func<bool> condition, double seconds = 10)
+        {
+            var clock = Stopwatch.StartNew();
+            var last = 0.0;
+            while (clock.Elapsed.TotalSeconds < seconds)
+            {
+                Thread.Sleep(10);
+                var now = clock.Elapsed.TotalSeconds;
+                Host.Frame((float)(now - last));
+                last = now;
+                if (condition()) return true;
+            }
+            return false;
+        }
+    }
+}
