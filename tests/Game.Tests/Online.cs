@@ -51,6 +51,23 @@ namespace Game.Tests
             return server;
         }
 
+        /// <summary>A little-endian packet body: uint/int/ushort/short/byte/ulong/long/float values,
+        /// a string as ("text", width) NUL-padded UTF-8.</summary>
+        public static byte[] Body(params object[] values)
+        {
+            var bytes = new System.Collections.Generic.List<byte>();
+            foreach (var v in values)
+            {
+                switch (v)
+                {
+                    case byte b: bytes.Add(b); break;
+                    case (string text, int width): var t = new byte[width]; System.Text.Encoding.UTF8.GetBytes(text).CopyTo(t, 0); bytes.AddRange(t); break;
+                    default: bytes.AddRange((byte[])typeof(BitConverter).GetMethod("GetBytes", new[] { v.GetType() }).Invoke(null, new[] { v })); break;
+                }
+            }
+            return bytes.ToArray();
+        }
+
         /// <summary>Runs frames in real time until the condition holds; false after the timeout.</summary>
         public static bool Until(Func<bool> condition, double seconds = 10)
         {
