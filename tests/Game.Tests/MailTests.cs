@@ -15,6 +15,7 @@ namespace Game.Tests
         public void MailboxFollowsListsDetailAttachmentsAndDeletes()
         {
             using (var server = Online.InWorld())
+            using (Wire.Hangup())
             {
                 var mail = MailSystem.Current;
                 server.Send("S2C_MAIL_COUNT", Online.Body(3u));

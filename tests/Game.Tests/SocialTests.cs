@@ -21,6 +21,7 @@ namespace Game.Tests
         public void FriendListsAndRequestsGoThroughFriendSystem()
         {
             using (var server = Online.InWorld())
+            using (Wire.Hangup())
             {
                 FriendSystem.RequestContactList();
                 Assert.NotNull(server.Sent("get_friend_list_req"));
@@ -59,6 +60,7 @@ namespace Game.Tests
         public void ChatMessagesAndErrorTipsReachTheirSystems()
         {
             using (var server = Online.InWorld())
+            using (Wire.Hangup())
             {
                 ChatSystem.SendChat(2, "Ann", "hello");
                 var req = server.Sent("chat_req");
