@@ -1,0 +1,51 @@
+using System.Linq;
+using Cafe;
+using Cafe.GameEvents;
+using Cafe.Model;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Server scripting of the client: RPCs, plots, guides; camps, realms and the server clock.
+    [Collection("host")]
+    public class GuideTests
+    {
+        [Fact]
+        public void ServerRpcsPlotsAndGuidesReachTheClient()
+        {
+            using (var server = Online.InWorld())
+            using (Wire.Hangup())
+            {
+                var rpc = RpcSystem.Current;
+                uint[] got = null;
+                rpc.AddRpc("open_ui", (p1, p2, p3, p4, p5, p6, p7, p8) => got = new[] { p1, p2, p8 });
+                // S2C_RPC: name[32], 8 params; the call runs and a guide step starts.
+                Assert.NotNull(server.Push("S2C_RPC", Online.Body(("open_ui", 32), 7u, 8u, 0u, 0u, 0u, 0u, 0u, 9u), EventID.GuideStart));
+                Assert.Equal(new uint[] { 7, 8, 9 }, got);
+                rpc.CallServerRpc("done", new uint[] { 1, 2 });
+                Assert.Equal(Online.Body(("done", 32), 1u, 2u, 0u, 0u, 0u, 0u, 0u, 0u), server.Sent("C2S_RPC"));
+
+                Assert.Equal(1u, ((EventPlotPlay)server.Push("plot_play_ntf", Online.Body(1u), EventID.PlotPlay)).plot_id);
+                Assert.Equal("plot_intro", PlotSystem.Current.GetPlot((WPlot.ID)1).Res);
+                // A guide runs from its step to the first step without a next one.
+                Assert.Equal(new[] { 2, 3 }, GuideSystem.Current.GetCurGuides((WGuide.ID)2).Select(g => (int)g.Id));
+            }
+        }
+
+        [Fact]
+        public void CampsRealmsAndServerTimeFollowTheServer()
+        {
+            using (var server = Online.InWorld())
+            using (Wire.Hangup())
+            {
+                // S2C_CAMP_TYPE_CHANGE: role, camp type, camp id.
+                var camp = (EventCampChange)server.Push("S2C_CAMP_TYPE_CHANGE", Online.Body(1u, 2u, 4000u), EventID.CampChange);
+                Assert.Equal((2u, 4000u, 1u), (camp.CampType, camp.CampId, camp.RoleId));
+                Assert.Equal("neutral", CampSystem.Current.GetCampColor(camp.CampId).Tag);
+                Assert.Equal("小成", RealmSystem.Current.GetRealmName(150));
+
+                Assert.Equal(1700000000, server.Push("get_svr_time_rsp", Online.Body(1700000000u), EventID.ServerTime).GetProperty("ServerTime").ToInt());
+            }
+        }
+    }
+}
