@@ -39,6 +39,18 @@ namespace Game.Tests
                 Assert.Equal(1, guilds.GetMyGuildAuth());
                 Assert.NotNull(server.Push("promote_guild_auth_rsp", Online.Body(61u, 3u), EventID.GuildPromote));
                 Assert.Equal((GuildAuth.ID)3, mine.Members[1].AuthId);
+                Assert.NotNull(server.Push("demote_guild_auth_rsp", Online.Body(61u, 4u), EventID.GuildDemote));
+                Assert.Equal((GuildAuth.ID)4, mine.Members[1].AuthId);
+                Assert.NotNull(server.Push("notify_add_guild_member_rsp", Online.Body(62u, 4u, 5u), EventID.GuildMemberList));
+                Assert.NotNull(server.Push("transfer_guild_auth_rsp", Online.Body(61u), EventID.GuildTransfer));
+                Assert.Equal(((RoleID)61, 4), (mine.LeaderId, guilds.GetMyGuildAuth()));
+                Assert.Equal(new[] { (1, 4), (61, 1), (62, 4) }, mine.Members.Select(m => ((int)m.RoleId, (int)m.AuthId)));
+                server.Send("notify_del_guild_member_rsp", Online.Body(62u));
+                server.Send("notify_guild_announce_rsp", Online.Body(("News", 128)));
+                Assert.True(Online.Until(() => mine.Announce == "News", 5));
+                Assert.Equal(new[] { 1, 61 }, mine.Members.Select(m => (int)m.RoleId));
+                Assert.NotNull(server.Push("apply_guild_rsp", Online.Body(6u), EventID.GuildApply));
+                Assert.Equal(new[] { 5 }, Enumerable.Range(0, guilds.GetShowlistIdCount()).Select(i => (int)guilds.GetShowlistId(i)));
 
                 server.Send("notify_guild_manifesto_rsp", Online.Body(("Stand", 128)));
                 Assert.True(Online.Until(() => mine.Manifesto == "Stand", 5));
@@ -94,12 +106,22 @@ namespace Game.Tests
                 // Answers that act in their packets: invites and applies are kept, a created guild becomes mine.
                 Assert.NotNull(server.Push("notify_guild_invite_rsp", Online.Body(64u, ("Bob", 32), 8u, ("Bears", 32)), EventID.GuildInvite));
                 Assert.Equal(((Guild.ID)8, "Bob"), (g.GetInviteInfo(0).GuildId, g.GetInviteInfo(0).RoleName));
+                Assert.NotNull(server.Push("deal_invite_guild_member_rsp", Online.Body((byte)1, 8u), EventID.GuildInviteAgree));
+                Assert.Equal(0, g.GetInviteInfoCount());
                 Assert.NotNull(server.Push("get_guild_apply_list_rsp", Wire.Pad(33, (byte)1, 62u, 65u), EventID.GuildApplyList));
                 Assert.NotNull(server.Push("deal_apply_guild_rsp", Online.Body((byte)1, 62u), EventID.GuildAgree));
                 Assert.Equal((RoleID)65, g.GetApplyInfo(0).RoleId);
                 Assert.Equal(1, g.GetApplyInfoCount());
                 Assert.NotNull(server.Push("create_guild_rsp", Online.Body(9u), EventID.GuildCreate));
                 Assert.Equal(9u, RoleSystem.Myself().GuildId);
+                foreach (var (id, body, fired) in new[]
+                {
+                    ("invite_guild_member_rsp", new byte[0], EventID.GuildInvite), ("mod_guild_announce_rsp", new byte[0], EventID.GuildDesc),
+                    ("kick_guild_member_rsp", Online.Body(61u), EventID.GuildKick), ("quit_guild_rsp", new byte[0], EventID.GuildQuit),
+                    ("disband_guild_rsp", new byte[0], EventID.GuildDisband), ("place_guild_stone_rsp", new byte[0], EventID.CreateStone),
+                    ("recover_guild_stone_rsp", Online.Body((byte)1, 2u), EventID.GuildRecover),
+                })
+                    Assert.NotNull(server.Push(id, body, fired));
             }
         }
     }
