@@ -39,7 +39,9 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material(Shader shader) { name = shader == null ? "" : shader.name; }
+        public Material(Shader shader) { name = shader == null ? "" : shader.name; this.shader = shader; }
+
+        public Shader shader { get; set; }
 
         public Color color { get; set; } = Color.white;
     }

@@ -40,6 +40,10 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetFloat(string key, float value) { Set(key, value.ToString("R", CultureInfo.InvariantCulture)); }
         public static string GetString(string key) { return Get(key) ?? ""; }
+        public static bool HasKey(string key) { return Get(key) != null; }
+
+        /// <summary>Values are written as they are set.</summary>
+        public static void Save() { }
 
         public static int GetInt(string key)
         {

@@ -1,5 +1,4 @@
 using Cafe.Core;
-using WelvaBex.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +13,8 @@ namespace WelvaBex
     public class UpdateLaunch : MonoBehaviour
     {
 
+        //补丁服务器地址 (场景里设置)
+        public string PatchUrl = "http://patch.example/patch/game/";
         GameObject background;
         public List<byte[]> byteList = new List<byte[]>();
         bool isDownlaod, isUnzip;
@@ -83,7 +84,7 @@ namespace WelvaBex
         IEnumerator LoadPathWithPatch() {
             string myPatch = GetMyversion();
             WWW www;
-            www = new WWW("http://patch.example/patch/game/Patch/SupportList.txt");
+            www = new WWW(PatchUrl + "Patch/SupportList.txt");
             yield return www;
             if (www.isDone)
             {
@@ -93,7 +94,7 @@ namespace WelvaBex
                     string[] line = list.Split(Environment.NewLine.ToCharArray());
                     if (list.Length > 1)
                     {
-                        www = new WWW("http://patch.example/patch/game/Dlc.txt");
+                        www = new WWW(PatchUrl + "Dlc.txt");
                         yield return www;
                         if (www.isDone && www.error == null)
                         {
@@ -101,7 +102,7 @@ namespace WelvaBex
                            
                             if (CheckCanUpdate(myPatch, SupportList))
                             {                               
-                                www = new WWW("http://patch.example/patch/game/Patch/" + myPatch + ".zip");
+                                www = new WWW(PatchUrl + "Patch/" + myPatch + ".zip");
                                 yield return www;
                                 if (www.isDone && www.error==null)
                                 {
@@ -124,7 +125,7 @@ namespace WelvaBex
             string[] localPatch = File.ReadAllLines(Application.persistentDataPath + "/PahtList.txt");
             if (localPatch.Length > 0)
             {
-                WWW www = new WWW("http://patch.example/patch/game/PahtList.txt");
+                WWW www = new WWW(PatchUrl + "PahtList.txt");
                 yield return www;
 
                 if (www.isDone)
@@ -145,7 +146,7 @@ namespace WelvaBex
                                 StartCoroutine(Unzip());
                             }
                             foreach (string update in updateList) {
-                                www = new WWW("http://patch.example/patch/game/PathList/" + update + ".zip");
+                                www = new WWW(PatchUrl + "PathList/" + update + ".zip");
                                 yield return www; 
                                 if (www.isDone) {
                                     if (www.error == null)
@@ -193,7 +194,7 @@ namespace WelvaBex
             string[] localPatch = File.ReadAllLines(Application.persistentDataPath + "/PahtList.txt");
             if (localPatch.Length > 0)
             {
-                WWW www = new WWW("http://patch.example/patch/game/PahtList.txt");
+                WWW www = new WWW(PatchUrl + "PahtList.txt");
                 yield return www;
 
                 if (www.isDone)
@@ -204,7 +205,7 @@ namespace WelvaBex
                         string[] line = list.Split(Environment.NewLine.ToCharArray());
                         if (list.Length > 1)
                         {
-                            www = new WWW("http://patch.example/patch/game/Dlc.txt");
+                            www = new WWW(PatchUrl + "Dlc.txt");
                             yield return www;
                             if (www.isDone && www.error == null)
                             {
@@ -228,11 +229,11 @@ namespace WelvaBex
                                     {
                                         if (update.Value == 0)
                                         {
-                                            www = new WWW("http://patch.example/patch/game/PathList/" + update.Key + ".zip");
+                                            www = new WWW(PatchUrl + "PathList/" + update.Key + ".zip");
                                         }
                                         else
                                         {
-                                            www = new WWW("http://patch.example/patch/game/Dlc/" + update.Key + ".zip");
+                                            www = new WWW(PatchUrl + "Dlc/" + update.Key + ".zip");
                                         }
 
                                         yield return www;

@@ -1,5 +1,4 @@
 using Cafe;
-using Cafe.GameCfgDefine;
 using Cafe.Unity;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;

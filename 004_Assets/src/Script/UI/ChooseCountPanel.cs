@@ -1,4 +1,3 @@
-using Cafe.GameCfgDefine;
 using WelvaBex.Common;
 using WelvaBex.Managers.Consume;
 using WelvaBex.Managers.Res;

@@ -1,5 +1,4 @@
 using WelvaBex.Managers.Event;
-using Landemex.Vo;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -3,7 +3,7 @@ using WelvaBex.Managers.Res;
 
 namespace WelvaBex
 {
-	public class U3DUtil
+	public static class U3DUtil
 	{
 		public static GameObject GetObjByName (GameObject parent, string name, bool recursive = false) {
 			int cnt = parent.transform.childCount;
@@ -47,7 +47,7 @@ namespace WelvaBex
 			return trans.gameObject;
 		}
 
-		public static T GetComponentByPath<T> (GameObject parent, string path) where T : Component {
+		public static T GetComponentByPath<T> (this GameObject parent, string path) where T : Component {
 			GameObject go = GetObjByPath (parent, path);
 			if (go == null) {
 				return null;

@@ -16,6 +16,10 @@ namespace WelvaBex.Managers.Res
 
         public static readonly ResId Empty = mk(0, 0, 0);
 
+        //一级目录: 界面 / 图片
+        public const int WND = 2;
+        public const int SPRITE = 4;
+
         public static ResId mk(int first, int second, int third)
         {
             return new ResId() { FirstId = first, SecondId = second, ThirdId = third };

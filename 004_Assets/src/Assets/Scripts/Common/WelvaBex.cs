@@ -35,4 +35,37 @@ namespace WelvaBex
         public static bool ShowGM = false;
 
     }
+
+    public static class Utility
+    {
+        /// <summary>
+        /// StreamingAssets 目录 (资源包与配置)
+        /// </summary>
+        public static string streamingAssetsPath
+        {
+            get { return Application.streamingAssetsPath; }
+        }
+
+        /// <summary>
+        /// 资源包里的材质丢了着色器引用时按名字重新找回
+        /// </summary>
+        public static void BugFixedShaderLost(GameObject go)
+        {
+            foreach (var renderer in go.GetComponentsInChildren<Renderer>(true))
+            {
+                var material = renderer.material;
+                if (material.shader != null)
+                    material.shader = Shader.Find(material.shader.name);
+            }
+        }
+
+        public static T LoadXmlText<T>(string text)
+        {
+            var serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));
+            using (var reader = new System.IO.StringReader(text))
+            {
+                return (T)serializer.Deserialize(reader);
+            }
+        }
+    }
 }

@@ -10,7 +10,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
 using KidsGame;
-using Landemex.Session;
 using System;
 
 namespace Landemex.UI

@@ -1,4 +1,4 @@
-using DorbeTor;
+using ObvoVelFrameWork;
 using WelvaBex.Managers.Res;
 using GARROLIX.Utils;
 using System;
@@ -21,7 +21,7 @@ namespace WelvaBex.Cfg.Base
             string path = "cfg/" + cfgName + ".u";
             path = path.ToLower();
 
-            TorteVio bundle = ResManager.Current.LoadConfig(path);
+            ObvoVelBundle bundle = ResManager.Current.LoadConfig(path);
 
             if (bundle == null)
             {

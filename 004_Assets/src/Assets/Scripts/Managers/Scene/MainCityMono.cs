@@ -1,5 +1,5 @@
 using UnityEngine;
-using GameEventCallBack;
+using static GameEventCallBack;
 
 public class MainCityMono : MonoBehaviour
 {

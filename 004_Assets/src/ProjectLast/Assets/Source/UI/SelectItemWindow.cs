@@ -9,7 +9,6 @@ using WelvaBex.Login;
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
-using Landemex.Session;
 
 namespace Landemex.UI
 {

@@ -1,6 +1,5 @@
 using System;
 using WelvaBex.Managers.Event;
-using WelvaBex.Managers.Event.Events;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

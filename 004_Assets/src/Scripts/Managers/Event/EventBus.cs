@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+
+namespace WelvaBex.Managers.Event
+{
+    /// <summary>
+    /// 客户端内部事件
+    /// </summary>
+    public class Event
+    {
+        public readonly string name;
+
+        public Event(string name)
+        {
+            this.name = name;
+        }
+
+        public override string ToString()
+        {
+            return name;
+        }
+    }
+
+    public static class Events
+    {
+        public static class Login
+        {
+            public static readonly Event ChooseServer = new Event("Login.ChooseServer");
+            public static readonly Event ReLogin = new Event("Login.ReLogin");
+            public static readonly Event ShowServerList = new Event("Login.ShowServerList");
+        }
+
+        public static class Fight
+        {
+            public static readonly Event UnitDie = new Event("Fight.UnitDie");
+        }
+
+        public static class NpcClickEvent
+        {
+            public static readonly Event NpcClick = new Event("NpcClickEvent.NpcClick");
+        }
+    }
+
+    /// <summary>
+    /// 事件派发 (监听者不取事件参数)
+    /// </summary>
+    public static class EventBus
+    {
+        static readonly Dictionary<Event, Action> m_listeners = new Dictionary<Event, Action>();
+
+        public static void AddEventListener(Event evt, Action handler)
+        {
+            Action listeners;
+            m_listeners.TryGetValue(evt, out listeners);
+            m_listeners[evt] = listeners + handler;
+        }
+
+        public static void SendEvent(Event evt, params object[] args)
+        {
+            Action listeners;
+            if (m_listeners.TryGetValue(evt, out listeners))
+            {
+                listeners();
+            }
+        }
+    }
+}
