@@ -51,12 +51,15 @@ namespace ObvoVelFrameWork
         }
 
         /// <summary>
-        /// 重新读取清单 (解压新资源包后调用), 旧的缓存作废
+        /// 重新读取清单 (解压新资源包后调用), 旧的缓存作废; 未 Init 时只清缓存
         /// </summary>
         public void loadManifest()
         {
             ObvoVelCache.Bundles.Clear();
-            LoadAssetBundle(ManifestName);
+            if (ManifestName != null)
+            {
+                LoadAssetBundle(ManifestName);
+            }
         }
 
         public ObvoVelBundle LoadAssetBundle(string bundleName)

@@ -23,7 +23,7 @@ namespace WelvaBex.Managers.Time
         protected override void doInit()
         {
             base.doInit();
-            GameEvent.Listen(this, EventID.RspServerTime, onUpdateSysTime);
+            GameEvent.Listen(this, EventID.ServerTime, onUpdateSysTime);
 
             EventBus.AddEventListener(Events.Login.ReLogin, onReLogin);
         }
