@@ -14,6 +14,19 @@ namespace LitJson
                 return new JsonData(doc.RootElement.Clone());
             }
         }
+
+        // Public fields and properties by name, as LitJson maps them; unknown names are skipped.
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+        public static T ToObject<T>(string json)
+        {
+            return JsonSerializer.Deserialize<T>(json, options);
+        }
+
+        public static object ToObject(string json, System.Type type)
+        {
+            return JsonSerializer.Deserialize(json, type, options);
+        }
     }
 
     public class JsonData
@@ -32,6 +45,8 @@ namespace LitJson
         }
 
         public JsonData this[string key] { get { return new JsonData(element.GetProperty(key)); } }
+
+        public string ToJson() { return element.GetRawText(); }
 
         public override string ToString()
         {

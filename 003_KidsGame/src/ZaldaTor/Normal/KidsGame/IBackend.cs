@@ -51,7 +51,7 @@ namespace KidsGame
                     }
                     else
                     {
-                        pro.SetValue(t, temp[key].ToString(), null);
+                        pro.SetValue(t, pro.PropertyType == typeof(string) ? temp[key].ToString() : JsonMapper.ToObject(temp[key].ToJson(), pro.PropertyType), null);
                     }
                 }
                 else
@@ -71,7 +71,7 @@ namespace KidsGame
 
         static T[] toArray(JsonData jd)
         {
-            return null;
+            return JsonMapper.ToObject<T[]>(jd.ToJson());
         }
     }
 

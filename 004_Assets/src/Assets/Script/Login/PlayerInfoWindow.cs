@@ -37,7 +37,7 @@ namespace WelvaBex.Login
         protected override void onOpen()
         {
             base.onOpen();
-            Client client = Client.Current;
+            KidsGame.Client client = KidsGame.Client.Current;
             client.playerCenter(client.affiliationInfo.studentId,client.affiliationInfo.classId,client.affiliationInfo.organizationId);
             teacherName.text = client.teacherInfo.name;
             List<KidBages> badges = client.badges;
@@ -66,15 +66,15 @@ namespace WelvaBex.Login
             schoolName = window.GetObjByPath("center/school").GetComponentInChildren<Text>();
             returnBtn.onClick.AddListener(()=>UIManager.Current.ShowWindow<MainUIWindows>());
             Setting.onClick.AddListener(()=>UIManager.Current.ShowWindow<SettingWindow>());
-            schoolName.text =  Client.Current.affiliationInfo.schoolName;
-            nickname.text = Client.Current.playerInfo.nickName;
+            schoolName.text =  KidsGame.Client.Current.affiliationInfo.schoolName;
+            nickname.text = KidsGame.Client.Current.playerInfo.nickName;
             
             icon = window.GetObjByPath("center/headicon/c/c").GetComponent<Image>();
             teacherName = window.GetObjByPath("center/name/Text").GetComponent<Text>();
             badge = window.GetObjByPath("center/photo/group");
-            if (string.IsNullOrEmpty(Client.Current.playerInfo.avatar))
+            if (string.IsNullOrEmpty(KidsGame.Client.Current.playerInfo.avatar))
             {
-                if (Client.Current.playerInfo.roleId == "1")
+                if (KidsGame.Client.Current.playerInfo.roleId == "1")
                 {
                     icon.sprite = ResManager.Current.LoadSprite(ResId.mk(4,1,5));
                 }
@@ -86,7 +86,7 @@ namespace WelvaBex.Login
             }
             else
             {
-                window.StartCoroutine(SetResultImage( icon,Client.Current.playerInfo.avatar));
+                window.StartCoroutine(SetResultImage( icon,KidsGame.Client.Current.playerInfo.avatar));
             }
         }
 

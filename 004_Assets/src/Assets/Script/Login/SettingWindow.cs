@@ -45,7 +45,7 @@ namespace WelvaBex.Login
 
         private void LoginOut()
         {
-            Client.Current.loginOut();
+            KidsGame.Client.Current.loginOut();
             UIManager.Current.ShowWindow<LoginLayer>();
         }
        

@@ -32,7 +32,7 @@ public class WinInfo : MonoBehaviour
         score = score < 0 ? 0 : score;
         if (score > 0)
         {
-            var item = Client.Current.courseList[ConfigMgr.Current.ClassId - 1];
+            var item = KidsGame.Client.Current.courseList[ConfigMgr.Current.ClassId - 1];
             int point1 = ConfigMgr.Current.InteractionId == 1 ? score : int.Parse(item.point1);
             int point2 = ConfigMgr.Current.InteractionId == 2 ? score : int.Parse(item.point2);
             int point3 = ConfigMgr.Current.InteractionId == 3 ? score : int.Parse(item.point3);
@@ -43,10 +43,10 @@ public class WinInfo : MonoBehaviour
                 showGrax = true;
             }
             int completeStatus = point1 != 0 && point2 != 0 && point3 != 0 ? 1 : 0;
-            Client.Current.progressUpdate(item.progressId, item.courseId, completeStatus, point1, point2, point3);
+            KidsGame.Client.Current.progressUpdate(item.progressId, item.courseId, completeStatus, point1, point2, point3);
         }
-        string progressId = Client.Current.packageList[0].packageId;
-        Client.Current.progressShow(progressId);//给出更新的大信号  无论是否为中途退出 都要用
+        string progressId = KidsGame.Client.Current.packageList[0].packageId;
+        KidsGame.Client.Current.progressShow(progressId);//给出更新的大信号  无论是否为中途退出 都要用
         End.onClick.AddListener(() =>
         {
             action();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Cafe;
 using Cafe.Core;
 using Cafe.Model;
-using KidsGame.Config;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.Event.Protocol;

@@ -192,8 +192,8 @@ namespace WelvaBex.Login
             returnType = _returnType;
             this.video = info;
             this.CheckCtrl();
-            Client.Current.videoComments(info.videoId);
-            infoList = Client.Current.audioList;
+            KidsGame.Client.Current.videoComments(info.videoId);
+            infoList = KidsGame.Client.Current.audioList;
             FunctionExtra.ClearChild(talkList.transform);
             talks.Clear();
             ConfigMgr.SetBg(false);
