@@ -1,10 +1,7 @@
 using KidsGame;
 using WelvaBex.Managers;
-using WelvaBex.Managers.Class;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
-using Landemex.Manager;
-using Landemex.Message;
 using Landemex.Vo;
 using UnityEngine;
 using UnityEngine.UI;

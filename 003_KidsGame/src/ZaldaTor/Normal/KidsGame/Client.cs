@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net.Http;
 
 namespace KidsGame
@@ -39,23 +40,34 @@ namespace KidsGame
             Current = this;
         }
 
-        // 登录后每个请求带上playerId和token; 请求失败时status为-1
-        T Post<T>(string path, params object[] fields) where T : BaseRsp, new()
+        // 登录后每个请求带上playerId和token
+        Dictionary<string, string> Fields(object[] fields)
         {
             var form = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(authInfo.playerId))
             {
                 form["playerId"] = authInfo.playerId;
-                form["token"] = authInfo.token;
+                form["token"] = authInfo.token ?? "";
             }
             for (int i = 0; i + 1 < fields.Length; i += 2)
             {
                 form[fields[i].ToString()] = fields[i + 1] == null ? "" : fields[i + 1].ToString();
             }
+            return form;
+        }
+
+        T Post<T>(string path, params object[] fields) where T : BaseRsp, new()
+        {
+            return Send<T>(path, new FormUrlEncodedContent(Fields(fields)));
+        }
+
+        // 请求失败时status为-1
+        T Send<T>(string path, HttpContent content) where T : BaseRsp, new()
+        {
             T rsp;
             try
             {
-                var res = http.PostAsync(url + path, new FormUrlEncodedContent(form)).Result;
+                var res = http.PostAsync(url + path, content).Result;
                 res.EnsureSuccessStatusCode();
                 rsp = JsonHelper<T>.fromJson(res.Content.ReadAsStringAsync().Result);
             }
@@ -174,6 +186,18 @@ namespace KidsGame
         public void progressVideos(int page, string progressId)
         {
             videoList = Post<ProgressVideosRsp>("/progress/videos", "page", page, "progressId", progressId).data ?? new List<VideoInfo>();
+        }
+
+        // 上传录好的作业视频(表单文件字段video)
+        public void uploadVideo(string progressId, string file)
+        {
+            var content = new MultipartFormDataContent();
+            foreach (var pair in Fields(new object[] { "progressId", progressId }))
+            {
+                content.Add(new StringContent(pair.Value), pair.Key);
+            }
+            content.Add(new ByteArrayContent(File.ReadAllBytes(file)), "video", Path.GetFileName(file));
+            Send<UploadVideoRsp>("/video/upload", content);
         }
 
         // 老师对视频的点评(文字/语音)

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using WelvaBex.Managers.UI;
 using WelvaBex.Managers.Time;
 using WelvaBex.Login;
-using Landemex.Session;
 
 namespace Landemex.UI 
 {

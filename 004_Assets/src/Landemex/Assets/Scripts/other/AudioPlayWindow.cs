@@ -1,4 +1,3 @@
-using Cafe.GameSystem;
 using KidsGame;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Time;

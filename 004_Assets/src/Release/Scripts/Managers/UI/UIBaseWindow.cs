@@ -286,6 +286,8 @@ namespace WelvaBex.Managers.UI
             }
         }
 
+        protected GameObject gameObject { get { return root; } }
+
         protected Window window;
 
         public Window Window

@@ -1,9 +1,6 @@
 using KidsGame;
 using WelvaBex.Login;
-using WelvaBex.Managers.Voice;
-using WelvaBex.Managers.ReadExcel;
 using WelvaBex.Managers.UI;
-using WelvaBex.Managers.Sound;
 using UnityEngine;
 using WelvaBex.Managers.Res;
 
