@@ -6,7 +6,6 @@ using System.Text;
 using System.Collections.Generic;
 
 using UnityEngine.SceneManagement;
-using Cafe.GameSystem;
 
 public class ScanMap : MonoBehaviour {
     

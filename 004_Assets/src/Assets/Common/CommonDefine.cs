@@ -25,11 +25,11 @@ namespace WelvaBex.Common
         {
             switch (id)
             {
-                case Cafe.Model.Occup.ID.ShenJian:
+                case Cafe.Model.Occup.ID.Swordman:
                     return ResId.mk(7, 15, 2);    //ui/common/initAttribute_xianfa
-                case Cafe.Model.Occup.ID.JianZhu:
+                case Cafe.Model.Occup.ID.Magic:
                     return ResId.mk(7, 15, 3);     //ui/common/initAttribute_tongkong
-                case Cafe.Model.Occup.ID.ZhanShen:
+                case Cafe.Model.Occup.ID.Fighter:
                     return ResId.mk(7, 15, 1);     //ui/common/initAttribute_zhanshen
                 default:
                     return ResId.mk(7, 15, 2);
@@ -40,11 +40,11 @@ namespace WelvaBex.Common
         {
             switch (id)
             {
-                case Cafe.Model.Occup.ID.ShenJian:
+                case Cafe.Model.Occup.ID.Swordman:
                     return ResId.mk(7, 14, 2);    //ui/_ChatFriendItemCell__/icon
-                case Cafe.Model.Occup.ID.JianZhu:
+                case Cafe.Model.Occup.ID.Magic:
                     return ResId.mk(7, 14, 3);     //ui/_ChatFriendItemCell__/icon@2
-                case Cafe.Model.Occup.ID.ZhanShen:
+                case Cafe.Model.Occup.ID.Fighter:
                     return ResId.mk(7, 14, 1);     //ui/_ChatFriendItemCell__/icon@1
                 default:
                     return ResId.mk(7, 14, 3);

@@ -1,9 +1,7 @@
 using Cafe;
-using Cafe.GameSystem;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
-using Landemex.Guide;
 using Landemex.UI;
 using System;
 using System.Collections;

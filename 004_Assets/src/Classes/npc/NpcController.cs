@@ -1,6 +1,4 @@
 using Cafe;
-using Cafe.GameEnum;
-using Cafe.GameSystem;
 using Cafe.Model;
 using Cafe.NetPacket;
 using WelvaBex;

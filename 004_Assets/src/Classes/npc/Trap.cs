@@ -1,9 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Cafe.GameEnum;
 using WelvaBex.Managers;
-using Cafe.GameSystem;
 using Cafe.NetPacket;
 using Cafe.Model;
 using Cafe;

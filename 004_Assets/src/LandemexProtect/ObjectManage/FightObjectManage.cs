@@ -3,9 +3,8 @@ using WelvaBex.Managers.UI;
 using WelvaBex.Managers.Res;
 using WelvaBex.GUI.Common.FlyTip;
 using Cafe;
-using Cafe.GameEnum;
+using NetPacket = Cafe.NetPacket;
 using Cafe.Model;
-using Cafe.TableData;
 using WelvaBex.GUI.Common;
 
 public class FightObjectManage:ObjectManage{

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using WelvaBex.Login;
-using Cafe.GameEnum;
 using Cafe.RoleScene;
 using BarrageTool;
 using Cafe.Core.Action;

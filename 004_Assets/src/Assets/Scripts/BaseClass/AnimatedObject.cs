@@ -1,6 +1,4 @@
 using Cafe;
-using Cafe.Core.Object;
-using Cafe.GameSystem;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using Spine.Unity;
@@ -136,10 +134,10 @@ public class AnimatedObject : Entity
         BuffType type = (BuffType)buffId;
         switch (flag)
         {
-            case BuffChangFlag.FuseLight:
+            case BuffChangFlag.Append:
                 OpenBuff(type);
                 break;
-            case BuffChangFlag.FuseOut:
+            case BuffChangFlag.Removed:
                 CloseBuff(type);
                 break;
             default:

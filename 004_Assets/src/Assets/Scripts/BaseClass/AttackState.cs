@@ -1,6 +1,5 @@
 using UnityEngine;
 using WelvaBex.Managers.Res;
-using Cafe.Core.Scheduler;
 using Cafe;
 using Spine.Unity;
 

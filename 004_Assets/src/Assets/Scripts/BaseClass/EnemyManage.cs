@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Cafe.Core.Object;
 using Cafe;
 using UnityEngine;
 using Cafe.Model;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Cafe;
-using Cafe.Core.Object;
+using static Cafe.Core.Object;
 using WelvaBex.Managers.Res;
 using UnityEngine;
 using UnityEngine.UI;

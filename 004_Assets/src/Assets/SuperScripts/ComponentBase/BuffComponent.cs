@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Cafe.GameEnum;
 using UnityEngine;
 
 public class BuffComponent : SuperComponent<AnimatedObject>

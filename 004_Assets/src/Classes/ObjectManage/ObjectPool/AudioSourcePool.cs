@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using WelvaBex.Debug;
 using WelvaBex.Managers.Audio;
 
 public class AudioSourcePool : MonoBehaviour {

@@ -3,7 +3,6 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using WelvaBex.Managers.Res;
 using Cafe;
-using Cafe.GameEnum;
 using Cafe.GUI.MainUI;
 using WelvaBex.Managers.UI;
 using WelvaBex.Login;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Cafe;
+using NetPacket = Cafe.NetPacket;
 using WelvaBex.Managers.Res;
 using Cafe.Model;
 using Spine.Unity;

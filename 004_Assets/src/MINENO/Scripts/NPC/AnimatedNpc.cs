@@ -3,7 +3,6 @@ using Cafe;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
-using Cafe.GameEnum;
 
 
 public class AnimatedNpc : NpcController {

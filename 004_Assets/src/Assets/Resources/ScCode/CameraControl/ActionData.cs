@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Cafe;
-using Cafe.Cometd;
 
 
 ///  每步镜头行为数据

@@ -1,12 +1,10 @@
 using System.Linq;
 using Cafe;
 using Cafe.Core;
-using Cafe.GameSystem;
 using Cafe.Model;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
-using Shake;
 using Spine.Unity;
 using UnityEngine;
 using GameEvent = WelvaBex.Managers.Event.GameEvent;
@@ -26,7 +24,7 @@ public class Character : AnimatedObject
 
     public virtual void ChangeBody()
     {
-        HeroSkin skinProto = Singleton<SkinSystem>.Current.GetSkinPrototype((HeroSkinID)gameUnit.Attr.Skin);
+        HeroSkin skinProto = GameSystem.Singleton<SkinSystem>.Current.GetSkinPrototype((HeroSkinID)gameUnit.Attr.Skin);
         if (skinProto == null)
         {
             return;
@@ -66,13 +64,13 @@ public class Character : AnimatedObject
         base.Recovery();
         if (HudComponent != null)
         {
-            Object.DestroyImmediate(HudComponent.gameObject);
+            UnityEngine.Object.DestroyImmediate(HudComponent.gameObject);
         }
     }
 
     public override void OnAttrChanged(Attr attr, Attr expired)
     {
-        if (attr.Id == AttrID.AID_SKIN)
+        if (attr.Id == AttrID.Skin)
         {
             HudComponent.SetIcon();
         }
@@ -80,7 +78,7 @@ public class Character : AnimatedObject
 
     public override void OnAttrInserted(AttrID id)
     {
-        if (id == AttrID.AID_SKIN)
+        if (id == AttrID.Skin)
         {
             HudComponent.SetIcon();
         }

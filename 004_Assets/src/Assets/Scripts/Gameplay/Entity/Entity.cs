@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using Cafe;
 using Cafe.Core;
 using Cafe.Model;
-using KidsGame.Config;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.ObjectBool;
 using WelvaBex.Managers.Res;
-using WelvaBex.Object;
 using UnityEngine;
 using Event = WelvaBex.Managers.Event.Event;
 using GameEvent = Cafe.GameEvent;
@@ -64,7 +62,7 @@ public abstract class Entity : MonoBehaviour, IGameEntity
         gameUnitId = unitId;
         var prototypeId = gameUnit.ProtoId;
 
-        ResNum = prototypeId > 100 ? (int) prototypeId / 100 : (int) prototypeId;
+        ResNum = (int)prototypeId > 100 ? (int) prototypeId / 100 : (int) prototypeId;
 
         Init();
 
@@ -76,7 +74,7 @@ public abstract class Entity : MonoBehaviour, IGameEntity
         gameUnitId = unitId;
         var prototypeId = gameUnit.ProtoId;
 
-        ResNum = prototypeId > 100 ? (int) prototypeId / 100 : (int) prototypeId;
+        ResNum = (int)prototypeId > 100 ? (int) prototypeId / 100 : (int) prototypeId;
 
         Init();
     }
@@ -242,7 +240,7 @@ public abstract class Entity : MonoBehaviour, IGameEntity
         
     }
 
-    protected virtual void ChangeBodyPartAysn(ResId resId,Action callBack)
+    protected virtual void ChangeBodyPartAysn(ResId resId,System.Action callBack)
     {
         
     }
@@ -399,7 +397,7 @@ public abstract class Entity : MonoBehaviour, IGameEntity
     {
         switch (id)
         {
-            case AttrID.AID_LEVEL:
+            case AttrID.Level:
                 break;
         }
     }
@@ -410,7 +408,7 @@ public abstract class Entity : MonoBehaviour, IGameEntity
 
     public virtual void OnAttrChanged(Attr attr, Attr expired)
     {
-        if (attr.Id == AttrID.AID_MAXSPEED)
+        if (attr.Id == AttrID.MoveSpeed)
         {
             int i = 0;
         }
@@ -509,7 +507,7 @@ public abstract class Entity : MonoBehaviour, IGameEntity
         if (track.Num > 0)
         {
             var tailOfTrack = track.GetPoint(track.Num - 1);
-            if (tailOfTrack.Act == GameUnitSync.Track.TrackAct.Stop)
+            if (tailOfTrack.Act == GameUnitSync.Track.TrackAct.TrackAct_Stand)
             {
                 Debug.DrawLine(new Vector3(tailOfTrack.Location.x, unitY, tailOfTrack.Location.y), new Vector3(tailOfTrack.Prediction.x, unitY, tailOfTrack.Prediction.y), Color.yellow);
                 Debug.DrawLine(new Vector3(tailOfTrack.Location.x, unitY, tailOfTrack.Location.y), new Vector3(tailOfTrack.Location.x, unitY, tailOfTrack.Location.y) + Quaternion.Euler(0, tailOfTrack.Yaw, 0) * vectorRun, Color.green);

@@ -1,6 +1,5 @@
 using Cafe;
 using Cafe.Core;
-using Cafe.GameSystem;
 using Cafe.Model;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.Event.Protocol;

@@ -5,7 +5,6 @@ using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
-using Shake;
 using UnityEngine;
 using Vector2 = UnityEngine.Vector2;
 using Vector3 = UnityEngine.Vector3;
@@ -24,7 +23,7 @@ public class Player : Character
     public static Cafe.GameUnit LocalGameUtil{
         get { return Current.gameUnit; }
     }
-    public static Player CreateInstance(UnitID unitId)
+    public static Player CreateInstance(Cafe.UnitID unitId)
     {
         if (Current != null)
         {
@@ -58,7 +57,7 @@ public class Player : Character
         cameraCom = new CameraComponent(this);
     }
 
-    public static Player CreateInstance(UnitID unitId, bool isGuilds)
+    public static Player CreateInstance(Cafe.UnitID unitId, bool isGuilds)
     {
         if (Current != null)
         {

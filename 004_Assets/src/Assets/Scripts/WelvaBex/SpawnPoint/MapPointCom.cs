@@ -1,6 +1,5 @@
 using System;
 using Cafe;
-using Cafe.GameEnum;
 using Cafe.Model;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
 using Cafe;
-using Cafe.GameEnum;
-using Cafe.GameSystem;
 using Cafe.Model;
-using Cafe.Module;
 using Cafe.NetPacket;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.UI;
@@ -81,13 +78,13 @@ public class NpcComponent : MonoBehaviour
         {
             var quest = quests[0];
             _curQuest = quest;
-            if (quest.State == Quest.StateValue.Accepted)
+            if (quest.State == Quest.StateValue.QS_ACCEPT)
             {
                 AcceptEnent();
-            } else if (quest.State == Quest.StateValue.Completing)
+            } else if (quest.State == Quest.StateValue.QS_FULFILL)
             {
                 // do nothing
-            } else if (quest.State == Quest.StateValue.Completed)
+            } else if (quest.State == Quest.StateValue.QS_FINISH)
             {
                 CompleteEvent();
             }
@@ -134,6 +131,6 @@ public class NpcComponent : MonoBehaviour
 
     private void AcceptEnent()
     {
-        Singleton<NetSystem>.Current.Send(new C2S_QUEST_ACCEPT((uint)_curQuest.ProtoId));
+        GameSystem.Singleton<NetSystem>.Current.Send(new C2S_QUEST_ACCEPT((uint)_curQuest.ProtoId));
     }
 }

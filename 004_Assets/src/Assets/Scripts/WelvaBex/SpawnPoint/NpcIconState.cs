@@ -1,4 +1,3 @@
-using Cafe.GameEnum;
 using UnityEngine;
 
 public class NpcIconState : MonoBehaviour

@@ -1,5 +1,4 @@
 using Cafe;
-using Cafe.GameSystem;
 using UnityEngine;
 
 public class TriggerSystem

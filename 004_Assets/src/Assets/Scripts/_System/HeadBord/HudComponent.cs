@@ -1,5 +1,6 @@
 using UnityEngine;
 using Cafe;
+using NetPacket = Cafe.NetPacket;
 using Cafe.Model;
 using Cafe.NetPacket;
 using UnityEngine.UI;

@@ -23,7 +23,7 @@ namespace WelvaBex.Managers.Time
         protected override void doInit()
         {
             base.doInit();
-            GameEvent.Listen(this, EventID.RspServerTime, onUpdateSysTime);
+            Cafe.GameEvent.Listen(this, EventID.ServerTime, onUpdateSysTime);
 
             EventBus.AddEventListener(Events.Login.ReLogin, onReLogin);
         }
@@ -58,7 +58,7 @@ namespace WelvaBex.Managers.Time
             }
         }
 
-        void onUpdateSysTime(GameEvent e)
+        void onUpdateSysTime(Cafe.GameEvent e)
         {
             m_sysTime = (uint)e.GetProperty("ServerTime").ToInt();
         }

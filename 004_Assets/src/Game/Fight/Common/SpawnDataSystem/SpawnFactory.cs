@@ -1,9 +1,6 @@
 using Cafe.Model;
-using Cafe.View;
-using Cafe.Unit;
 using Cafe;
 using WelvaBex;
-using UtilityTools;
 using WelvaBex.Managers;
 
 public class SpawnFactory : Singleton<SpawnFactory>

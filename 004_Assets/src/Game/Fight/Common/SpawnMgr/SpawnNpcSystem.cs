@@ -1,4 +1,3 @@
-using Cafe.GameSystem;
 using Cafe.Model;
 using System.Collections.Generic;
 

@@ -1,17 +1,15 @@
 using WelvaBex.GUI.Common.FlyTip;
 using Cafe;
+using NetPacket = Cafe.NetPacket;
 using Cafe.Model;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using WelvaBex.Managers.UI;
 using WelvaBex.Managers.Res;
-using Cafe.GameEnum;
-using WelvaBex.Pattern;
 using DG.Tweening;
 using WelvaBex.GUI.Common;
 using WelvaBex.Managers.Audio;
-using LarytMask;
 using Landemex.UI;
 
 /// <summary>

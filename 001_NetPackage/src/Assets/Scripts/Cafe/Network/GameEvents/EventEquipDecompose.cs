@@ -6,7 +6,7 @@ namespace Cafe.GameEvents
 {
     public class EventEquipDecompose : GameEvent
     {
-        public List<Entity> Items = new List<Entity>();
+        public List<Model.Entity> Items = new List<Model.Entity>();
         public EventEquipDecompose() :
             base(EventID.EquipDecompose)
 		{

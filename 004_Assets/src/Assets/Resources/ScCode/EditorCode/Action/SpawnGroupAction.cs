@@ -1,5 +1,4 @@
 using UnityEngine;
-using LibMars.Common;
 using Cafe;
 
 ///  刷怪群

@@ -1,5 +1,4 @@
 using Cafe.Model;
-using Cafe.GameEnum;
 using WelvaBex.Managers.Res;
 using Cafe;
 using UnityEngine;
@@ -123,7 +122,7 @@ public abstract class SuperBuff
     /// </summary>
     void Init()
     {
-        BuffProto buffProto = BuffSystem.Current.GetBuffProto(BuffId);
+        BuffProto buffProto = BuffSystem.Current.GetBuffProto((BuffID)BuffId);
         if (buffProto == null)
             return;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Cafe;
 using System.Collections.Generic;
-using Cafe.Utility;
 public class SpawnTrigger
 {
     public Vector3 Pos;

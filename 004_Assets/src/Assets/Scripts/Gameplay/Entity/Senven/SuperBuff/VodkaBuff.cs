@@ -2,7 +2,6 @@ using Cafe.Model;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Res;
 using UnityEngine;
-using Cafe.GameEnum;
 using Cafe;
 
 /// <summary> 伏特加Buff </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Cafe.Model;
-using Cafe.GameSystem;
 using WelvaBex;
 using WelvaBex.Managers.Res;
 

@@ -1,0 +1,5 @@
+//刷怪触发方式
+public enum SpawnTriggerType
+{
+    TOUCH,
+}
