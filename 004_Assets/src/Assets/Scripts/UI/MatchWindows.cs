@@ -133,7 +133,7 @@ namespace Landemex.UI
 			friendCenter = window.GetObjByPath("friends/playList/v/c").gameObject;
 
 			MakeButton();
-			GameEvent.Listen(EventID.MATCH_INFO_CHANGED, RefMatchInfo); 
+			GameEvent.Listen(EventID.MatchInfo, RefMatchInfo); 
 
 			GameSystem.Singleton<NetSystem>.Current.Send(new get_friend_list_req());
 
@@ -170,10 +170,10 @@ namespace Landemex.UI
 				var Check = playerInfoList [i].transform.Find ("c");
 				if (i < players.Length) {
 					image.color = new Color (1, 0, 0);
-					Check.gameObject.SetActive (players[i].State==Cafe.Model.MatchPlayer.STATE.READY||players[i].State==Cafe.Model.MatchPlayer.STATE.GO );
+					Check.gameObject.SetActive (players[i].State==Cafe.Model.MatchPlayer.STATE.READYGO||players[i].State==Cafe.Model.MatchPlayer.STATE.MATCHING );
 					StartText.gameObject.SetActive (false);
 					if (players [i].RoleId == RoleSystem.MyId) {
-						if (players [i].State == Cafe.Model.MatchPlayer.STATE.NOT_READY||players [i].State == Cafe.Model.MatchPlayer.STATE.PREPARING) {
+						if (players [i].State == Cafe.Model.MatchPlayer.STATE.NONE||players [i].State == Cafe.Model.MatchPlayer.STATE.PREPARE) {
 							Start.image.sprite =SingletonMono<ResManager>.Current.LoadSprite (ResId.mk (4, 26, 33));
 							Start.transform.GetChild (0).GetComponent<Image>().sprite = SingletonMono<ResManager>.Current.LoadSprite (ResId.mk (4, 26, 34));
 							Start.transform.GetChild (0).GetComponent<Image>().SetNativeSize();
@@ -183,7 +183,7 @@ namespace Landemex.UI
 							Start.image.sprite =SingletonMono<ResManager>.Current.LoadSprite (ResId.mk (4, 26, 32));
 							Start.transform.GetChild (0).GetComponent<Image>().sprite = SingletonMono<ResManager>.Current.LoadSprite (ResId.mk (4, 26, 35));
 							Start.transform.GetChild (0).GetComponent<Image>().SetNativeSize();
-							if (players [i].State == Cafe.Model.MatchPlayer.STATE.READY||players [i].State == Cafe.Model.MatchPlayer.STATE.GO ) {
+							if (players [i].State == Cafe.Model.MatchPlayer.STATE.READYGO||players [i].State == Cafe.Model.MatchPlayer.STATE.MATCHING ) {
 								StartText.gameObject.SetActive (true);
 							}
 							Start.onClick.RemoveAllListeners ();
@@ -240,7 +240,7 @@ namespace Landemex.UI
 				this.heroList.Add (hero);
 				playItem.GetComponent<Image>().sprite= SingletonMono<ResManager>.Current.LoadAsset<Sprite>
 					(ResId.ParseOne(heroSkin.Icon));
-				GameObject item= Instantiate (playItem);
+				GameObject item= UnityEngine.Object.Instantiate (playItem);
 				FunctionExtra.AddChildAndReset(playContent, item);
 
 				playSkinItem.Add(item.GetComponent<Image>());
@@ -274,7 +274,7 @@ namespace Landemex.UI
 				this.heroSkinList.Add (heroSkin);
 				playItem.GetComponent<Image>().sprite= SingletonMono<ResManager>.Current.LoadAsset<Sprite>
 					(ResId.ParseOne(heroSkin.Icon));
-				GameObject item= Instantiate (playItem);
+				GameObject item= UnityEngine.Object.Instantiate (playItem);
 				FunctionExtra.AddChildAndReset(playContent, item);
 
 				playSkinItem.Add(item.GetComponent<Image>());

@@ -45,8 +45,8 @@ public class ItemQuickAccessWidget : MonoBehaviour
 
     void Start ()
     {
-        Cafe.GameEvent.Listen(this, EventID.RolePatched, OnEventRoleInfoPatched);
-        GameEvent.Listen(this, EventID.ItemSlotChanged, ItemSlotChanged);
+        Cafe.GameEvent.Listen(this, EventID.RoleInfoPatched, OnEventRoleInfoPatched);
+        GameEvent.Listen(this, EventID.ItemSlotDirty, ItemSlotChanged);
     }
 
     void OnDisable()

@@ -33,7 +33,7 @@ public class AchievementWindows : UIBaseWindow
         base.onOpen();
         
         //监听GM测试成就信息返回
-        GameEvent.Listen(EventID.AchievementGmBack, SetAchievementState);
+        GameEvent.Listen(EventID.AchievementChange, SetAchievementState);
         Net.Send(new NetPacket.C2S_ACHIEVEMENT_FET());
     }
 
