@@ -98,19 +98,19 @@ namespace Landemex.UI
 
         private void makePieceList() {
             Piece npc1 = new Piece();
-            npc1.State = Piece.StateID.NOT_ACTIVATE;
+            npc1.State = Piece.StateID.Undetected;
             npc1.Id = (ItemPrototype.ID)2101;
             pieceList[0] = new PieceObj(npc1, 1);
             Piece npc2 = new Piece();
-            npc2.State = Piece.StateID.NOT_ACTIVATE;
+            npc2.State = Piece.StateID.Undetected;
             npc2.Id = (ItemPrototype.ID)2102;
             pieceList[1] = new PieceObj(npc2, 2);
             Piece npc3 = new Piece();
-            npc3.State = Piece.StateID.NOT_ACTIVATE;
+            npc3.State = Piece.StateID.Undetected;
             npc3.Id = (ItemPrototype.ID)2103;
             pieceList[2] = new PieceObj(npc3, 3);
             Piece npc4 = new Piece();
-            npc4.State = Piece.StateID.NOT_ACTIVATE;
+            npc4.State = Piece.StateID.Undetected;
             npc4.Id = (ItemPrototype.ID)2104;
             pieceList[3] = new PieceObj(npc4, 4);
         }
@@ -165,7 +165,7 @@ namespace Landemex.UI
 
         private void getPiecePos(PieceObj piece)
         {
-            if (piece.piece.State == Piece.StateID.NOT_ACTIVATE) {
+            if (piece.piece.State == Piece.StateID.Undetected) {
                 ItemNode itemNode = ItemController.getNodeById(piece.nodeId);
                 if (itemNode != null&&Player.Current != null)
                 {
@@ -218,15 +218,15 @@ namespace Landemex.UI
                 
                 switch (piece.State)
                 {
-                    case Piece.StateID.NOT_ACTIVATE:
+                    case Piece.StateID.Undetected:
                         FunctionExtra.SetGrayScale(image, true);
                         image.transform.parent.GetChild(1).GetChild(0).GetComponent<Image>().sprite= ResManager.Current.LoadAsset<Sprite>(ResId.mk(4, 26, 1));
                         break;
-                    case Piece.StateID.ACTIVATE:
+                    case Piece.StateID.Carrying:
                         FunctionExtra.SetGrayScale(image, false);
                         image.transform.parent.GetChild(1).GetChild(0).GetComponent<Image>().sprite= ResManager.Current.LoadAsset<Sprite>(ResId.mk(4, 26, 2));
                         break;
-                    case Piece.StateID.SUCCEED:
+                    case Piece.StateID.Submitted:
                         FunctionExtra.SetGrayScale(image, false);
                         image.transform.parent.GetChild(1).GetChild(0).GetComponent<Image>().sprite= ResManager.Current.LoadAsset<Sprite>(ResId.mk(4, 26, 5));
                         break;
@@ -342,12 +342,12 @@ namespace Landemex.UI
                 if (node != null)
                 {
                     PieceObj piece = pieceList.FirstOrDefault((PieceObj f) => { return f.nodeId == node.id; });
-                    if (piece != null&&piece.piece.State == Piece.StateID.NOT_ACTIVATE) {
+                    if (piece != null&&piece.piece.State == Piece.StateID.Undetected) {
                         GameObject gameObject = ResManager.Current.LoadPrefab(ResId.mk(2, 1, 16));
                         GameObject teach = GameObject.Instantiate<GameObject>(gameObject);
                         teach.AddComponent<LootPieceWindows>().SetPiece(new Vector2(-185 + (((int)piece.piece.Id) % 10 - 1) * 130, 300), (int)piece.piece.Id);
                         FunctionExtra.AddChildAndReset(this.transform.parent, teach);
-                        piece.piece.State = Piece.StateID.ACTIVATE;
+                        piece.piece.State = Piece.StateID.Carrying;
                         SetPieceState();
                         getDefaultTip();
                         if (isEndPiece()) {
@@ -361,7 +361,7 @@ namespace Landemex.UI
         private bool isEndPiece() {
             foreach (PieceObj item in pieceList)
             {
-                if (item.piece.State != Piece.StateID.ACTIVATE) {
+                if (item.piece.State != Piece.StateID.Carrying) {
                     return false;
                 }
             }
@@ -371,7 +371,7 @@ namespace Landemex.UI
         public void getDefaultTip() {
             foreach (PieceObj item in pieceList)
             {
-                if (item.piece.State == Piece.StateID.NOT_ACTIVATE)
+                if (item.piece.State == Piece.StateID.Undetected)
                 {
                     getPiecePos(item);
                     break;
