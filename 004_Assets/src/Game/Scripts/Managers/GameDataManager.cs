@@ -6,8 +6,7 @@ using System.Xml.Serialization;
 using Cafe;
 using Cafe.DB;
 using Cafe.Model;
-using Cafe.GameEnum;
-using Cafe.UI;
+using static Cafe.GameEnum;
 
 
 /// <summary>
@@ -51,7 +50,7 @@ public class LevelDataManager  {
 
     void ConnectDb()
     {
-        App.SqliteDb = WelvaBex.Utility.GetPathInStreamingAssets("landemex.db");
+        App.SqliteDb = Cafe.Unity.Utility.GetPathInStreamingAssets("landemex.db");
 
         Cafe.Core.SafeSingleton<DbManager>.Current.Connect(Cafe.Core.SafeSingleton<DbManager>.Current.UseRemote);
         Cafe.Core.SafeSingleton<DbManager>.Current.Disconnect();
