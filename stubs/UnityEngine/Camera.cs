@@ -20,6 +20,14 @@ namespace UnityEngine
         public RenderTexture targetTexture { get; set; }
 
         public Ray ScreenPointToRay(Vector3 position) { return new Ray(transform.position, transform.forward); }
+
+        /// <summary>Orthographic view of the fixed screen: orthographicSize world units are half its height.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            var p = position - transform.position;
+            var scale = Screen.currentResolution.height / 2f / orthographicSize;
+            return new Vector3(p.x * scale + Screen.currentResolution.width / 2f, p.y * scale + Screen.currentResolution.height / 2f, p.z);
+        }
     }
 
     public struct Resolution
@@ -48,6 +56,12 @@ namespace UnityEngine
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
             worldPoint = new Vector3(screenPoint.x, screenPoint.y, rect.position.z);
+            return true;
+        }
+
+        public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+        {
+            localPoint = rect.InverseTransformPoint(new Vector3(screenPoint.x, screenPoint.y, rect.position.z));
             return true;
         }
     }

@@ -1,11 +1,8 @@
 using Cafe;
 using Cafe.Core;
-using Cafe.GUI.Dlg;
 using WelvaBex.Cfg.UI;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Res;
-using WelvaBex.Managers.SingletonMono;
-using WelvaBex.Managers.UI.Windows;
 using System;
 using Cafe.Managers.UI;
 using UnityEngine;
@@ -101,7 +98,7 @@ namespace WelvaBex.Managers.UI
             if(window.windowLayer == WindowLayer.Top)
             {
                 var parentSd = realLayer.parent.GetComponent<RectTransform>().sizeDelta;
-                transform.GetComponent<RectTransform>().sizeDelta = new Vector2(parentSd.y, parentSd.x);
+                transform.GetComponent<RectTransform>().sizeDelta = new UnityEngine.Vector2(parentSd.y, parentSd.x);
             }
 
             this.initUI();
@@ -197,7 +194,7 @@ namespace WelvaBex.Managers.UI
             this.onOpen();
         }
 
-        public virtual void Hide(Action action = null)
+        public virtual void Hide(System.Action action = null)
         {
             if (!isShown)
             {
