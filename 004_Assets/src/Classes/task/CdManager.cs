@@ -1,4 +1,3 @@
-using Cafe.GameSystem;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -240,7 +240,7 @@ namespace Landemex.UI
 				this.heroList.Add (hero);
 				playItem.GetComponent<Image>().sprite= SingletonMono<ResManager>.Current.LoadAsset<Sprite>
 					(ResId.ParseOne(heroSkin.Icon));
-				GameObject item= Instantiate (playItem);
+				GameObject item= GameObject.Instantiate (playItem);
 				FunctionExtra.AddChildAndReset(playContent, item);
 
 				playSkinItem.Add(item.GetComponent<Image>());
@@ -274,7 +274,7 @@ namespace Landemex.UI
 				this.heroSkinList.Add (heroSkin);
 				playItem.GetComponent<Image>().sprite= SingletonMono<ResManager>.Current.LoadAsset<Sprite>
 					(ResId.ParseOne(heroSkin.Icon));
-				GameObject item= Instantiate (playItem);
+				GameObject item= GameObject.Instantiate (playItem);
 				FunctionExtra.AddChildAndReset(playContent, item);
 
 				playSkinItem.Add(item.GetComponent<Image>());

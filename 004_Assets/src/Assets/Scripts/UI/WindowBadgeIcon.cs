@@ -30,8 +30,8 @@ public class BadgeIconWindows : UIBaseWindow
 
         MakeBadgeList();
 
-        Net.Listen(this, NetPacket.ID.S2C_BADGE_GAIN, MakeBadgeList);
-        Net.Listen(this, NetPacket.ID.S2C_BADGE_SELECT, MakeBadgeList);
+        Net.Listen(this, Cafe.NetPacket.ID.S2C_BADGE_GAIN, MakeBadgeList);
+        Net.Listen(this, Cafe.NetPacket.ID.S2C_BADGE_SELECT, MakeBadgeList);
     }
 
     protected override void onClose()

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Cafe;
-using Cafe.Core.Object;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Scene;
 using WelvaBex.Managers.UI;
-using WelvaBex.Util;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Landemex.UI

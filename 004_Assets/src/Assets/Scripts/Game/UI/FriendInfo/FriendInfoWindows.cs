@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Cafe;
-using Cafe.Net;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Common;
-using Common.Constants;
 using WelvaBex.GUI.Common.FlyTip;
 using WelvaBex.Managers.UI;
 using WelvaBex.GUI.Common.Alert;
@@ -57,7 +55,7 @@ namespace Landemex.UI {
                 }
                 else
                 {
-                    Net.Send(new NetPacket.del_friend_req((uint)currentRole.Id));
+                    Net.Send(new Cafe.NetPacket.del_friend_req((uint)currentRole.Id));
                 }
             }, true, WindowLayer.TopMost);
         }

@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using WelvaBex;
 using Cafe;
+using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
 using WelvaBex.Common;

@@ -1,0 +1,12 @@
+namespace Landemex.UI
+{
+    /// <summary>
+    /// 好友界面的分页
+    /// </summary>
+    public enum Friendpage
+    {
+        mainPage,
+        addFriend,
+        applyList,
+    }
+}
