@@ -21,7 +21,6 @@ namespace WelvaBex.Managers
 
             RootMgr.Current.Init(m_root);
             AudioMgr.Current.Init(m_root);
-            CameraMgr.Current.Init(m_root);
             TouchManager.Current.Init(m_root);
             Time.TimeMgr.Current.Init(m_root);
         }

@@ -73,7 +73,7 @@ public class UIWidget : MonoBehaviour, IUIWidget
     {
         ResId = id;
 
-        uigameObject = LoadPrefebMgr.Current.GetPrefebObj(ResId);
+        uigameObject = LoadPrefebManager.Current.GetPrefebObj(ResId);
         if (uigameObject == null)
             return;
 

@@ -1,4 +1,7 @@
+using System;
+using UnityEngine;
 using WelvaBex.Cfg.Base;
+using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
 
 public class LoadPrefebManager : CfgMgrBase<LoadPrefebCfgItem, LoadPrefebManager>
@@ -29,5 +32,26 @@ public class LoadPrefebManager : CfgMgrBase<LoadPrefebCfgItem, LoadPrefebManager
             item = _cfgDic[key];
         }
         return item;
+    }
+
+    /// <summary>
+    /// 实例化预设, 挂上配置里对应的脚本
+    /// </summary>
+    public GameObject GetPrefebObj(ResId resId)
+    {
+        var go = ResManager.Current.LoadAsset(resId).Initialize();
+        if (go == null)
+        {
+            return null;
+        }
+        foreach (var cfg in items)
+        {
+            var type = cfg.GetResId() == resId ? Type.GetType(cfg.scriptname) : null;
+            if (type != null && go.GetComponent(type) == null)
+            {
+                go.AddComponent(type);
+            }
+        }
+        return go;
     }
 }
