@@ -1,4 +1,3 @@
-using WelvaBex.Base;
 using UnityEngine;
 using UnityEngine.UI;
 
