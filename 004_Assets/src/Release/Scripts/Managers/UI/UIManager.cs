@@ -173,7 +173,7 @@ namespace WelvaBex.Managers.UI
         /// </summary>
         public void ClearAllWindow()
         {
-            foreach (var window in m_windows.Values)
+            foreach (var window in new List<UIBaseWindow>(m_windows.Values))
             {
                 window.Hide();
                 window.DestroyWindow();
