@@ -39,7 +39,7 @@ namespace Game.Tests
             Host.Inspector["Cafe.Unity.ClientGame.ServerIP"] = "127.0.0.1";
             Host.Inspector["WelvaBex.PreLoginCtrl.Port"] = server.Port;
             Host.Inspector["WelvaBex.PreLoginCtrl.Account"] = account;
-            new GameObject("CafeApp").AddComponent<Cafe.Unity.ClientGame>(); new GameObject("PreLogin").AddComponent<WelvaBex.PreLoginCtrl>();
+            new GameObject("Launch").AddComponent<WelvaBex.GameLaunch>();
             return server;
         }
 

@@ -226,7 +226,7 @@ public class AwardIconWidget : MonoBehaviour, IPointerClickHandler
     }
     void SetId(ulong itemId)
     {
-        var item = Cafe.InventorySystem.GetItem(itemId);
+        var item = Cafe.InventorySystem.GetItem((Cafe.Model.ItemID)itemId);
         if (item != null)
         {
             _protoId = (int)item.ProtoId;
@@ -238,7 +238,7 @@ public class AwardIconWidget : MonoBehaviour, IPointerClickHandler
     }
     void SetProtoId(int protoId)
     {
-        var itemp = Cafe.InventorySystem.GetItemPrototype((int)protoId);
+        var itemp = Cafe.InventorySystem.GetItemPrototype((Cafe.Model.ItemPrototype.ID)protoId);
         if (itemp != null)
         {
             SetIcon(itemp.Id.ToString());

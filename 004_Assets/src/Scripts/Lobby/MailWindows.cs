@@ -2,7 +2,6 @@ using KidsGame;
 using WelvaBex.Managers;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
-using Landemex.Vo;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,9 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using WelvaBex.Login;
-using Cafe.RoleScene;
-using BarrageTool;
-using Cafe.Core.Action;
 
 
 public class TimerControl : MonoBehaviour {

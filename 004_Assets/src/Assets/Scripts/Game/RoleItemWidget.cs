@@ -1,5 +1,4 @@
 using Cafe.Model;
-using Cafe.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -304,7 +304,7 @@ namespace Landemex.UI
 
 			Backpack backpack = InventorySystem.GetBackpack();
 				
-			List<Item> items = backpack.GetItems(Backpack.Filter.CANTAKE);
+			List<Item> items = backpack.GetItems(Backpack.Filter.Goods);
 
 			foreach (Item item in items ) {
 				GameObject go= UnityEngine.Object.Instantiate( SingletonMono<ResManager>.Current.LoadPrefab(ResId.mk(2, 1, 6)));
@@ -492,7 +492,7 @@ namespace Landemex.UI
 
 		private int GetMaxCount(ItemPrototype.ID id){
 
-			List<Item> items = InventorySystem.GetBackpack().GetItems(Backpack.Filter.CANTAKE);
+			List<Item> items = InventorySystem.GetBackpack().GetItems(Backpack.Filter.Goods);
 			if (items == null) {
 				
 				return 0;

@@ -82,11 +82,11 @@ namespace Landemex.UI
 
 		private string getInfo(){
 			switch ((ForceID)(int)RoleSystem.Myself().Force) {
-			case ForceID.RED:
+			case ForceID.AgentRed:
 				return GameDefine.AgentRedInfo;
-			case ForceID.BLUE:
+			case ForceID.AgentBlue:
 				return GameDefine.AgentBlueInfo;
-			case ForceID.UNDERCOVER:
+			case ForceID.Undercover:
 				return GameDefine.UndercoverInfo;
 			default:
 				{

@@ -20,6 +20,11 @@ public enum NumberType
     Vip,
 }
 public class AssetManager : MonoBehaviour {
+    /// <summary>图集目录 (ResId 二级编号)</summary>
+    public static class AssetEnums
+    {
+        public const int UI = 51;
+    }
     
 
 

@@ -51,7 +51,7 @@ namespace Landemex.UI
             Net.Listen(this, ID.S2C_FRIEND_LIST, RefreshFriendList);
             Net.Listen(this, ID.S2C_APPLY_FRIEND_LIST, RefreshFriendList);
             Net.Listen(this, ID.S2C_FIND_USERS, RefreshRoleList);
-            GameEvent.Listen(this, EventID.Friend_IsChange, RefreshFriendList);
+            GameEvent.Listen(this, EventID.FriendList, RefreshFriendList);
 
 
             OpenMainPage();

@@ -3,11 +3,9 @@ using Cafe;
 using Cafe.Core;
 using Cafe.Model;
 using WelvaBex.Managers.Event;
-using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
 using Spine.Unity;
 using UnityEngine;
-using GameEvent = WelvaBex.Managers.Event.GameEvent;
 
 public class Character : AnimatedObject
 {

@@ -5,7 +5,6 @@ using Cafe.Core;
 using Cafe.Model;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Event;
-using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.ObjectBool;
 using WelvaBex.Managers.Res;
 using UnityEngine;

@@ -2,7 +2,6 @@ using Cafe;
 using Cafe.Core;
 using Cafe.Model;
 using WelvaBex.Managers.Event;
-using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
 using UnityEngine;
 using Vector2 = UnityEngine.Vector2;

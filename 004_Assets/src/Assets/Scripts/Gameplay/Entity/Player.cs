@@ -3,7 +3,6 @@ using Cafe.Core;
 using Cafe.Model;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Event;
-using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
 using UnityEngine;
 using Vector2 = UnityEngine.Vector2;

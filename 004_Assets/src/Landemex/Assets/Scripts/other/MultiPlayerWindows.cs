@@ -118,7 +118,7 @@ namespace Landemex.UI
         {
             itemRoom.transform.ClearChild();
             var backpack = InventorySystem.GetBackpack();
-            var collectItems = backpack.GetItems(Cafe.Model.Inventory.Backpack.Filter.ItemFilter);
+            var collectItems = backpack.GetItems(Cafe.Model.Inventory.Backpack.Filter.Goods);
             itemList.Clear();
 
 

@@ -137,25 +137,25 @@ namespace Landemex.UI
 
             BuildMiniMap();
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.CAFE_ITEM_COUNT_IN_CARRYBAG_CHANGED,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.ItemSlotDirty,
                 RefreshItem);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.CAFE_ITEMS_CARRYBAG_UPDATED,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.BagPatched,
                 BuildItemList);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.CAFE_SYSPIECE_STATE_NTF_EVENT,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.PieceState,
                 RefreshPiece);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.CAFE_GAME_END_NTF,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.LevelSettle,
                 ShowEndUi);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.CAFE_LEVEL_ENTERED,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.LevelEntered,
                 OnLevelEntered);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.EVT_EMPTY,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.DoodadTouch,
                 ShowEmpty);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.CAFE_PICKED_LOOT,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.LootPicked,
                 lootPicked);
 
             Cafe.Net.Listen(this, Cafe.NetPacket.ID.S2C_PIECE_STATE_LIST_NTF, S2C_PIECE_STATE_LIST_NTF);
@@ -432,12 +432,12 @@ namespace Landemex.UI
         private void GetPiecePos(Cafe.Model.Piece piece)
         {
             Dictionary<Cafe.Model.ItemPrototype.ID, List<Cafe.Model.DoodadID>> temp = Cafe.GameSystem.Singleton<Cafe.LevelSystem>.Current.PieceLocations;
-            if (piece.State == Cafe.Model.Piece.StateID.Lost)
+            if (piece.State == Cafe.Model.Piece.StateID.Undetected)
             {
                 List<Cafe.Model.DoodadID> tempPosList = temp[piece.Id];
                 Player.Current.HudComponent.SetTarget(ItemController.getNodeById((int)tempPosList[0]).pos, ItemController.getNodeById((int)tempPosList[1]).pos, HudComponent.hudType.Point);
             }
-            else if (piece.State == Cafe.Model.Piece.StateID.Searched && piece.OwnerId == Cafe.RoleSystem.MyId)
+            else if (piece.State == Cafe.Model.Piece.StateID.Carrying && piece.OwnerId == Cafe.RoleSystem.MyId)
             {
                 ItemNode node = Player.Current.itemController.getSubmitPoint();
                 if (node != null)
@@ -484,17 +484,17 @@ namespace Landemex.UI
                 switch (piece.State)
                 {
                     //未获取
-                    case Cafe.Model.Piece.StateID.Lost:
+                    case Cafe.Model.Piece.StateID.Undetected:
                         FunctionExtra.SetGrayScale(image, true);
                         image.transform.parent.GetChild(1).GetChild(0).GetComponent<Image>().sprite = SingletonMono<ResManager>.Current.LoadAsset<UnityEngine.Sprite>(ResId.mk(4, 26, 1));
                         break;
                     //获取自己
-                    case Cafe.Model.Piece.StateID.Searched:
+                    case Cafe.Model.Piece.StateID.Carrying:
                         FunctionExtra.SetGrayScale(image, false);
                         image.transform.parent.GetChild(1).GetChild(0).GetComponent<Image>().sprite = SingletonMono<ResManager>.Current.LoadAsset<UnityEngine.Sprite>(ResId.mk(4, 26, 2));
                         break;
                     //获取完成
-                    case Cafe.Model.Piece.StateID.Drop:
+                    case Cafe.Model.Piece.StateID.Submitted:
                         FunctionExtra.SetGrayScale(image, false);
                         image.transform.parent.GetChild(1).GetChild(0).GetComponent<Image>().sprite = SingletonMono<ResManager>.Current.LoadAsset<UnityEngine.Sprite>(ResId.mk(4, 26, 5));
                         break;
@@ -537,7 +537,7 @@ namespace Landemex.UI
                         {
                             switch ((Cafe.Model.Piece.StateID)(int)state.state)
                             {
-                                case Cafe.Model.Piece.StateID.Searched:
+                                case Cafe.Model.Piece.StateID.Carrying:
                                     if (state.ownerId == (uint)(int)Cafe.RoleSystem.MyId)
                                     {
                                         FlyTip.Fly("你搜索到了“" + item.Name.Substring(0, item.Name.Length - 1) + "”线索碎片" + (int)item.Id % 10);
@@ -552,10 +552,10 @@ namespace Landemex.UI
                                         FlyTip.Fly(item.Name.Substring(0, item.Name.Length - 1) + "”线索碎片" + (int)item.Id % 10 + "已被找到!");
                                     }
                                     break;
-                                case Cafe.Model.Piece.StateID.Drop:
+                                case Cafe.Model.Piece.StateID.Submitted:
                                     FlyTip.Fly(item.Name.Substring(0, item.Name.Length - 1) + "”线索碎片" + (int)item.Id % 10 + "已被提交!");
                                     break;
-                                case Cafe.Model.Piece.StateID.Lost:
+                                case Cafe.Model.Piece.StateID.Undetected:
                                     FlyTip.Fly(item.Name.Substring(0, item.Name.Length - 1) + "”线索碎片" + (int)item.Id % 10 + "已掉落!");
                                     break;
                             }
@@ -765,7 +765,7 @@ namespace Landemex.UI
                     Cafe.Net.Send(new Cafe.NetPacket.C2S_DOODAD_TOUCH((uint)node.exampleId));
                 }
                 //抢钱成功与否都会进入CD
-                Cafe.GameEvent.Notify(Cafe.EventID.CAFE_DEBUG_INFO_BEGIN);
+                Cafe.GameEvent.Notify(Cafe.EventID.UseExplore);
             }
         }
 

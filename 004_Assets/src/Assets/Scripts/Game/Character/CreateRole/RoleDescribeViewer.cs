@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Cafe.Model;
-using Cafe.UI;
 using WelvaBex.Managers.Res;
 using UnityEngine;
 using UnityEngine.UI;
@@ -69,19 +68,19 @@ namespace WelvaBex.Character.CreateRole
 
         private void showEffectIn(Occup.ID id)
         {
-            if (id == Occup.ID.Char_PurifyMage)
+            if (id == Occup.ID.Magic)
             {
                 jxEffectIn.gameObject.SetActive(true);
                 jxEffectOut.gameObject.SetActive(false);
                 jxEffectIn.Play("FX_namejx_in");
             }
-            else if (id == Occup.ID.Char_Predator)
+            else if (id == Occup.ID.Fighter)
             {
                 fbsEffectIn.gameObject.SetActive(true);
                 fbsEffectOut.gameObject.SetActive(false);
                 fbsEffectIn.Play("FX_namefbs_in");
             }
-            else if (id == Occup.ID.Char_PoisonousSniper)
+            else if (id == Occup.ID.Swordman)
             {
                 ckEffectIn.gameObject.SetActive(true);
                 ckEffectOut.gameObject.SetActive(false);
@@ -91,19 +90,19 @@ namespace WelvaBex.Character.CreateRole
 
         private void showEffectOut(Occup.ID id)
         {
-            if (id == Occup.ID.Char_PurifyMage)
+            if (id == Occup.ID.Magic)
             {
                 jxEffectIn.gameObject.SetActive(false);
                 jxEffectOut.gameObject.SetActive(true);
                 jxEffectOut.Play("FX_namejx_out");
             }
-            else if (id == Occup.ID.Char_Predator)
+            else if (id == Occup.ID.Fighter)
             {
                 fbsEffectIn.gameObject.SetActive(false);
                 fbsEffectOut.gameObject.SetActive(true);
                 fbsEffectOut.Play("FX_namefbs_out");
             }
-            else if (id == Occup.ID.Char_PoisonousSniper)
+            else if (id == Occup.ID.Swordman)
             {
                 ckEffectIn.gameObject.SetActive(false);
                 ckEffectOut.gameObject.SetActive(true);

@@ -34,7 +34,7 @@ public class AchievementWindows : UIBaseWindow
         
         //监听GM测试成就信息返回
         GameEvent.Listen(EventID.AchievementChange, SetAchievementState);
-        Net.Send(new NetPacket.C2S_ACHIEVEMENT_FET());
+        Net.Send(new Cafe.NetPacket.C2S_ACHIEVEMENT_FET());
     }
 
     
@@ -139,7 +139,7 @@ public class AchievementWindows : UIBaseWindow
 
     private void GetAward(ushort id)
     {
-        Net.Send(new NetPacket.C2S_ACHIEVEMENT_AWARD(id));
+        Net.Send(new Cafe.NetPacket.C2S_ACHIEVEMENT_AWARD(id));
     }
 
     private void Bt1Click()
