@@ -7,7 +7,13 @@ namespace UnityEngine
     {
         GameObject owner;
 
-        internal virtual void attach(GameObject go) { owner = go; name = go.name; }
+        internal virtual void attach(GameObject go) { owner = go; }
+
+        public override string name
+        {
+            get { return owner == null ? base.name : owner.name; }
+            set { if (owner == null) base.name = value; else owner.name = value; }
+        }
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner == null ? null : owner.transform; } }

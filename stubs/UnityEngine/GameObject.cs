@@ -116,7 +116,9 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive)
         {
             var found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-            return found == null && this is Placeholder ? GetComponent<T>() : found;
+            if (found != null) return found;
+            var blank = Descendants(includeInactive).OfType<Placeholder>().FirstOrDefault();
+            return blank == null ? default(T) : blank.GetComponent<T>();
         }
 
         public Component GetComponentInChildren(Type type)

@@ -64,6 +64,8 @@ namespace UnityEngine
                 if (r is IEnumerator e) StartCoroutine(mb, e);
             }
             foreach (var mb in behaviours.ToArray())
+                if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "FixedUpdate", null);
+            foreach (var mb in behaviours.ToArray())
                 if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "Update", null);
 
             foreach (var t in timers.ToArray())

@@ -39,16 +39,21 @@ namespace UnityEngine
     public class AssetBundle : Object
     {
         string[] names;
+        string file;
 
         /// <summary>A bundle of blank assets; its one asset is named after the file.</summary>
         public static AssetBundle LoadFromFile(string path)
         {
             var name = Path.GetFileNameWithoutExtension(path);
-            return new AssetBundle { name = name, names = new[] { "assets/" + name + ".prefab" } };
+            return new AssetBundle { name = name, names = new[] { "assets/" + name + ".prefab" }, file = path };
         }
 
         public string[] GetAllAssetNames() { return (string[])names.Clone(); }
-        public Object LoadAsset(string name, Type type) { return Resources.Blank(Path.GetFileNameWithoutExtension(name), type); }
+        public Object LoadAsset(string name, Type type)
+        {
+            if (type == typeof(TextAsset) && File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = name };
+            return Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
+        }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
     }
