@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Server scripting of the client: RPCs, plots, guides; camps, realms and the server clock.
+    // Server scripting of the client: RPCs, plots, guides; camps, realms and the server clock (TimeMgr).
     [Collection("host")]
     public class GuideTests
     {
@@ -44,7 +44,11 @@ namespace Game.Tests
                 Assert.Equal("neutral", CampSystem.Current.GetCampColor(camp.CampId).Tag);
                 Assert.Equal("小成", RealmSystem.Current.GetRealmName(150));
 
-                Assert.Equal(1700000000, server.Push("get_svr_time_rsp", Online.Body(1700000000u), EventID.ServerTime).GetProperty("ServerTime").ToInt());
+                // Entering the game sets up the managers; the time manager asks for the server clock and keeps it.
+                WelvaBex.Managers.MgrIniter.Setup();
+                Assert.NotNull(server.Sent("get_svr_time_req"));
+                Assert.NotNull(server.Push("get_svr_time_rsp", Online.Body(1700000000u), EventID.ServerTime));
+                Assert.InRange(WelvaBex.Managers.Time.TimeMgr.Current.SysTime, 1700000000u, 1700000001u);
             }
         }
     }
