@@ -3,12 +3,12 @@
 -- Rebuild: see README ("landemex.db"). Every column has a default, so a row names only what it sets.
 PRAGMA page_size = 1024; -- small tables: keeps the .db small
 
--- Attributes: every Cafe.Model.AttrID; "name" is the property key of attribute sets (Attr.GetName).
+-- Attributes: every Cafe.Model.AttrID; "name" is the property key of attribute sets (Attr.GetName); name and state differ from the Name and State properties every Core.Object has.
 CREATE TABLE "w_attr" (
   "id" INT DEFAULT 0, "tag" TEXT DEFAULT '', "keyname" TEXT DEFAULT '', "name" TEXT DEFAULT '',
   "dispname" TEXT DEFAULT '', "type" TEXT DEFAULT '', "sync" INT DEFAULT 0, "desc" TEXT DEFAULT '');
 INSERT INTO "w_attr" ("id","keyname","name","dispname","type") VALUES
-(1,'age','Age','年龄','int'), (2,'name','Name','名字','string'), (3,'level','Level','等级','int'),
+(1,'age','Age','年龄','int'), (2,'name','name','名字','string'), (3,'level','Level','等级','int'),
 (4,'revive','Revive','复活次数','int'), (5,'energy','Energy','体力','int'),
 (6,'virtue','Virtue','修为','int'), (7,'mp','Mp','内力上限','int'), (8,'hp_max','HpMax','生命上限','int'),
 (9,'head_hp','HeadHp','头部生命','int'), (10,'arm_hp','ArmHp','手臂生命','int'),
@@ -35,7 +35,7 @@ INSERT INTO "w_attr" ("id","keyname","name","dispname","type") VALUES
 (301,'cur_mp','CurMp','内力','int'), (302,'hp','Hp','生命','int'),
 (303,'cur_head_hp','CurHeadHp','头部当前生命','int'), (304,'cur_arm_hp','CurArmHp','手臂当前生命','int'),
 (305,'cur_leg_hp','CurLegHp','腿部当前生命','int'), (306,'qi','Qi','真气','int'),
-(310,'state','State','状态','int'), (312,'buff','Buff','增益','int'), (313,'buff1','Buff1','增益1','int'),
+(310,'state','state','状态','int'), (312,'buff','Buff','增益','int'), (313,'buff1','Buff1','增益1','int'),
 (314,'buff2','Buff2','增益2','int'), (315,'buff3','Buff3','增益3','int'), (320,'cd1','Cd1','冷却1','int'),
 (321,'cd2','Cd2','冷却2','int'), (322,'cd3','Cd3','冷却3','int'), (323,'cd4','Cd4','冷却4','int'),
 (401,'guild_id','GuildId','帮派','int'), (402,'guild_name','GuildName','帮派名','string'),
