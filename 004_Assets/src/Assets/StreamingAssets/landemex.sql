@@ -244,15 +244,15 @@ CREATE TABLE "w_skill" (
 INSERT INTO "w_skill" ("id","name","keyname","iff_foe","category","cooldown","duration","range","icon","brief",
   "buff","cd_channel") VALUES
 (1000,'拾取','pick',0,116,1,0,1,'4,6,1','拾取脚下的道具。','','3'),
-(2000,'电击','shock',1,116,10,0,3,'4,6,2','电晕身边的敌人。','1','1'),
+(2000,'电击','shock',1,116,10,0,3,'4,6,2','电晕身边的敌人。','3001','1'),
 (3000,'抢夺','grab',1,116,10,0,2,'4,6,3','抢走身边敌人的碎片。','','1'),
-(4101,'飞速','rapid',0,114,30,10000,0,'4,6,12','10秒内移速+100%。','3','1'),
-(4102,'飞速','rapid',0,114,25,10000,0,'4,6,12','10秒内移速+100%，冷却更短。','3','1'),
-(4201,'冰狱','freeze',1,114,30,1500,5,'4,6,11','冰冻范围内的敌人1.5秒。','2','1'),
-(4301,'猛击','bash',1,114,30,2500,2,'4,6,13','晕眩最近的敌人2.5秒。','1','1'),
-(4401,'遁甲','cross',0,114,30,5000,0,'4,6,15','5秒内移速+50%，可穿越地形。','3','1'),
-(4501,'隐蔽','hide',0,114,30,10000,0,'4,6,14','10秒内隐身。','4','1'),
-(5001,'手雷','grenade',1,117,10,2500,4,'4,6,20','炸晕范围内的敌人。','1','2'),
+(4101,'飞速','rapid',0,114,30,10000,0,'4,6,12','10秒内移速+100%。','3003','1'),
+(4102,'飞速','rapid',0,114,25,10000,0,'4,6,12','10秒内移速+100%，冷却更短。','3003','1'),
+(4201,'冰狱','freeze',1,114,30,1500,5,'4,6,11','冰冻范围内的敌人1.5秒。','3002','1'),
+(4301,'猛击','bash',1,114,30,2500,2,'4,6,13','晕眩最近的敌人2.5秒。','3001','1'),
+(4401,'遁甲','cross',0,114,30,5000,0,'4,6,15','5秒内移速+50%，可穿越地形。','3003','1'),
+(4501,'隐蔽','hide',0,114,30,10000,0,'4,6,14','10秒内隐身。','3004','1'),
+(5001,'手雷','grenade',1,117,10,2500,4,'4,6,20','炸晕范围内的敌人。','3001','2'),
 (6001,'撕咬','bite',1,115,2,0,1,'4,6,30','','','');
 CREATE TABLE "w_skill_upgrade" (
   "id" INT DEFAULT 0, "upgrade_id" INT DEFAULT 0, "exp" INT DEFAULT 0, "up_manual" INT DEFAULT 0,
@@ -272,7 +272,7 @@ INSERT INTO "w_exp" ("id","initial","grow") VALUES (1,0,100), (2,100,150), (3,25
 CREATE TABLE "w_speed_time" (
   "id" INT DEFAULT 0, "time" INT DEFAULT 0);
 INSERT INTO "w_speed_time" ("id","time") VALUES (100,1000), (150,800), (200,600);
--- Buffs 1 stun, 2 freeze, 3 speed up, 4 invisible; attr "AttrID:value"; effects and sounds "a,b,c".
+-- Buffs 3001 stun, 3002 freeze, 3003 speed up, 3004 invisible (bit i of the Buff attributes is BuffID 3000+i); attr "AttrID:value"; effects and sounds "a,b,c".
 CREATE TABLE "w_buff" (
   "id" INT DEFAULT 0, "name" TEXT DEFAULT '', "category" INT DEFAULT 0, "debuff" INT DEFAULT 0,
   "icon" TEXT DEFAULT '', "attr_1" TEXT DEFAULT '', "attr_2" TEXT DEFAULT '', "attr_3" TEXT DEFAULT '',
@@ -285,10 +285,10 @@ CREATE TABLE "w_buff" (
   "speed" INT DEFAULT 0, "sound_start" TEXT DEFAULT '', "sound_end" TEXT DEFAULT '',
   "sound_loop" TEXT DEFAULT '', "sound_hit" TEXT DEFAULT '');
 INSERT INTO "w_buff" ("id","name","category","debuff","icon","attr_1","effect","effect2","effect3","duration","desc") VALUES
-(1,'眩晕',1,1,'1','','5,1,19','5,1,20','',2500,'无法行动。'),
-(2,'冰冻',1,1,'2','','5,1,21','5,1,22','',1500,'无法行动。'),
-(3,'加速',2,0,'3','710:100','5,1,23','5,1,24','',10000,'移动速度提高。'),
-(4,'隐身',2,0,'4','','5,1,25','','',10000,'敌人看不见你。');
+(3001,'眩晕',1,1,'1','','5,1,19','5,1,20','',2500,'无法行动。'),
+(3002,'冰冻',1,1,'2','','5,1,21','5,1,22','',1500,'无法行动。'),
+(3003,'加速',2,0,'3','710:100','5,1,23','5,1,24','',10000,'移动速度提高。'),
+(3004,'隐身',2,0,'4','','5,1,25','','',10000,'敌人看不见你。');
 -- Cooldown channels (skills and items name them in "cd_channel"); LastTime in ms.
 CREATE TABLE "w_cd" (
   "id" INT DEFAULT 0, "tag" TEXT DEFAULT '', "LastTime" INT DEFAULT 0, "refer" INT DEFAULT 0);

@@ -15,7 +15,7 @@ namespace Cafe.NetPacket
             this.unitId = stream.ReadUInt32();
             this.x = stream.ReadInt32() / 100.0f;
             this.y = stream.ReadInt32() / 100.0f;
-            this.yaw = Utility.yaw2byte(stream.ReadByte());
+            this.yaw = Utility.byte2yaw(stream.ReadByte());
         }
     }
 }
