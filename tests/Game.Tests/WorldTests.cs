@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Cafe;
 using Cafe.Model;
 using Server;
@@ -125,6 +127,125 @@ namespace Game.Tests
                 GameEvent.Unlisten(this);
                 Assert.Equal(7, left);
             }
+        }
+
+        [Fact]
+        public void AttributeNoticesPatchTheRoleAndItsUnitAndBuffBitsReachTheView()
+        {
+            var events = new List<EventID>();
+            View.Attach();
+            foreach (var id in new[] { EventID.RoleInfoPatched, EventID.Currency, EventID.LevelUp })
+                GameEvent.Listen(this, id, e => events.Add((EventID)e.EventId));
+            try
+            {
+                using (var server = InLevel())
+                {
+                    events.Clear();
+                    server.Send("S2C_ROLE_ATTR_ALL_NTF", Sized(132, 1u, 0u, 0u, 7u, 0u, 80u, 0u, 0u, 900u));
+                    server.Send("S2C_ROLE_ATTR_CHUNK_NTF", Sized(40, 1u, (uint)AttrID.Gold, 500u));
+                    server.Send("S2C_ROLE_ATTR_GROUP_NTF", Sized(40, 1u, 1u, 30u));
+                    server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Copper, 60u));
+                    server.Send("role_level_up_ntf", Online.Body(1u, 9u));
+                    Assert.True(Online.Until(() => events.Contains(EventID.LevelUp), 5));
+                    var me = RoleSystem.Myself();
+                    Assert.Equal((500u, 60u, 80u, 30u, 900u, 9u), (me.Gold, me.Copper, me.Energy, me.Age, me.HpMax, me.Level));
+                    var unit = LocalPlayer.Current.Attr;
+                    Assert.Equal((500u, 60u, 80u, 900u, 9u), (unit.Gold, unit.Copper, unit.Energy, unit.HpMax, unit.Level));
+                    var patched = EventID.RoleInfoPatched;
+                    Assert.Equal(new[] { patched, patched, patched, patched, EventID.Currency, EventID.LevelUp }, events);
+
+                    // Buff bit i of the Buff attributes is buff 3000+i, a row of w_buff; the view hears each bit that turns on or off.
+                    server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Buff, 0b110u));
+                    server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Buff, 0b100u));
+                    Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnBuffChanged") == 3, 5));
+                    Assert.Equal(new object[] { (BuffID)3001, BuffChangFlag.Append, (BuffID)3002, BuffChangFlag.Append, (BuffID)3001, BuffChangFlag.Removed },
+                        View.Calls.Where(c => c.Name == "OnBuffChanged").SelectMany(c => c.Args));
+                    var buff = LocalPlayer.Current.GetBuff().Single();
+                    Assert.Equal("冰冻", GameSystem.Singleton<BuffSystem>.Current.GetBuffProto(buff.Id).Name);
+                    Assert.True(LocalPlayer.Current.TakeBuff((BuffID)3002));
+                }
+            }
+            finally { GameEvent.Unlisten(this); View.Detach(); }
+        }
+
+        [Fact]
+        public void DamageReachesTheTargetsViewAfterItsDelayAndCombatNoticesPatchUnits()
+        {
+            View.Attach();
+            Cafe.GameEvents.EventDebugDamage debug = null;
+            GameEvent.Listen(this, EventID.DebugDamage, e => debug = (Cafe.GameEvents.EventDebugDamage)e);
+            try
+            {
+                using (var server = InLevel())
+                {
+                    // part:4 bits, type:4 bits, amount:24 bits
+                    server.Send("S2C_COMBAT_DAMAGE_NTF", Online.Body(4301u, (byte)2, 300u, 1u, 7u, 0x21000064u));
+                    server.Send("S2C_COMBAT_DAMAGE_NTF4", Sized(33, 2000u, (byte)0, 0u, 1u, 7u, 0x1100000Au, 0x3200000Bu));
+                    server.Send("combat_damage_notify_rsp", Sized(56, 6001u, 0u, 1u, 2u, 40u));
+                    server.Send("combat_unit_info_notify_rsp", Sized(48, 1u, 777u, 0u));
+                    server.Send("S2C_DAMAGE_INFO", Online.Body(99u, 7u, 1u, 123u, 0u, 0u, 0u, 0u, 45u));
+                    server.Send("S2C_UNIT_ATTACK16", Sized(89, 1u, 4301u, (byte)0, 7u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
+                    Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnDamage") == 6, 5));
+                    var hits = View.Calls.Where(c => c.Name == "OnDamage").Select(c => (Damage)c.Args[0]).ToArray();
+                    Assert.Equal(new[] { (1u, 1u, 10u), (3u, 2u, 11u), (0u, 0u, 0u), (0u, 0u, 0u), (0u, 2u, 40u), (2u, 1u, 100u) }, hits.Select(d => (d.Part, d.Type, d.Amount)));
+                    Assert.Equal((4301u, 2u, 7u, 1u), (hits[5].SkillId, hits[5].SkillParam, hits[5].SourceUnitId, hits[5].TargetUnitId));
+                    Assert.Equal(777u, LocalPlayer.Current.GetAttribute(AttrID.Hp).ToUInt());
+                    Assert.Equal((7u, 1u, 123u, 45u), (debug.atk_id, debug.defer_id, debug.body_damage, debug.crit_damage));
+                    var cast = (SkillCast)View.Calls.Single(c => c.Name == "OnSkillCast").Args[0];
+                    Assert.Equal(((WSkillPrototype.ID)4301, (UnitID)7, 0u, 10f, -5f), (cast.SkillId, cast.Target, cast.Angle, cast.x, cast.y));
+                }
+            }
+            finally { GameEvent.Unlisten(this); View.Detach(); }
+        }
+    }
+
+    /// <summary>The view's side of units (004 Entity, not in the build): records what each unit tells its view.</summary>
+    public class View : DispatchProxy
+    {
+        public static readonly List<(string Name, object[] Args)> Calls = new List<(string Name, object[] Args)>();
+        float x, y;
+        uint yaw;
+        GameUnit unit;
+
+        class Factory : IGameEntityFactory
+        {
+            public IGameEntity SpawnEntity(GameUnit u)
+            {
+                var view = Create<IGameEntity, View>();
+                view.SetPos(u.Pos.x, u.Pos.y);
+                view.SetYaw(u.Yaw);
+                return view;
+            }
+        }
+        static readonly Factory factory = new Factory();
+
+        public static void Attach()
+        {
+            Calls.Clear();
+            Cafe.Core.SafeSingleton<GameEntityFactory>.Current.AddFactory(factory);
+        }
+
+        public static void Detach()
+        {
+            Cafe.Core.SafeSingleton<GameEntityFactory>.Current.RemoveFactory(factory);
+        }
+
+        protected override object Invoke(MethodInfo m, object[] a)
+        {
+            switch (m.Name)
+            {
+                case "SetPos": x = (float)a[0]; y = (float)a[1]; return null;
+                case "SetYaw": yaw = (uint)a[0]; return null;
+                case "get_currentPos": return new Cafe.Core.Vector2(x, y);
+                case "get_currentX": return x;
+                case "get_currentY": return y;
+                case "get_currentYaw": return yaw;
+                case "get_gameUnit": return unit;
+                case "set_gameUnit": unit = (GameUnit)a[0]; return null;
+            }
+            if (!m.Name.StartsWith("get_"))
+                Calls.Add((m.Name, a));
+            return m.ReturnType != typeof(void) && m.ReturnType.IsValueType ? Activator.CreateInstance(m.ReturnType) : null;
         }
     }
 }
