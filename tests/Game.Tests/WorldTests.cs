@@ -26,14 +26,20 @@ namespace Game.Tests
             return Enumerable.Range(0, body.Length / 4).Select(i => BitConverter.ToUInt32(body, i * 4)).ToArray();
         }
 
+        /// <summary>Runs frames until the client sends a frame with that id; its body.</summary>
+        internal static byte[] Next(StandInServer server, string id)
+        {
+            byte[] body = null;
+            Assert.True(Online.Until(() => (body = server.WaitFor(id, TimeSpan.Zero)) != null, 5), id);
+            return body;
+        }
+
         /// <summary>In the world and in level 801 (scene 1001), the local player standing at (15, -2.5).</summary>
         internal static StandInServer InLevel()
         {
             var server = Online.InWorld();
             server.Send("notify_role_change_level_rsp", Online.Body(801u));
-            byte[] begin = null;
-            Assert.True(Online.Until(() => (begin = server.WaitFor("level_play_begin_req", TimeSpan.Zero)) != null, 5));
-            Assert.Equal(1001u, BitConverter.ToUInt32(begin, 0));
+            Assert.Equal(1001u, BitConverter.ToUInt32(Next(server, "level_play_begin_req"), 0));
             server.Send("role_enter_level_ntf", Online.Body(801u, 1500, -250, 180u, 0u));
             Assert.True(Online.Until(() => LocalPlayer.Current != null && LocalPlayer.Current.Pos.x == 15f, 5), string.Join("\n", Online.Log));
             return server;
