@@ -37,6 +37,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ANewClientLogsInOnceNotOnceForEachClientBeforeIt()
+        {
+            using (Online.InWorld()) { }
+            using (var server = Online.InWorld())
+            {
+                Assert.Single(server.Frames, f => f.Id == "C2S_ACCOUNT_ROLE_LIST_FET");
+                Assert.Single(server.Frames, f => f.Id == "C2S_GAME_ENTER");
+            }
+        }
+
+        [Fact]
         public void BriefInfoRandomNamesAndAnotherRolesEquipmentPatchTheModels()
         {
             var briefs = new List<int>();

@@ -25,6 +25,7 @@ namespace Cafe.GameState
 
         protected override void OnExit()
         {
+            Net.Unlisten(NetPacket.ID.S2C_ACCOUNT_LOGIN, S2C_ACCOUNT_LOGIN);
         }
 
         protected override void OnUpdate(float delta)
