@@ -175,13 +175,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DamageReachesTheTargetsViewAfterItsDelayAndCombatNoticesPatchUnits()
+        public void DamageReachesTheTargetsViewAfterItsDelayAndCombatNoticesPatchUnitsOfTheLatestScene()
         {
             View.Attach();
             Cafe.GameEvents.EventDebugDamage debug = null;
             GameEvent.Listen(this, EventID.DebugDamage, e => debug = (Cafe.GameEvents.EventDebugDamage)e);
             try
             {
+                using (InLevel()) { }
                 using (var server = InLevel())
                 {
                     // part:4 bits, type:4 bits, amount:24 bits

@@ -80,9 +80,9 @@ namespace Cafe
             Net.Listen(this, NetPacket.ID.move_to_halt_rsp, new GameEvent.EventDelegate(move_to_halt_rsp));
             Net.Listen(this, NetPacket.ID.notify_unit_n_target_rsp, new GameEvent.EventDelegate(notify_unit_n_target_rsp));
             Net.Listen(this, NetPacket.ID.role_change_target_rsp, new GameEvent.EventDelegate(role_change_target_rsp));
-            Net.Listen(NetPacket.ID.S2C_UNIT_ATTACK, new GameEvent.EventDelegate(S2C_UNIT_ATTACK));
-            Net.Listen(NetPacket.ID.S2C_UNIT_ATTACK16, new GameEvent.EventDelegate(S2C_UNIT_ATTACK16));
-            Net.Listen(NetPacket.ID.S2C_COMBAT_FATAL_TRIGGER, new GameEvent.EventDelegate(S2C_COMBAT_FATAL_TRIGGER));
+            Net.Listen(this, NetPacket.ID.S2C_UNIT_ATTACK, new GameEvent.EventDelegate(S2C_UNIT_ATTACK));
+            Net.Listen(this, NetPacket.ID.S2C_UNIT_ATTACK16, new GameEvent.EventDelegate(S2C_UNIT_ATTACK16));
+            Net.Listen(this, NetPacket.ID.S2C_COMBAT_FATAL_TRIGGER, new GameEvent.EventDelegate(S2C_COMBAT_FATAL_TRIGGER));
             Net.Listen(this, NetPacket.ID.S2C_ROLE_AVATAR_EX_NTF, new GameEvent.EventDelegate(S2C_ROLE_AVATAR_EX_NTF));
             Net.Listen(this, NetPacket.ID.S2C_ROLE_AVATAR_EX_NTF4, new GameEvent.EventDelegate(S2C_ROLE_AVATAR_EX_NTF4));
             Net.Listen(this, NetPacket.ID.S2C_ROLE_AVATAR_NTF, new GameEvent.EventDelegate(S2C_ROLE_AVATAR_NTF));

@@ -25,12 +25,12 @@ namespace Cafe
 		{
 			base.Initialize();
 			LoadTable();
-			Net.Listen( ID.get_magic_list_rsp, get_magic_list_rsp );
-			Net.Listen( ID.notify_magic_list, notify_magic_list );
-			Net.Listen( ID.notify_cur_magic_rsp, notify_cur_magic_rsp );
-			Net.Listen( ID.notify_unit_mod_magic_rsp, notify_unit_mod_magic_rsp );
-			Net.Listen( ID.magic_upgrade_rsp, magic_upgrade_rsp );
-			Net.Listen( ID.magic_virtue_upgrade_rsp, magic_virtue_upgrade_rsp );
+			Net.Listen( this, ID.get_magic_list_rsp, get_magic_list_rsp );
+			Net.Listen( this, ID.notify_magic_list, notify_magic_list );
+			Net.Listen( this, ID.notify_cur_magic_rsp, notify_cur_magic_rsp );
+			Net.Listen( this, ID.notify_unit_mod_magic_rsp, notify_unit_mod_magic_rsp );
+			Net.Listen( this, ID.magic_upgrade_rsp, magic_upgrade_rsp );
+			Net.Listen( this, ID.magic_virtue_upgrade_rsp, magic_virtue_upgrade_rsp );
 			foreach( WSkillPrototype proto in _wskills.Values )
 			{
 				if ( ( proto.Category >= WSkillPrototype.SkillCategory.RoleSkillStart ) && ( proto.Category <= WSkillPrototype.SkillCategory.RoleSkillEnd ) )
