@@ -9,6 +9,7 @@ namespace Game.Tests
     {
         public static List<string> Run(int frames, Action scene)
         {
+            Cafe.Net.Disconnect(); // an online test before may have left its client connected
             Host.Reset();
             Host.EchoLog = false;
             var errors = new List<string>();
