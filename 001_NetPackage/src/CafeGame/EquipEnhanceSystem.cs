@@ -40,6 +40,8 @@ namespace Cafe
 
         private void LoadTable()
         {
+            equipenhance.Clear();
+            equipenhanceAtr.Clear();
             foreach (var prototype in QueryHelper<w_equip_enhance>.QueryAll())
             {
                 var value = new EquipEnhance();
