@@ -48,7 +48,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BriefInfoRandomNamesAndAnotherRolesEquipmentPatchTheModels()
+        public void BriefInfoRandomNamesUnfixedInfoAndAnotherRolesEquipmentPatchTheModels()
         {
             var briefs = new List<int>();
             string[] names = null;
@@ -65,6 +65,10 @@ namespace Game.Tests
                     Assert.Equal((5u, ""), (BitConverter.ToUInt32(req, 0), Encoding.UTF8.GetString(req, 4, 32).TrimEnd('\0')));
                     server.Send("get_role_brief_info_rsp", Online.Body(5u, (byte)1, 0u, ("Friend", 32), 2u, 1u, 20u, 3000u));
                     server.Send("S2C_ACCOUNT_RANDOM_NAME", Online.Body(2u, 3u));
+                    // 8 x {role, online, offline time, name, vip, occupation, level, fight power}
+                    server.Send("notify_role_brief_list_rsp", WorldTests.Sized(456, 6u, (byte)0, 0u, ("Buddy", 32), 0u, 2u, 30u, 100u));
+                    // {vip, diamond, gold, level, exp, ...}
+                    server.Send("get_role_unfixed_info_rsp", WorldTests.Sized(40, 0u, 900u, 350u, 8u, 1234u));
                     // equipment: 6 x {part, instance, prototype, enhance level, 3 stones}, then fashion and hair style
                     var equip = WorldTests.Sized(196, 5u, (uint)EquipSlot.ID.HeadSlot, 9001ul, 1001u, 4u, 2001u, 0u, 0u);
                     server.Send("S2C_OTHER_ROLE_INFO", equip.Concat(Online.Body(1004u, 7u)).ToArray());
@@ -73,7 +77,10 @@ namespace Game.Tests
                     var friend = RoleSystem.GetRole((RoleID)5);
                     Assert.Equal(("Friend", 20u, 2u, 1u, 3000u), (friend.Name, friend.Level, friend.Vip, friend.OnlineState, friend.FightPower));
                     Assert.Equal((1004u, 7u), (friend.AvatarFashionBody, friend.AvatarFashionHead));
-                    Assert.Equal(new[] { 5 }, briefs);
+                    Assert.Equal(new[] { 5, 6 }, briefs);
+                    Assert.Equal(("Buddy", 30u, 0u), (RoleSystem.GetRole((RoleID)6).Name, RoleSystem.GetRole((RoleID)6).Level, RoleSystem.GetRole((RoleID)6).OnlineState));
+                    var me = RoleSystem.Myself();
+                    Assert.Equal((900u, 350u, 1234ul), (me.Gold, me.Copper, me.Exp));
                     Assert.Equal(new[] { "王", "雪" }, names);
                     var slot = EquipSystem.ToSlot(EquipSlot.ID.HeadSlot);
                     Assert.Equal((ItemPrototype.ID)1001, InventorySystem.GetOtherEquips().GetSlot(slot).ProtoId);

@@ -103,6 +103,19 @@ namespace Game.Tests
                 Assert.Equal(((BuffID)5, (UnitID)1), (rival.GetBuffLinks()[0].BuffId, rival.GetBuffLinks()[0].SrcUnitId));
                 Assert.Equal("Rival", RoleSystem.GetRole((RoleID)7).Name);
 
+                // Targets: mine is sent and its answer fetches the target's hit points; others' targets are patched.
+                LocalPlayer.Current.TargetSet((UnitID)7);
+                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "role_change_target_req"), 0));
+                server.Send("role_change_target_rsp", Online.Body(7u));
+                var hp = new uint[] { 7, (uint)AttrID.HpMax, (uint)AttrID.Hp, 0, 0, 0, 0, 0, 0 };
+                Assert.True(Online.Until(() => server.Frames.Any(f => f.Id == "C2S_ROLE_ATTR_FET8" && Ids(f.Body).SequenceEqual(hp)), 5));
+                server.Send("notify_unit_n_target_rsp", Online.Body(7u, 1u));
+                // an avatar change is fetched again
+                server.Send("avatar_change_ntf", Online.Body(7u));
+                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "C2S_ROLE_AVATAR_FET"), 0));
+                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "C2S_ROLE_AVATAR_EX_FET"), 0));
+                Assert.Equal((UnitID)1, rival.Target);
+
                 // Moves: walking and halting units take the position and yaw the server gives (a yaw byte of 64 is 0 degrees).
                 server.Send("move_rsp", Online.Body(7u, 2500, 3500, (byte)0, 300u));
                 server.Send("move_to_halt_rsp", Online.Body(1u, -100, 200, (byte)64));
@@ -191,6 +204,7 @@ namespace Game.Tests
                     server.Send("combat_damage_notify_rsp", Sized(56, 6001u, 0u, 1u, 2u, 40u));
                     server.Send("combat_unit_info_notify_rsp", Sized(48, 1u, 777u, 0u));
                     server.Send("S2C_DAMAGE_INFO", Online.Body(99u, 7u, 1u, 123u, 0u, 0u, 0u, 0u, 45u));
+                    server.Send("affect_ntf", Online.Body(7u, 1u, 1, 2, 3, 4, 5));
                     server.Send("S2C_UNIT_ATTACK16", Sized(89, 1u, 4301u, (byte)0, 7u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
                     Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnDamage") == 6, 5));
                     var hits = View.Calls.Where(c => c.Name == "OnDamage").Select(c => (Damage)c.Args[0]).ToArray();
@@ -199,6 +213,7 @@ namespace Game.Tests
                     Assert.Equal(777u, LocalPlayer.Current.GetAttribute(AttrID.Hp).ToUInt());
                     Assert.Equal((7u, 1u, 123u, 45u), (debug.atk_id, debug.defer_id, debug.body_damage, debug.crit_damage));
                     var cast = (SkillCast)View.Calls.Single(c => c.Name == "OnSkillCast").Args[0];
+                    Assert.Equal(new object[] { (UnitID)7, new[] { 1, 2, 3, 4, 5 } }, View.Calls.Single(c => c.Name == "OnAffect").Args);
                     Assert.Equal(((WSkillPrototype.ID)4301, (UnitID)7, 0u, 10f, -5f), (cast.SkillId, cast.Target, cast.Angle, cast.x, cast.y));
                 }
             }
