@@ -49,10 +49,13 @@ namespace Game.Tests
         public void ChangeLevelLoadsTheSceneAsksToBeginAndEnterSpawnsTheLocalPlayer()
         {
             Cafe.GameEvents.EventLevelEntered entered = null;
+            var maps = new List<int>();
             GameEvent.Listen(this, EventID.LevelEntered, e => entered = (Cafe.GameEvents.EventLevelEntered)e);
+            GameEvent.Listen(this, EventID.SceneRoleEntered, e => maps.Add(e.GetProperty("mapId").ToInt()));
+            GameEvent.Listen(this, EventID.SceneNotifyChange, e => maps.Add(e.GetProperty("mapId").ToInt()));
             try
             {
-                using (InLevel())
+                using (var server = InLevel())
                 {
                     Assert.Equal(801u, entered.LevelId);
                     Assert.Equal(180u, entered.Countdown);
@@ -62,6 +65,13 @@ namespace Game.Tests
                     Assert.Equal((UnitID)1, LocalPlayer.Current.UnitId);
                     Assert.Equal(-2.5f, LocalPlayer.Current.Pos.y);
                     Assert.Equal(90u, LocalPlayer.Current.Yaw);
+
+                    // the older notices: the server moved me in a level, or to another scene
+                    server.Send("role_enter_level_rsp", Online.Body(802u, 100, 200));
+                    server.Send("notify_role_change_scene_rsp", Online.Body(1002u));
+                    Assert.True(Online.Until(() => maps.Count == 2, 5));
+                    Assert.Equal(new[] { 802, 1002 }, maps);
+                    Assert.Equal((802u, 1f, 2f), (me.MapId, me.MapX, me.MapY));
                 }
             }
             finally { GameEvent.Unlisten(this); }
@@ -78,24 +88,30 @@ namespace Game.Tests
         static readonly object[] SightAttrs = { (uint)AttrID.Buff, 4u, (uint)AttrID.Hero, 2u, (uint)AttrID.Skin, 3u, (uint)AttrID.Buff3, 0u,
             (uint)AttrID.State, 0u, (uint)AttrID.AttackDelta, 5u, (uint)AttrID.Camp, 1u, (uint)AttrID.Force, 6u };
 
+        /// <summary>A player enters sight at (x, y)/100 and is spawned once the server answers the scene's fetches.</summary>
+        static GamePlayer Spawn(StandInServer server, uint id, int x, int y)
+        {
+            server.Send("notify_enter_sight_rsp", Online.Body((byte)1, id, x, y, (byte)0));
+            Assert.Equal(new[] { id, 0u, 0u, 0u }, Fetched(server, "C2S_UNIT_DRAG4", id));
+            server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { id }.Concat(SightAttrs).ToArray()));
+            server.Send("S2C_ROLE_ATTR_NTF8", Sized(68, id, (uint)AttrID.GuildId, 9u));
+            server.Send("S2C_ROLE_AVATAR_NTF4", Sized(124, id, (byte)1, (byte)50, (byte)80, 11u, 12u, 13u, 0u, 0u, 0u));
+            server.Send("S2C_ROLE_AVATAR_EX_NTF4", Sized(476, id, (byte)12, (byte)0, ("Rival", 32), ("Wolves", 32), ("", 48), (byte)0x21));
+            server.Send("S2C_UNIT_DRAG_NTF", Online.Body(5u, 1u, id, (byte)1));
+            Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)id) != null, 5));
+            return GamePlayer.GetPlayer((UnitID)id);
+        }
+
         [Fact]
         public void UnitsInSightAreFetchedSpawnedMovedAndRemoved()
         {
             using (var server = InLevel())
             {
                 // A player comes into sight: the scene fetches its attributes, avatars and drag link, then spawns it.
-                server.Send("notify_enter_sight_rsp", Online.Body((byte)1, 7u, 2000, 3000, (byte)0));
+                var rival = Spawn(server, 7, 2000, 3000);
                 Assert.Equal(new uint[] { 7, 312, 33, 34, 315, 310, 20, 102, 37 }, Fetched(server, "C2S_ROLE_ATTR_FET8", 7));
                 Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_ROLE_AVATAR_FET4", 7));
                 Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_ROLE_AVATAR_EX_FET4", 7));
-                Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_UNIT_DRAG4", 7));
-                server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { 7u }.Concat(SightAttrs).ToArray()));
-                server.Send("S2C_ROLE_ATTR_NTF8", Sized(68, 7u, (uint)AttrID.GuildId, 9u));
-                server.Send("S2C_ROLE_AVATAR_NTF4", Sized(124, 7u, (byte)1, (byte)50, (byte)80, 11u, 12u, 13u, 0u, 0u, 0u));
-                server.Send("S2C_ROLE_AVATAR_EX_NTF4", Sized(476, 7u, (byte)12, (byte)0, ("Rival", 32), ("Wolves", 32), ("", 48), (byte)0x21));
-                server.Send("S2C_UNIT_DRAG_NTF", Online.Body(5u, 1u, 7u, (byte)1));
-                Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)7) != null, 5));
-                var rival = GamePlayer.GetPlayer((UnitID)7);
                 Assert.Equal((20f, 30f, 90u), (rival.Pos.x, rival.Pos.y, rival.Yaw));
                 Assert.Equal(("Rival", "Wolves", 12u, 9u, 11u), (rival.Attr.Name, rival.Attr.GuildName, rival.Attr.Level, (uint)rival.Attr.GuildId, rival.Attr.AvatarHead));
                 Assert.Equal((2u, 1u), (rival.Attr.AvatarHeadColor, rival.Attr.AvatarBodyColor));
@@ -219,12 +235,31 @@ namespace Game.Tests
             }
             finally { GameEvent.Unlisten(this); View.Detach(); }
         }
+
+        [Fact]
+        public void UnitsNearTheLocalPlayerGetAViewAndLoseItFarAway()
+        {
+            View.Attach();
+            try
+            {
+                using (var server = InLevel())
+                {
+                    var rival = Spawn(server, 7, 2000, 3000);
+                    Assert.True(Online.Until(() => rival.InSight, 5));
+                    Assert.Contains(View.Calls, c => c.Unit == 7 && c.Name == "EnterSight");
+                    server.Send("move_to_halt_rsp", Online.Body(1u, 50000, 0, (byte)64));
+                    Assert.True(Online.Until(() => !rival.InSight, 5));
+                    Assert.Contains(View.Calls, c => c.Unit == 7 && c.Name == "LeaveSight");
+                }
+            }
+            finally { View.Detach(); }
+        }
     }
 
     /// <summary>The view's side of units (004 Entity, not in the build): records what each unit tells its view.</summary>
     public class View : DispatchProxy
     {
-        public static readonly List<(string Name, object[] Args)> Calls = new List<(string Name, object[] Args)>();
+        public static readonly List<(uint Unit, string Name, object[] Args)> Calls = new List<(uint Unit, string Name, object[] Args)>();
         float x, y;
         uint yaw;
         GameUnit unit;
@@ -266,7 +301,7 @@ namespace Game.Tests
                 case "set_gameUnit": unit = (GameUnit)a[0]; return null;
             }
             if (!m.Name.StartsWith("get_"))
-                Calls.Add((m.Name, a));
+                Calls.Add((unit == null ? 0 : unit.Id, m.Name, a));
             return m.ReturnType != typeof(void) && m.ReturnType.IsValueType ? Activator.CreateInstance(m.ReturnType) : null;
         }
     }
