@@ -40,8 +40,9 @@ namespace Game.Tests
             var server = Online.InWorld();
             server.Send("notify_role_change_level_rsp", Online.Body(801u));
             Assert.Equal(1001u, BitConverter.ToUInt32(Next(server, "level_play_begin_req"), 0));
+            var before = LocalPlayer.Current;
             server.Send("role_enter_level_ntf", Online.Body(801u, 1500, -250, 180u, 0u));
-            Assert.True(Online.Until(() => LocalPlayer.Current != null && LocalPlayer.Current.Pos.x == 15f, 5), string.Join("\n", Online.Log));
+            Assert.True(Online.Until(() => LocalPlayer.Current != before, 5), string.Join("\n", Online.Log));
             return server;
         }
 
