@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Cafe;
+using Cafe.Model;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    // World, level entry, sight, moves, attributes and combat: GameWorld, GameLevel and GameScene as the world state runs them.
+    [Collection("host")]
+    public class WorldTests
+    {
+        /// <summary>A body of a fixed size: the values, then zeros.</summary>
+        internal static byte[] Sized(int size, params object[] values)
+        {
+            var body = Online.Body(values);
+            Array.Resize(ref body, size);
+            return body;
+        }
+
+        internal static uint[] Ids(byte[] body)
+        {
+            return Enumerable.Range(0, body.Length / 4).Select(i => BitConverter.ToUInt32(body, i * 4)).ToArray();
+        }
+
+        /// <summary>Runs frames until the client sends a frame with that id; its body.</summary>
+        internal static byte[] Next(StandInServer server, string id)
+        {
+            byte[] body = null;
+            Assert.True(Online.Until(() => (body = server.WaitFor(id, TimeSpan.Zero)) != null, 5), id);
+            return body;
+        }
+
+        /// <summary>In the world and in level 801 (scene 1001), the local player standing at (15, -2.5).</summary>
+        internal static StandInServer InLevel()
+        {
+            var server = Online.InWorld();
+            server.Send("notify_role_change_level_rsp", Online.Body(801u));
+            Assert.Equal(1001u, BitConverter.ToUInt32(Next(server, "level_play_begin_req"), 0));
+            var before = LocalPlayer.Current;
+            server.Send("role_enter_level_ntf", Online.Body(801u, 1500, -250, 180u, 0u));
+            Assert.True(Online.Until(() => LocalPlayer.Current != before, 5), string.Join("\n", Online.Log));
+            return server;
+        }
+
+        [Fact]
+        public void ChangeLevelLoadsTheSceneAsksToBeginAndEnterSpawnsTheLocalPlayer()
+        {
+            Cafe.GameEvents.EventLevelEntered entered = null;
+            var maps = new List<int>();
+            GameEvent.Listen(this, EventID.LevelEntered, e => entered = (Cafe.GameEvents.EventLevelEntered)e);
+            GameEvent.Listen(this, EventID.SceneRoleEntered, e => maps.Add(e.GetProperty("mapId").ToInt()));
+            GameEvent.Listen(this, EventID.SceneNotifyChange, e => maps.Add(e.GetProperty("mapId").ToInt()));
+            try
+            {
+                using (var server = InLevel())
+                {
+                    Assert.Equal(801u, entered.LevelId);
+                    Assert.Equal(180u, entered.Countdown);
+                    Assert.Equal((LevelID)801, GameWorld.Current.CurrentLevel.LevelId);
+                    var me = RoleSystem.Myself();
+                    Assert.Equal((801u, 15f, -2.5f, 90u), (me.MapId, me.MapX, me.MapY, me.MapDir));
+                    Assert.Equal((UnitID)1, LocalPlayer.Current.UnitId);
+                    Assert.Equal(-2.5f, LocalPlayer.Current.Pos.y);
+                    Assert.Equal(90u, LocalPlayer.Current.Yaw);
+
+                    // the older notices: the server moved me in a level, or to another scene
+                    server.Send("role_enter_level_rsp", Online.Body(802u, 100, 200));
+                    server.Send("notify_role_change_scene_rsp", Online.Body(1002u));
+                    Assert.True(Online.Until(() => maps.Count == 2, 5));
+                    Assert.Equal(new[] { 802, 1002 }, maps);
+                    Assert.Equal((802u, 1f, 2f), (me.MapId, me.MapX, me.MapY));
+                }
+            }
+            finally { GameEvent.Unlisten(this); }
+        }
+
+        /// <summary>Waits until the client sends a frame with that id whose body starts with that unit id; its body as uints.</summary>
+        internal static uint[] Fetched(StandInServer server, string id, uint unit)
+        {
+            uint[] body = null;
+            Assert.True(Online.Until(() => (body = server.Frames.Where(f => f.Id == id).Select(f => Ids(f.Body)).FirstOrDefault(b => b[0] == unit)) != null, 5), id);
+            return body;
+        }
+
+        static readonly object[] SightAttrs = { (uint)AttrID.Buff, 4u, (uint)AttrID.Hero, 2u, (uint)AttrID.Skin, 3u, (uint)AttrID.Buff3, 0u,
+            (uint)AttrID.State, 0u, (uint)AttrID.AttackDelta, 5u, (uint)AttrID.Camp, 1u, (uint)AttrID.Force, 6u };
+
+        /// <summary>A player enters sight at (x, y)/100 and is spawned once the server answers the scene's fetches.</summary>
+        static GamePlayer Spawn(StandInServer server, uint id, int x, int y)
+        {
+            server.Send("notify_enter_sight_rsp", Online.Body((byte)1, id, x, y, (byte)0));
+            Assert.Equal(new[] { id, 0u, 0u, 0u }, Fetched(server, "C2S_UNIT_DRAG4", id));
+            server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { id }.Concat(SightAttrs).ToArray()));
+            server.Send("S2C_ROLE_ATTR_NTF8", Sized(68, id, (uint)AttrID.GuildId, 9u));
+            server.Send("S2C_ROLE_AVATAR_NTF4", Sized(124, id, (byte)1, (byte)50, (byte)80, 11u, 12u, 13u, 0u, 0u, 0u));
+            server.Send("S2C_ROLE_AVATAR_EX_NTF4", Sized(476, id, (byte)12, (byte)0, ("Rival", 32), ("Wolves", 32), ("", 48), (byte)0x21));
+            server.Send("S2C_UNIT_DRAG_NTF", Online.Body(5u, 1u, id, (byte)1));
+            Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)id) != null, 5));
+            return GamePlayer.GetPlayer((UnitID)id);
+        }
+
+        [Fact]
+        public void UnitsInSightAreFetchedSpawnedMovedAndRemoved()
+        {
+            using (var server = InLevel())
+            {
+                // A player comes into sight: the scene fetches its attributes, avatars and drag link, then spawns it.
+                var rival = Spawn(server, 7, 2000, 3000);
+                Assert.Equal(new uint[] { 7, 312, 33, 34, 315, 310, 20, 102, 37 }, Fetched(server, "C2S_ROLE_ATTR_FET8", 7));
+                Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_ROLE_AVATAR_FET4", 7));
+                Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_ROLE_AVATAR_EX_FET4", 7));
+                Assert.Equal((20f, 30f, 90u), (rival.Pos.x, rival.Pos.y, rival.Yaw));
+                Assert.Equal(("Rival", "Wolves", 12u, 9u, 11u), (rival.Attr.Name, rival.Attr.GuildName, rival.Attr.Level, (uint)rival.Attr.GuildId, rival.Attr.AvatarHead));
+                Assert.Equal((2u, 1u), (rival.Attr.AvatarHeadColor, rival.Attr.AvatarBodyColor));
+                Assert.Equal(new[] { (BuffID)3002 }, rival.GetBuff().Select(b => b.Id));
+                Assert.Equal(((BuffID)5, (UnitID)1), (rival.GetBuffLinks()[0].BuffId, rival.GetBuffLinks()[0].SrcUnitId));
+                Assert.Equal("Rival", RoleSystem.GetRole((RoleID)7).Name);
+
+                // Targets: mine is sent and its answer fetches the target's hit points; others' targets are patched.
+                LocalPlayer.Current.TargetSet((UnitID)7);
+                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "role_change_target_req"), 0));
+                server.Send("role_change_target_rsp", Online.Body(7u));
+                var hp = new uint[] { 7, (uint)AttrID.HpMax, (uint)AttrID.Hp, 0, 0, 0, 0, 0, 0 };
+                Assert.True(Online.Until(() => server.Frames.Any(f => f.Id == "C2S_ROLE_ATTR_FET8" && Ids(f.Body).SequenceEqual(hp)), 5));
+                server.Send("notify_unit_n_target_rsp", Online.Body(7u, 1u));
+                // an avatar change is fetched again
+                server.Send("avatar_change_ntf", Online.Body(7u));
+                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "C2S_ROLE_AVATAR_FET"), 0));
+                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "C2S_ROLE_AVATAR_EX_FET"), 0));
+                Assert.Equal((UnitID)1, rival.Target);
+
+                // Moves: walking and halting units take the position and yaw the server gives (a yaw byte of 64 is 0 degrees).
+                server.Send("move_rsp", Online.Body(7u, 2500, 3500, (byte)0, 300u));
+                server.Send("move_to_halt_rsp", Online.Body(1u, -100, 200, (byte)64));
+                Assert.True(Online.Until(() => LocalPlayer.Current.Pos.x == -1f, 5));
+                Assert.Equal((25f, 35f, 300f), (rival.Pos.x, rival.Pos.y, rival.MoveSpeed));
+                Assert.Equal((2f, 0u), (LocalPlayer.Current.Pos.y, LocalPlayer.Current.Yaw));
+
+                // An NPC comes into sight in a list: its info and attributes are fetched, then it spawns and turns.
+                var wolf = 0x80000005u;
+                server.Send("notify_sight_id_list_in_rsp", Sized(53, (byte)1, wolf, 1000, 1000, (byte)0));
+                Assert.Equal(new uint[] { wolf, 0, 0, 0 }, Fetched(server, "get_npc_info_list_req", wolf));
+                Fetched(server, "C2S_ROLE_ATTR_FET8", wolf);
+                server.Send("get_npc_info_list_rsp", Sized(64, 400003u, wolf, (3u << 24) | 250u, 1u));
+                server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { wolf }.Concat(SightAttrs).ToArray()));
+                server.Send("S2C_ROLE_ATTR_NTF8", Sized(68, wolf, (uint)AttrID.GuildId, 0u));
+                server.Send("S2C_NPC_DIRECTION_NTF", Online.Body(wolf, 0u));
+                Assert.True(Online.Until(() => GameNPC.GetNPC((UnitID)wolf) != null && GameNPC.GetNPC((UnitID)wolf).Yaw == 90, 5));
+                var npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((UnitID)wolf);
+                Assert.Equal((3u, 250u, (UnitID)1), (npc.Level, npc.Hp, npc.TargetId));
+                Assert.Equal(10f, GameNPC.GetNPC((UnitID)wolf).Pos.x);
+
+                // Leaving sight removes the units; the list form tells the screens which player left.
+                var left = 0;
+                GameEvent.Listen(this, EventID.SightPlayerLeave, e => left = ((Cafe.GameEvents.EventSightPlayerLeave)e).RoleId);
+                server.Send("notify_leave_sight_rsp", Online.Body((byte)2, wolf));
+                server.Send("notify_sight_id_list_out_rsp", Sized(17, (byte)1, 7u));
+                Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)7) == null && GameNPC.GetNPC((UnitID)wolf) == null, 5));
+                GameEvent.Unlisten(this);
+                Assert.Equal(7, left);
+            }
+        }
+
+        [Fact]
+        public void AttributeNoticesPatchTheRoleAndItsUnitAndBuffBitsReachTheView()
+        {
+            var events = new List<EventID>();
+            View.Attach();
+            foreach (var id in new[] { EventID.RoleInfoPatched, EventID.Currency, EventID.LevelUp })
+                GameEvent.Listen(this, id, e => events.Add((EventID)e.EventId));
+            try
+            {
+                using (var server = InLevel())
+                {
+                    events.Clear();
+                    server.Send("S2C_ROLE_ATTR_ALL_NTF", Sized(132, 1u, 0u, 0u, 7u, 0u, 80u, 0u, 0u, 900u));
+                    server.Send("S2C_ROLE_ATTR_CHUNK_NTF", Sized(40, 1u, (uint)AttrID.Gold, 500u));
+                    server.Send("S2C_ROLE_ATTR_GROUP_NTF", Sized(40, 1u, 1u, 30u));
+                    server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Copper, 60u));
+                    server.Send("role_level_up_ntf", Online.Body(1u, 9u));
+                    Assert.True(Online.Until(() => events.Contains(EventID.LevelUp), 5));
+                    var me = RoleSystem.Myself();
+                    Assert.Equal((500u, 60u, 80u, 30u, 900u, 9u), (me.Gold, me.Copper, me.Energy, me.Age, me.HpMax, me.Level));
+                    var unit = LocalPlayer.Current.Attr;
+                    Assert.Equal((500u, 60u, 80u, 900u, 9u), (unit.Gold, unit.Copper, unit.Energy, unit.HpMax, unit.Level));
+                    var patched = EventID.RoleInfoPatched;
+                    Assert.Equal(new[] { patched, patched, patched, patched, EventID.Currency, EventID.LevelUp }, events);
+
+                    // Buff bit i of the Buff attributes is buff 3000+i, a row of w_buff; the view hears each bit that turns on or off.
+                    server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Buff, 0b110u));
+                    server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Buff, 0b100u));
+                    Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnBuffChanged") == 3, 5));
+                    Assert.Equal(new object[] { (BuffID)3001, BuffChangFlag.Append, (BuffID)3002, BuffChangFlag.Append, (BuffID)3001, BuffChangFlag.Removed },
+                        View.Calls.Where(c => c.Name == "OnBuffChanged").SelectMany(c => c.Args));
+                    var buff = LocalPlayer.Current.GetBuff().Single();
+                    Assert.Equal("冰冻", GameSystem.Singleton<BuffSystem>.Current.GetBuffProto(buff.Id).Name);
+                    Assert.True(LocalPlayer.Current.TakeBuff((BuffID)3002));
+                }
+            }
+            finally { GameEvent.Unlisten(this); View.Detach(); }
+        }
+
+        [Fact]
+        public void DamageReachesTheTargetsViewAfterItsDelayAndCombatNoticesPatchUnitsOfTheLatestScene()
+        {
+            View.Attach();
+            Cafe.GameEvents.EventDebugDamage debug = null;
+            GameEvent.Listen(this, EventID.DebugDamage, e => debug = (Cafe.GameEvents.EventDebugDamage)e);
+            try
+            {
+                using (InLevel()) { }
+                using (var server = InLevel())
+                {
+                    // part:4 bits, type:4 bits, amount:24 bits
+                    server.Send("S2C_COMBAT_DAMAGE_NTF", Online.Body(4301u, (byte)2, 300u, 1u, 7u, 0x21000064u));
+                    server.Send("S2C_COMBAT_DAMAGE_NTF4", Sized(33, 2000u, (byte)0, 0u, 1u, 7u, 0x1100000Au, 0x3200000Bu));
+                    server.Send("combat_damage_notify_rsp", Sized(56, 6001u, 0u, 1u, 2u, 40u));
+                    server.Send("combat_unit_info_notify_rsp", Sized(48, 1u, 777u, 0u));
+                    server.Send("S2C_DAMAGE_INFO", Online.Body(99u, 7u, 1u, 123u, 0u, 0u, 0u, 0u, 45u));
+                    server.Send("affect_ntf", Online.Body(7u, 1u, 1, 2, 3, 4, 5));
+                    server.Send("S2C_UNIT_ATTACK16", Sized(89, 1u, 4301u, (byte)0, 7u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
+                    Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnDamage") == 6, 5));
+                    var hits = View.Calls.Where(c => c.Name == "OnDamage").Select(c => (Damage)c.Args[0]).ToArray();
+                    Assert.Equal(new[] { (1u, 1u, 10u), (3u, 2u, 11u), (0u, 0u, 0u), (0u, 0u, 0u), (0u, 2u, 40u), (2u, 1u, 100u) }, hits.Select(d => (d.Part, d.Type, d.Amount)));
+                    Assert.Equal((4301u, 2u, 7u, 1u), (hits[5].SkillId, hits[5].SkillParam, hits[5].SourceUnitId, hits[5].TargetUnitId));
+                    Assert.Equal(777u, LocalPlayer.Current.GetAttribute(AttrID.Hp).ToUInt());
+                    Assert.Equal((7u, 1u, 123u, 45u), (debug.atk_id, debug.defer_id, debug.body_damage, debug.crit_damage));
+                    var cast = (SkillCast)View.Calls.Single(c => c.Name == "OnSkillCast").Args[0];
+                    Assert.Equal(new object[] { (UnitID)7, new[] { 1, 2, 3, 4, 5 } }, View.Calls.Single(c => c.Name == "OnAffect").Args);
+                    Assert.Equal(((WSkillPrototype.ID)4301, (UnitID)7, 0u, 10f, -5f), (cast.SkillId, cast.Target, cast.Angle, cast.x, cast.y));
+                }
+            }
+            finally { GameEvent.Unlisten(this); View.Detach(); }
+        }
+
+        [Fact]
+        public void UnitsNearTheLocalPlayerGetAViewAndLoseItFarAway()
+        {
+            View.Attach();
+            try
+            {
+                using (var server = InLevel())
+                {
+                    var rival = Spawn(server, 7, 2000, 3000);
+                    Assert.True(Online.Until(() => rival.InSight, 5));
+                    Assert.Contains(View.Calls, c => c.Unit == 7 && c.Name == "EnterSight");
+                    server.Send("move_to_halt_rsp", Online.Body(1u, 50000, 0, (byte)64));
+                    Assert.True(Online.Until(() => !rival.InSight, 5));
+                    Assert.Contains(View.Calls, c => c.Unit == 7 && c.Name == "LeaveSight");
+                }
+            }
+            finally { View.Detach(); }
+        }
+    }
+
+    /// <summary>The view's side of units (004 Entity, not in the build): records what each unit tells its view.</summary>
+    public class View : DispatchProxy
+    {
+        public static readonly List<(uint Unit, string Name, object[] Args)> Calls = new List<(uint Unit, string Name, object[] Args)>();
+        float x, y;
+        uint yaw;
+        GameUnit unit;
+
+        class Factory : IGameEntityFactory
+        {
+            public IGameEntity SpawnEntity(GameUnit u)
+            {
+                var view = Create<IGameEntity, View>();
+                view.SetPos(u.Pos.x, u.Pos.y);
+                view.SetYaw(u.Yaw);
+                return view;
+            }
+        }
+        static readonly Factory factory = new Factory();
+
+        public static void Attach()
+        {
+            Calls.Clear();
+            Cafe.Core.SafeSingleton<GameEntityFactory>.Current.AddFactory(factory);
+        }
+
+        public static void Detach()
+        {
+            Cafe.Core.SafeSingleton<GameEntityFactory>.Current.RemoveFactory(factory);
+        }
+
+        protected override object Invoke(MethodInfo m, object[] a)
+        {
+            switch (m.Name)
+            {
+                case "SetPos": x = (float)a[0]; y = (float)a[1]; return null;
+                case "SetYaw": yaw = (uint)a[0]; return null;
+                case "get_currentPos": return new Cafe.Core.Vector2(x, y);
+                case "get_currentX": return x;
+                case "get_currentY": return y;
+                case "get_currentYaw": return yaw;
+                case "get_gameUnit": return unit;
+                case "set_gameUnit": unit = (GameUnit)a[0]; return null;
+            }
+            if (!m.Name.StartsWith("get_"))
+                Calls.Add((unit == null ? 0 : unit.Id, m.Name, a));
+            return m.ReturnType != typeof(void) && m.ReturnType.IsValueType ? Activator.CreateInstance(m.ReturnType) : null;
+        }
+    }
+}
