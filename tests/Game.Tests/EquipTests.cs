@@ -68,7 +68,7 @@ namespace Game.Tests
                     // 10 x {item, count}
                     server.Send("decompose_wl_equip_rsp", WorldTests.Sized(80, 2002u, 3u));
                     Assert.True(Online.Until(() => decomposed != null, 5));
-                    Assert.Equal(((Entity.ID)2002, 3u), (decomposed.Items[0].Id, decomposed.Items[0].Quantity));
+                    Assert.Equal(((Cafe.Model.Entity.ID)2002, 3u), (decomposed.Items[0].Id, decomposed.Items[0].Quantity));
 
                     EquipEnhanceSystem.SendQianghuaReq((uint)Head, 2);
                     Assert.Equal(Online.Body((uint)Head, 2u), WorldTests.Next(server, "enhance_wl_equip_req"));
