@@ -17,7 +17,6 @@ namespace Game.Tests
         public void ArenaQueueRanksChampionsAndSettlementFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var arena = ArenaSystem.Current;
                 foreach (var (send, id, body) in new (Action, string, byte[])[]
@@ -80,7 +79,6 @@ namespace Game.Tests
         public void DojoOpensMatchesFightsAndSettles()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var dojo = DojoSystem.Current;
                 Assert.NotNull(server.Push("dojo_open_ntf", new byte[0], EventID.DojoOpenNtf));

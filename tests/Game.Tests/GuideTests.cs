@@ -14,7 +14,6 @@ namespace Game.Tests
         public void ServerRpcsPlotsAndGuidesReachTheClient()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var rpc = RpcSystem.Current;
                 uint[] got = null;
@@ -36,7 +35,6 @@ namespace Game.Tests
         public void CampsRealmsAndServerTimeFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 // S2C_CAMP_TYPE_CHANGE: role, camp type, camp id.
                 var camp = (EventCampChange)server.Push("S2C_CAMP_TYPE_CHANGE", Online.Body(1u, 2u, 4000u), EventID.CampChange);

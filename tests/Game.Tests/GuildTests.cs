@@ -17,7 +17,6 @@ namespace Game.Tests
         public void GuildListsMyGuildMembersBuildingsAndAurasFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var guilds = GuildSystem.Current;
                 Assert.NotNull(server.Push("get_guild_list_rsp", Wire.Pad(2281, Entry(5, "Lions"), Entry(6, "Foxes"), Wire.Pad(8 * 228), (byte)1), EventID.GuildList));
@@ -73,7 +72,6 @@ namespace Game.Tests
         public void GuildRequestsPutTheirFramesOnTheWire()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var g = GuildSystem.Current;
                 foreach (var (send, id, body) in new (Action, string, byte[])[]

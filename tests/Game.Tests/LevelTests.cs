@@ -16,7 +16,6 @@ namespace Game.Tests
         public void LevelHeroDoodadsPiecesAndSettlementFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var levels = LevelSystem.Current;
                 var me = RoleSystem.Myself();

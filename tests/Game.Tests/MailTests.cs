@@ -15,7 +15,6 @@ namespace Game.Tests
         public void MailboxFollowsListsDetailAttachmentsAndDeletes()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var mail = MailSystem.Current;
                 server.Send("S2C_MAIL_COUNT", Online.Body(3u));

@@ -13,7 +13,6 @@ namespace Game.Tests
         public void MatchInfoSeatsInvitesAndOutcomesFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var match = MatchSystem.Current;
                 // S2C_MATCH_INFO: ticket, target, 6 players, mode, state, 6 player states.

@@ -17,7 +17,6 @@ namespace Game.Tests
         public void QuestListsProgressAcceptAndSettleFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 // 1001 is auto-accepted (w_quest.auto_accept); 1002 counts wolves (target 2;400003;5).
                 Assert.NotNull(server.Push("S2C_QUEST_LIST", Wire.Pad(257, (byte)1, Quest(Cafe.Model.Quest.StateValue.QS_ACTIVE, 501, 1001), Quest(Cafe.Model.Quest.StateValue.QS_ACCEPT, 502, 1002, 3)), EventID.QuestListUpdated));
@@ -48,7 +47,6 @@ namespace Game.Tests
         public void DailyTargetsAchievementsAndBadgesFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 // S2C_DAILYS: score, opened-box bits, 20 daily counts.
                 var daily = DailySystem.Current;

@@ -21,7 +21,6 @@ namespace Game.Tests
         public void FriendListsAndRequestsGoThroughFriendSystem()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 FriendSystem.RequestContactList();
                 Assert.NotNull(server.Sent("get_friend_list_req"));
@@ -60,7 +59,6 @@ namespace Game.Tests
         public void ChatMessagesAndErrorTipsReachTheirSystems()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 ChatSystem.SendChat(2, "Ann", "hello");
                 var req = server.Sent("chat_req");

@@ -15,7 +15,6 @@ namespace Game.Tests
         public void TeamInfoInvitesAppliesAndMatchingFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var teams = TeamSystem.Current;
                 RoleSystem.Myself().TeamId = (TeamID)7;
@@ -59,7 +58,6 @@ namespace Game.Tests
         public void AllyListsInvitesAndLeavingFollowTheServer()
         {
             using (var server = Online.InWorld())
-            using (Wire.Hangup())
             {
                 var teams = TeamSystem.Current;
                 RoleSystem.Myself().TeamId = (TeamID)7;

@@ -28,14 +28,6 @@ namespace Game.Tests
             return got;
         }
 
-        /// <summary>On Dispose the client drops its connection, so the next test's game starts offline.</summary>
-        public static IDisposable Hangup() => new Leave();
-
-        class Leave : IDisposable
-        {
-            public void Dispose() => Net.Disconnect();
-        }
-
         /// <summary>Runs until the client has sent a frame with that id; its body, or null after a few seconds.</summary>
         public static byte[] Sent(this StandInServer server, string id)
         {
