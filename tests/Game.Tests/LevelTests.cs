@@ -15,7 +15,7 @@ namespace Game.Tests
         [Fact]
         public void LevelHeroDoodadsPiecesAndSettlementFollowTheServer()
         {
-            using (var server = Online.InWorld())
+            using (var server = WorldTests.InLevel())
             {
                 var levels = LevelSystem.Current;
                 var me = RoleSystem.Myself();
@@ -23,10 +23,11 @@ namespace Game.Tests
                 server.Send("S2C_LEVEL_MATCH", Online.Body(802u, 2u, 201u, 3u, 1001u, 2u, 0u, 0u, 0u, 0u));
                 Assert.NotNull(server.Sent("C2S_BACKPACK_ITEM_LIST_FET"));
                 Assert.Equal((2u, 201u, 3u), (me.Hero, me.Skin, me.Camp));
+                Assert.Equal((2u, 201u, 3u), (LocalPlayer.Current.Attr.Hero, LocalPlayer.Current.Attr.Skin, LocalPlayer.Current.Attr.Camp));
                 Assert.Equal((ItemID)(2UL << 32 | 1001), InventorySystem.GetCarryBag().GetItems(0));
                 server.Send("S2C_LEVEL_PREPARE", Wire.Pad(36, 802u, 1u, 101u));
                 Assert.NotNull(server.Sent("C2S_BACKPACK_ITEM_LIST_FET"));
-                Assert.Equal((1u, 101u), (me.Hero, me.Skin));
+                Assert.Equal((1u, 101u, 1u, 101u), (me.Hero, me.Skin, LocalPlayer.Current.Attr.Hero, LocalPlayer.Current.Attr.Skin));
 
                 Assert.NotNull(server.Push("S2C_DOODAD_LIST", Wire.Pad(516, 802u, 11u, 12u), EventID.GetDoodad));
                 Assert.Equal(new[] { 11, 12 }, Ids(levels.GetDoodads(), d => d.Id).Where(i => i != 0));

@@ -46,7 +46,7 @@ namespace Game.Tests
         [Fact]
         public void DailyTargetsAchievementsAndBadgesFollowTheServer()
         {
-            using (var server = Online.InWorld())
+            using (var server = WorldTests.InLevel())
             {
                 // S2C_DAILYS: score, opened-box bits, 20 daily counts.
                 var daily = DailySystem.Current;
@@ -69,7 +69,7 @@ namespace Game.Tests
                 server.Send("S2C_BADGE_LIST", Wire.Pad(512, 1u));
                 server.Send("S2C_BADGE_GAIN", Online.Body(3u));
                 server.Send("S2C_BADGE_SELECT", Online.Body(3u));
-                Assert.True(Online.Until(() => RoleSystem.Myself().Badge == 3, 5));
+                Assert.True(Online.Until(() => RoleSystem.Myself().Badge == 3 && LocalPlayer.Current.Attr.Badge == 3, 5));
                 Assert.Equal((true, false, true), (badges.HasBadge((BadgeID)1), badges.HasBadge((BadgeID)2), badges.HasBadge((BadgeID)3)));
             }
         }
