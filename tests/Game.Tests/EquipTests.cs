@@ -27,17 +27,17 @@ namespace Game.Tests
                 {
                     var equips = GameSystem.Singleton<EquipSystem>.Current;
                     equips.SendInlayEquipReq((uint)Head, 1, 5001);
-                    Assert.Equal(Online.Body((uint)Head, 1u, 5001ul), WorldTests.Next(server, "inlay_wl_equip_req"));
+                    Assert.Equal(Online.Body((uint)Head, 1u, 5001ul), server.Sent("inlay_wl_equip_req"));
                     server.Send("inlay_wl_equip_rsp", Online.Body((uint)Head, 1u, 2001u));
                     // 6 x {part, 3 stones}
-                    server.Send("get_wl_on_stone_list_rsp", WorldTests.Sized(96, (uint)Body, 2001u, 0u, 2001u));
+                    server.Send("get_wl_on_stone_list_rsp", Wire.Pad(96, (uint)Body, 2001u, 0u, 2001u));
                     Assert.True(Online.Until(() => equips.GetSlotStoneIds(Body)[2] == 2001, 5));
                     Assert.Equal(new[] { 0u, 2001u, 0u }, equips.GetSlotStoneIds(Head));
 
                     equips.SendGemComposeReq(2001, 2);
-                    Assert.Equal(Online.Body(2001u, 2u), WorldTests.Next(server, "stone_wl_compound_req"));
+                    Assert.Equal(Online.Body(2001u, 2u), server.Sent("stone_wl_compound_req"));
                     Net.Send(new C2S_GOODS_COMPOSE(3001));
-                    Assert.Equal(Online.Body(3001u), WorldTests.Next(server, "C2S_GOODS_COMPOSE"));
+                    Assert.Equal(Online.Body(3001u), server.Sent("C2S_GOODS_COMPOSE"));
                     server.Send("stone_wl_compound_rsp", new byte[] { 1 });
                     server.Send("S2C_GOODS_COMPOSE", new byte[] { 0 });
                     Assert.True(Online.Until(() => results.Any(r => r.Item1 == EventID.GoodsCompose), 5));
@@ -64,17 +64,17 @@ namespace Game.Tests
                     EquipDecomposeSystem.AddProduct(new EquipDecompose.Product());
                     EquipDecomposeSystem.SendEquipDecompose(new ulong[] { 201, 202 });
                     Assert.Empty(EquipDecomposeSystem.GetProducts());
-                    Assert.Equal(WorldTests.Sized(80, 201ul, 202ul), WorldTests.Next(server, "decompose_wl_equip_req"));
+                    Assert.Equal(Wire.Pad(80, 201ul, 202ul), server.Sent("decompose_wl_equip_req"));
                     // 10 x {item, count}
-                    server.Send("decompose_wl_equip_rsp", WorldTests.Sized(80, 2002u, 3u));
+                    server.Send("decompose_wl_equip_rsp", Wire.Pad(80, 2002u, 3u));
                     Assert.True(Online.Until(() => decomposed != null, 5));
                     Assert.Equal(((Cafe.Model.Entity.ID)2002, 3u), (decomposed.Items[0].Id, decomposed.Items[0].Quantity));
 
                     EquipEnhanceSystem.SendQianghuaReq((uint)Head, 2);
-                    Assert.Equal(Online.Body((uint)Head, 2u), WorldTests.Next(server, "enhance_wl_equip_req"));
+                    Assert.Equal(Online.Body((uint)Head, 2u), server.Sent("enhance_wl_equip_req"));
                     server.Send("enhance_wl_equip_rsp", Online.Body((byte)1, (uint)Head, 3u));
                     // 8 parts, then their 8 levels
-                    server.Send("get_wl_equip_part_enhance_lv_rsp", WorldTests.Sized(32, (uint)Body).Concat(WorldTests.Sized(32, 5u)).ToArray());
+                    server.Send("get_wl_equip_part_enhance_lv_rsp", Wire.Pad(32, (uint)Body).Concat(Wire.Pad(32, 5u)).ToArray());
                     var equips = GameSystem.Singleton<EquipSystem>.Current;
                     Assert.True(Online.Until(() => equips.GetSlotEnhanceLevel(Body) == 5, 5));
                     Assert.Equal(3u, equips.GetSlotEnhanceLevel(Head));

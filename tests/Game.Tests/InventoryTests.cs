@@ -30,7 +30,7 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     // 8 x {instance, prototype, count}
-                    server.Send("S2C_BACKPACK_ITEM_LIST", WorldTests.Sized(128, 101ul, 3001u, 2u, 102ul, 3002u, 5u));
+                    server.Send("S2C_BACKPACK_ITEM_LIST", Wire.Pad(128, 101ul, 3001u, 2u, 102ul, 3002u, 5u));
                     var bag = InventorySystem.GetCarryBag();
                     Assert.True(Online.Until(() => bag.GetItems(1) == (ItemID)102, 5));
                     Assert.Equal((ItemID)101, bag.GetItems(0));
@@ -38,7 +38,7 @@ namespace Game.Tests
                     Assert.Equal(2, bag.Count);
 
                     // 8 x {slot, instance, prototype, count}: more of an item, and a new one, count as picked up
-                    server.Send("S2C_BACKPACK_ITEM_LIST_NTF", WorldTests.Sized(160, 1u, 102ul, 3002u, 8u, 3u, 103ul, 3003u, 1u));
+                    server.Send("S2C_BACKPACK_ITEM_LIST_NTF", Wire.Pad(160, 1u, 102ul, 3002u, 8u, 3u, 103ul, 3003u, 1u));
                     Assert.True(Online.Until(() => bag.Count == 3, 5));
                     Assert.Equal(8u, InventorySystem.GetItem((ItemID)102).Quantity);
                     Assert.Equal((ItemID)103, bag.GetItems(3));
@@ -61,20 +61,20 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     Net.Send(new C2S_BACKPACK_ITEM_USE(3001, 1, 0, new uint[] { 7 }, 90, 150, -250));
-                    var use = WorldTests.Next(server, "C2S_BACKPACK_ITEM_USE");
+                    var use = server.Sent("C2S_BACKPACK_ITEM_USE");
                     Assert.Equal((3001u, 1u, (byte)0, 7u), (BitConverter.ToUInt32(use, 0), BitConverter.ToUInt32(use, 4), use[8], BitConverter.ToUInt32(use, 9)));
                     Assert.Equal((90u, 150, -250), (BitConverter.ToUInt32(use, 73), BitConverter.ToInt32(use, 77), BitConverter.ToInt32(use, 81)));
                     Net.Send(new use_goods_req(101, 1));
-                    Assert.Equal(Online.Body(101ul, 1u), WorldTests.Next(server, "use_goods_req"));
+                    Assert.Equal(Online.Body(101ul, 1u), server.Sent("use_goods_req"));
                     Net.Send(new sell_goods_req(102, 2));
-                    Assert.Equal(Online.Body(102ul, 2u), WorldTests.Next(server, "sell_goods_req"));
+                    Assert.Equal(Online.Body(102ul, 2u), server.Sent("sell_goods_req"));
                     Net.Send(new C2S_GOODS_LIST_SELL(new ulong[] { 101, 102 }));
-                    Assert.Equal(WorldTests.Sized(80, 101ul, 102ul), WorldTests.Next(server, "C2S_GOODS_LIST_SELL"));
+                    Assert.Equal(Wire.Pad(80, 101ul, 102ul), server.Sent("C2S_GOODS_LIST_SELL"));
 
                     server.Send("S2C_BACKPACK_ITEM_USE", Online.Body(3001u, 1u));
                     server.Send("use_goods_rsp", Online.Body(101ul, 1u));
                     server.Send("sell_goods_rsp", Online.Body(102ul, 2u));
-                    server.Send("S2C_GOODS_LIST_SELL", WorldTests.Sized(80, 101ul, 102ul));
+                    server.Send("S2C_GOODS_LIST_SELL", Wire.Pad(80, 101ul, 102ul));
                     Assert.True(Online.Until(() => events.Count == 4, 5));
                     Assert.Equal(new[] { EventID.ItemUse, EventID.Sell, EventID.ItemSell, EventID.ItemSell }, events);
                 }
@@ -93,12 +93,12 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     // is_last, then 8 x {prototype, instance}: a helmet and a fashion hat
-                    server.Send("get_wl_equip_list_rsp", WorldTests.Sized(97, (byte)1, 1001u, 201ul, 1004u, 202ul));
+                    server.Send("get_wl_equip_list_rsp", Wire.Pad(97, (byte)1, 1001u, 201ul, 1004u, 202ul));
                     Assert.True(Online.Until(() => InventorySystem.GetFashionBag().GetSlotIndex((ItemID)202) != -1, 5));
                     Assert.NotEqual(-1, InventorySystem.GetBackpack().GetSlotIndex((ItemID)201));
 
                     // 15 x {part, instance}: the helmet is worn, so it leaves the backpack
-                    server.Send("get_wl_on_equip_list_rsp", WorldTests.Sized(180, (uint)EquipSlot.ID.HeadSlot, 201ul));
+                    server.Send("get_wl_on_equip_list_rsp", Wire.Pad(180, (uint)EquipSlot.ID.HeadSlot, 201ul));
                     Assert.True(Online.Until(() => events.Contains(EventID.BagPatched), 5));
                     Assert.Equal((ItemID)201, InventorySystem.GetMyEquipments().GetSlot(EquipSystem.ToSlot(EquipSlot.ID.HeadSlot)).Id);
                     Assert.Equal(-1, InventorySystem.GetBackpack().GetSlotIndex((ItemID)201));

@@ -61,16 +61,16 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     RoleSystem.FetchRole((RoleID)5);
-                    var req = WorldTests.Next(server, "get_role_brief_info_req");
+                    var req = server.Sent("get_role_brief_info_req");
                     Assert.Equal((5u, ""), (BitConverter.ToUInt32(req, 0), Encoding.UTF8.GetString(req, 4, 32).TrimEnd('\0')));
                     server.Send("get_role_brief_info_rsp", Online.Body(5u, (byte)1, 0u, ("Friend", 32), 2u, 1u, 20u, 3000u));
                     server.Send("S2C_ACCOUNT_RANDOM_NAME", Online.Body(2u, 3u));
                     // 8 x {role, online, offline time, name, vip, occupation, level, fight power}
-                    server.Send("notify_role_brief_list_rsp", WorldTests.Sized(456, 6u, (byte)0, 0u, ("Buddy", 32), 0u, 2u, 30u, 100u));
+                    server.Send("notify_role_brief_list_rsp", Wire.Pad(456, 6u, (byte)0, 0u, ("Buddy", 32), 0u, 2u, 30u, 100u));
                     // {vip, diamond, gold, level, exp, ...}
-                    server.Send("get_role_unfixed_info_rsp", WorldTests.Sized(40, 0u, 900u, 350u, 8u, 1234u));
+                    server.Send("get_role_unfixed_info_rsp", Wire.Pad(40, 0u, 900u, 350u, 8u, 1234u));
                     // equipment: 6 x {part, instance, prototype, enhance level, 3 stones}, then fashion and hair style
-                    var equip = WorldTests.Sized(196, 5u, (uint)EquipSlot.ID.HeadSlot, 9001ul, 1001u, 4u, 2001u, 0u, 0u);
+                    var equip = Wire.Pad(196, 5u, (uint)EquipSlot.ID.HeadSlot, 9001ul, 1001u, 4u, 2001u, 0u, 0u);
                     server.Send("S2C_OTHER_ROLE_INFO", equip.Concat(Online.Body(1004u, 7u)).ToArray());
                     Assert.True(Online.Until(() => other, 5));
 
@@ -103,7 +103,7 @@ namespace Game.Tests
                 {
                     // unit state 7 (bit 6) is death: the local player asks which ways back it has
                     server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.State, 1u << 6));
-                    Assert.NotNull(WorldTests.Next(server, "role_revive_list_fet_req"));
+                    Assert.NotNull(server.Sent("role_revive_list_fet_req"));
                     server.Send("role_revive_list_fet_rsp", Online.Body((byte)1, (byte)2, (byte)0, (byte)0, 10u, 0u, 0u, 0u));
                     Assert.True(Online.Until(() => events.Count == 1, 5));
                     var revives = GameSystem.Singleton<ReviveSystem>.Current;
@@ -111,7 +111,7 @@ namespace Game.Tests
                     Assert.Equal("原地复活", revives.GetRevivePrototype(2, 0).Dispname);
 
                     Net.Send(new Cafe.NetPacket.role_revive_req(2));
-                    Assert.Equal(new byte[] { 2 }, WorldTests.Next(server, "role_revive_req"));
+                    Assert.Equal(new byte[] { 2 }, server.Sent("role_revive_req"));
                     server.Send("role_revive_rsp", new byte[0]);
                     Assert.True(Online.Until(() => events.Count == 2, 5));
                     Assert.Equal(new[] { EventID.RoleReviveList, EventID.RoleRevive }, events);

@@ -24,10 +24,10 @@ namespace Game.Tests
                     var mall = GameSystem.Singleton<MallSystem>.Current;
                     Assert.Equal(new[] { "手雷", "金疮药", "背包扩展券" }, mall.GetShelfItems((MallShelf.ID)60000).Select(s => s.Name));
                     MallSystem.Buy((SellItem.ID)2, 3);
-                    Assert.Equal(Online.Body(2u, 3u), WorldTests.Next(server, "C2S_MALL_BUY"));
+                    Assert.Equal(Online.Body(2u, 3u), server.Sent("C2S_MALL_BUY"));
                     server.Send("S2C_MALL_BUY", Online.Body(2u, 3u));
                     Net.Send(new mall_buy_req(2, 1));
-                    Assert.Equal(Online.Body(2u, 1u), WorldTests.Next(server, "mall_buy_req"));
+                    Assert.Equal(Online.Body(2u, 1u), server.Sent("mall_buy_req"));
                     server.Send("mall_buy_rsp", Online.Body(2u, 1u));
                     Assert.True(Online.Until(() => bought == 1, 5));
 
@@ -53,9 +53,9 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     Net.Send(new get_random_shop_req(1));
-                    Assert.Equal(Online.Body(1u), WorldTests.Next(server, "get_random_shop_req"));
+                    Assert.Equal(Online.Body(1u), server.Sent("get_random_shop_req"));
                     // {shop, next refresh (unix seconds), refresh count}, then 12 x {merchandise, bought}
-                    server.Send("get_random_shop_rsp", WorldTests.Sized(108, 1u, 1700000000u, 2u, 1u, 0u, 3u, 4u));
+                    server.Send("get_random_shop_rsp", Wire.Pad(108, 1u, 1700000000u, 2u, 1u, 0u, 3u, 4u));
                     Assert.True(Online.Until(() => refreshed.Count == 1, 5));
                     var shop = RandomShopSystem.GetShop((Shop.ID)1);
                     Assert.Equal((new DateTime(2023, 11, 14, 22, 13, 20, DateTimeKind.Utc), 2, 2), (shop.NextRefreshTime, shop.RefreshCount, shop.GetMerchandiseNum()));
@@ -64,7 +64,7 @@ namespace Game.Tests
                     Assert.Equal(((ShopMerchandisePrototype.ID)3, 4), (shop.GetMerchandise(2).ProtoId, shop.GetMerchandise(2).Stock));
 
                     Net.Send(new random_shop_buy_req(1, 2, 1));
-                    Assert.Equal(Online.Body(1u, 2u, 1u), WorldTests.Next(server, "random_shop_buy_req"));
+                    Assert.Equal(Online.Body(1u, 2u, 1u), server.Sent("random_shop_buy_req"));
                     server.Send("random_shop_buy_rsp", Online.Body(1u, 2u, 5u));
                     Assert.True(Online.Until(() => updates.Count == 1, 5));
                     Assert.Equal((1, 2, 5), updates[0]);

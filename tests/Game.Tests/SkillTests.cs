@@ -39,7 +39,7 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     SkillSystem.Current.SendGetSkillListReq();
-                    WorldTests.Next(server, "get_magic_list_req");
+                    server.Sent("get_magic_list_req");
                     server.Send("get_magic_list_rsp", SkillPage(false, 4101));
                     server.Send("get_magic_list_rsp", SkillPage(true, 4201));
                     Assert.True(Online.Until(() => events.Count > 0, 5));
@@ -56,7 +56,7 @@ namespace Game.Tests
                     // upgrade: 4101 (level 1 of 4100) becomes 4102
                     server.Send("get_magic_list_rsp", SkillPage(true, 4101));
                     Net.Send(new magic_upgrade_req(4101));
-                    Assert.Equal(4101u, BitConverter.ToUInt32(WorldTests.Next(server, "magic_upgrade_req"), 0));
+                    Assert.Equal(4101u, BitConverter.ToUInt32(server.Sent("magic_upgrade_req"), 0));
                     server.Send("magic_upgrade_rsp", Online.Body(4101u, 4102u));
                     Assert.True(Online.Until(() => events.Contains(EventID.SkillLevelUp), 5));
                     Assert.Equal(new[] { (WSkillPrototype.ID)4102 }, Known());
@@ -64,7 +64,7 @@ namespace Game.Tests
 
                     // the current magic, mine and another unit's
                     Net.Send(new mod_cur_magic_req(4201));
-                    Assert.Equal(4201u, BitConverter.ToUInt32(WorldTests.Next(server, "mod_cur_magic_req"), 0));
+                    Assert.Equal(4201u, BitConverter.ToUInt32(server.Sent("mod_cur_magic_req"), 0));
                     server.Send("notify_cur_magic_rsp", Online.Body(4201u));
                     Assert.True(Online.Until(() => events.Contains(EventID.ChangeCurSkill), 5));
                     Assert.Equal(4201u, RoleSystem.Myself().MagicId);
@@ -90,7 +90,7 @@ namespace Game.Tests
                 {
                     // 4101 cools on channel 1 (skill, 10 s), 1000 on channel 3
                     server.Send("get_magic_list_rsp", SkillPage(true, 4101, 1000));
-                    server.Send("S2C_CD_FLAG", WorldTests.Sized(16, 0b1u));
+                    server.Send("S2C_CD_FLAG", Wire.Pad(16, 0b1u));
                     Assert.True(Online.Until(() => cooling.Count > 0, 5));
                     Assert.Equal(new[] { (4101u, 10000u) }, cooling);
                     var cooldowns = GameSystem.Singleton<CooldownSystem>.Current;

@@ -14,32 +14,18 @@ namespace Game.Tests
     public class WorldTests
     {
         /// <summary>A body of a fixed size: the values, then zeros.</summary>
-        internal static byte[] Sized(int size, params object[] values)
-        {
-            var body = Online.Body(values);
-            Array.Resize(ref body, size);
-            return body;
-        }
-
         internal static uint[] Ids(byte[] body)
         {
             return Enumerable.Range(0, body.Length / 4).Select(i => BitConverter.ToUInt32(body, i * 4)).ToArray();
         }
 
         /// <summary>Runs frames until the client sends a frame with that id; its body.</summary>
-        internal static byte[] Next(StandInServer server, string id)
-        {
-            byte[] body = null;
-            Assert.True(Online.Until(() => (body = server.WaitFor(id, TimeSpan.Zero)) != null, 5), id);
-            return body;
-        }
-
         /// <summary>In the world and in level 801 (scene 1001), the local player standing at (15, -2.5).</summary>
         internal static StandInServer InLevel()
         {
             var server = Online.InWorld();
             server.Send("notify_role_change_level_rsp", Online.Body(801u));
-            Assert.Equal(1001u, BitConverter.ToUInt32(Next(server, "level_play_begin_req"), 0));
+            Assert.Equal(1001u, BitConverter.ToUInt32(server.Sent("level_play_begin_req"), 0));
             var before = LocalPlayer.Current;
             server.Send("role_enter_level_ntf", Online.Body(801u, 1500, -250, 180u, 0u));
             Assert.True(Online.Until(() => LocalPlayer.Current != before, 5), string.Join("\n", Online.Log));
@@ -95,9 +81,9 @@ namespace Game.Tests
             server.Send("notify_enter_sight_rsp", Online.Body((byte)1, id, x, y, (byte)0));
             Assert.Equal(new[] { id, 0u, 0u, 0u }, Fetched(server, "C2S_UNIT_DRAG4", id));
             server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { id }.Concat(SightAttrs).ToArray()));
-            server.Send("S2C_ROLE_ATTR_NTF8", Sized(68, id, (uint)AttrID.GuildId, 9u));
-            server.Send("S2C_ROLE_AVATAR_NTF4", Sized(124, id, (byte)1, (byte)50, (byte)80, 11u, 12u, 13u, 0u, 0u, 0u));
-            server.Send("S2C_ROLE_AVATAR_EX_NTF4", Sized(476, id, (byte)12, (byte)0, ("Rival", 32), ("Wolves", 32), ("", 48), (byte)0x21));
+            server.Send("S2C_ROLE_ATTR_NTF8", Wire.Pad(68, id, (uint)AttrID.GuildId, 9u));
+            server.Send("S2C_ROLE_AVATAR_NTF4", Wire.Pad(124, id, (byte)1, (byte)50, (byte)80, 11u, 12u, 13u, 0u, 0u, 0u));
+            server.Send("S2C_ROLE_AVATAR_EX_NTF4", Wire.Pad(476, id, (byte)12, (byte)0, ("Rival", 32), ("Wolves", 32), ("", 48), (byte)0x21));
             server.Send("S2C_UNIT_DRAG_NTF", Online.Body(5u, 1u, id, (byte)1));
             Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)id) != null, 5));
             return GamePlayer.GetPlayer((UnitID)id);
@@ -122,15 +108,15 @@ namespace Game.Tests
 
                 // Targets: mine is sent and its answer fetches the target's hit points; others' targets are patched.
                 LocalPlayer.Current.TargetSet((UnitID)7);
-                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "role_change_target_req"), 0));
+                Assert.Equal(7u, BitConverter.ToUInt32(server.Sent("role_change_target_req"), 0));
                 server.Send("role_change_target_rsp", Online.Body(7u));
                 var hp = new uint[] { 7, (uint)AttrID.HpMax, (uint)AttrID.Hp, 0, 0, 0, 0, 0, 0 };
                 Assert.True(Online.Until(() => server.Frames.Any(f => f.Id == "C2S_ROLE_ATTR_FET8" && Ids(f.Body).SequenceEqual(hp)), 5));
                 server.Send("notify_unit_n_target_rsp", Online.Body(7u, 1u));
                 // an avatar change is fetched again
                 server.Send("avatar_change_ntf", Online.Body(7u));
-                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "C2S_ROLE_AVATAR_FET"), 0));
-                Assert.Equal(7u, BitConverter.ToUInt32(Next(server, "C2S_ROLE_AVATAR_EX_FET"), 0));
+                Assert.Equal(7u, BitConverter.ToUInt32(server.Sent("C2S_ROLE_AVATAR_FET"), 0));
+                Assert.Equal(7u, BitConverter.ToUInt32(server.Sent("C2S_ROLE_AVATAR_EX_FET"), 0));
                 Assert.Equal((UnitID)1, rival.Target);
 
                 // Moves: walking and halting units take the position and yaw the server gives (a yaw byte of 64 is 0 degrees).
@@ -142,12 +128,12 @@ namespace Game.Tests
 
                 // An NPC comes into sight in a list: its info and attributes are fetched, then it spawns and turns.
                 var wolf = 0x80000005u;
-                server.Send("notify_sight_id_list_in_rsp", Sized(53, (byte)1, wolf, 1000, 1000, (byte)0));
+                server.Send("notify_sight_id_list_in_rsp", Wire.Pad(53, (byte)1, wolf, 1000, 1000, (byte)0));
                 Assert.Equal(new uint[] { wolf, 0, 0, 0 }, Fetched(server, "get_npc_info_list_req", wolf));
                 Fetched(server, "C2S_ROLE_ATTR_FET8", wolf);
-                server.Send("get_npc_info_list_rsp", Sized(64, 400003u, wolf, (3u << 24) | 250u, 1u));
+                server.Send("get_npc_info_list_rsp", Wire.Pad(64, 400003u, wolf, (3u << 24) | 250u, 1u));
                 server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { wolf }.Concat(SightAttrs).ToArray()));
-                server.Send("S2C_ROLE_ATTR_NTF8", Sized(68, wolf, (uint)AttrID.GuildId, 0u));
+                server.Send("S2C_ROLE_ATTR_NTF8", Wire.Pad(68, wolf, (uint)AttrID.GuildId, 0u));
                 server.Send("S2C_NPC_DIRECTION_NTF", Online.Body(wolf, 0u));
                 Assert.True(Online.Until(() => GameNPC.GetNPC((UnitID)wolf) != null && GameNPC.GetNPC((UnitID)wolf).Yaw == 90, 5));
                 var npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((UnitID)wolf);
@@ -158,7 +144,7 @@ namespace Game.Tests
                 var left = 0;
                 GameEvent.Listen(this, EventID.SightPlayerLeave, e => left = ((Cafe.GameEvents.EventSightPlayerLeave)e).RoleId);
                 server.Send("notify_leave_sight_rsp", Online.Body((byte)2, wolf));
-                server.Send("notify_sight_id_list_out_rsp", Sized(17, (byte)1, 7u));
+                server.Send("notify_sight_id_list_out_rsp", Wire.Pad(17, (byte)1, 7u));
                 Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)7) == null && GameNPC.GetNPC((UnitID)wolf) == null, 5));
                 GameEvent.Unlisten(this);
                 Assert.Equal(7, left);
@@ -177,9 +163,9 @@ namespace Game.Tests
                 using (var server = InLevel())
                 {
                     events.Clear();
-                    server.Send("S2C_ROLE_ATTR_ALL_NTF", Sized(132, 1u, 0u, 0u, 7u, 0u, 80u, 0u, 0u, 900u));
-                    server.Send("S2C_ROLE_ATTR_CHUNK_NTF", Sized(40, 1u, (uint)AttrID.Gold, 500u));
-                    server.Send("S2C_ROLE_ATTR_GROUP_NTF", Sized(40, 1u, 1u, 30u));
+                    server.Send("S2C_ROLE_ATTR_ALL_NTF", Wire.Pad(132, 1u, 0u, 0u, 7u, 0u, 80u, 0u, 0u, 900u));
+                    server.Send("S2C_ROLE_ATTR_CHUNK_NTF", Wire.Pad(40, 1u, (uint)AttrID.Gold, 500u));
+                    server.Send("S2C_ROLE_ATTR_GROUP_NTF", Wire.Pad(40, 1u, 1u, 30u));
                     server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Copper, 60u));
                     server.Send("role_level_up_ntf", Online.Body(1u, 9u));
                     Assert.True(Online.Until(() => events.Contains(EventID.LevelUp), 5));
@@ -217,12 +203,12 @@ namespace Game.Tests
                 {
                     // part:4 bits, type:4 bits, amount:24 bits
                     server.Send("S2C_COMBAT_DAMAGE_NTF", Online.Body(4301u, (byte)2, 300u, 1u, 7u, 0x21000064u));
-                    server.Send("S2C_COMBAT_DAMAGE_NTF4", Sized(33, 2000u, (byte)0, 0u, 1u, 7u, 0x1100000Au, 0x3200000Bu));
-                    server.Send("combat_damage_notify_rsp", Sized(56, 6001u, 0u, 1u, 2u, 40u));
-                    server.Send("combat_unit_info_notify_rsp", Sized(48, 1u, 777u, 0u));
+                    server.Send("S2C_COMBAT_DAMAGE_NTF4", Wire.Pad(33, 2000u, (byte)0, 0u, 1u, 7u, 0x1100000Au, 0x3200000Bu));
+                    server.Send("combat_damage_notify_rsp", Wire.Pad(56, 6001u, 0u, 1u, 2u, 40u));
+                    server.Send("combat_unit_info_notify_rsp", Wire.Pad(48, 1u, 777u, 0u));
                     server.Send("S2C_DAMAGE_INFO", Online.Body(99u, 7u, 1u, 123u, 0u, 0u, 0u, 0u, 45u));
                     server.Send("affect_ntf", Online.Body(7u, 1u, 1, 2, 3, 4, 5));
-                    server.Send("S2C_UNIT_ATTACK16", Sized(89, 1u, 4301u, (byte)0, 7u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
+                    server.Send("S2C_UNIT_ATTACK16", Wire.Pad(89, 1u, 4301u, (byte)0, 7u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
                     Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnDamage") == 6, 5));
                     var hits = View.Calls.Where(c => c.Name == "OnDamage").Select(c => (Damage)c.Args[0]).ToArray();
                     Assert.Equal(new[] { (1u, 1u, 10u), (3u, 2u, 11u), (0u, 0u, 0u), (0u, 0u, 0u), (0u, 2u, 40u), (2u, 1u, 100u) }, hits.Select(d => (d.Part, d.Type, d.Amount)));
