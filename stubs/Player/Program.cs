@@ -20,6 +20,24 @@ namespace Player
             { "MoviePlay", "MoviePlay" },
         };
 
+        static Type StartType(string scene)
+        {
+            var name = Scenes.Keys.FirstOrDefault(k => string.Equals(k, scene, StringComparison.OrdinalIgnoreCase));
+            var typeName = name != null ? Scenes[name] : scene;
+            return typeof(Cafe.Game).Assembly.GetTypes().FirstOrDefault(t => t.FullName == typeName);
+        }
+
+        /// <summary>What a scene holds: a GameObject with its start component; the scene's references to its own
+        /// objects (art that isn't shipped) are blank placeholders.</summary>
+        static void Build(string scene)
+        {
+            var start = StartType(scene);
+            if (start == null) return;
+            var first = new GameObject(scene).AddComponent(start);
+            foreach (var field in start.GetFields().Where(f => typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)))
+                if (field.GetValue(first) == null) field.SetValue(first, Resources.Load(field.Name, field.FieldType));
+        }
+
         static int Main(string[] args)
         {
             var opt = new Dictionary<string, string>();
@@ -27,9 +45,7 @@ namespace Player
             string Get(string key, string fallback) { return opt.TryGetValue(key, out var v) ? v : fallback; }
 
             var scene = Get("scene", "GameLaunch");
-            var typeName = Scenes.TryGetValue(scene, out var known) ? known : scene;
-            var start = typeof(Cafe.Game).Assembly.GetTypes().FirstOrDefault(t => t.FullName == typeName);
-            if (start == null)
+            if (StartType(scene) == null)
             {
                 Console.Error.WriteLine("unknown scene: " + scene);
                 return 2;
@@ -44,7 +60,8 @@ namespace Player
 
             var quit = false;
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit = true; };
-            new GameObject(scene).AddComponent(start);
+            Host.BuildScene = Build;
+            Build(scene);
 
             var clock = Stopwatch.StartNew();
             var last = 0.0;

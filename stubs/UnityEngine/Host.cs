@@ -29,6 +29,9 @@ namespace UnityEngine
             public float at, repeat;
         }
 
+        /// <summary>Builds what a scene holds once SceneManager.LoadScene has unloaded the last one (the host's part).</summary>
+        public static Action<string> BuildScene;
+
         /// <summary>True once the game called Application.Quit.</summary>
         public static bool QuitRequested { get { return quitRequested; } }
 

@@ -17,6 +17,7 @@ namespace UnityEngine.SceneManagement
         {
             Host.UnloadScene();
             active = sceneName;
+            if (Host.BuildScene != null) Host.BuildScene(sceneName);
         }
     }
 }
