@@ -113,17 +113,17 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
+
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+
+        /// <summary>The first such component below; failing that, one a placeholder below makes.</summary>
+        Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            var found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
+            var found = Descendants(includeInactive).SelectMany(g => g.components).FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
             if (found != null) return found;
             var blank = Descendants(includeInactive).OfType<Placeholder>().FirstOrDefault();
-            return blank == null ? default(T) : blank.GetComponent<T>();
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return Descendants(false).SelectMany(g => g.components).FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+            return blank == null ? null : blank.GetComponent(type);
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }

@@ -17,7 +17,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Timer> timers = new List<Timer>();
         static readonly List<Func<bool>> steps = new List<Func<bool>>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static readonly Stopwatch clock = Stopwatch.StartNew();
         internal static bool quitRequested;
 
@@ -66,10 +66,8 @@ namespace UnityEngine
                 var r = Call(mb, "Start", null);
                 if (r is IEnumerator e) StartCoroutine(mb, e);
             }
-            foreach (var mb in behaviours.ToArray())
-                if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "FixedUpdate", null);
-            foreach (var mb in behaviours.ToArray())
-                if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "Update", null);
+            Send("FixedUpdate");
+            Send("Update");
 
             foreach (var t in timers.ToArray())
             {
@@ -97,8 +95,14 @@ namespace UnityEngine
                 if (!more) steps.Remove(step);
             }
 
+            Send("LateUpdate");
+        }
+
+        /// <summary>Sends a frame message to every started, active and enabled behaviour.</summary>
+        static void Send(string message)
+        {
             foreach (var mb in behaviours.ToArray())
-                if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, "LateUpdate", null);
+                if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, message, null);
         }
 
         /// <summary>Runs frames until the game quits or count frames pass.</summary>
@@ -154,14 +158,14 @@ namespace UnityEngine
         static MethodInfo Find(Type type, string name, int args)
         {
             MethodInfo found;
-            if (methods.TryGetValue((type, name + args), out found)) return found;
+            if (methods.TryGetValue((type, name, args), out found)) return found;
             for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args && !m.IsGenericMethodDefinition);
                 if (found != null) break;
             }
-            methods[(type, name + args)] = found;
+            methods[(type, name, args)] = found;
             return found;
         }
 

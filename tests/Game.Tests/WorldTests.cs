@@ -13,13 +13,12 @@ namespace Game.Tests
     [Collection("host")]
     public class WorldTests
     {
-        /// <summary>A body of a fixed size: the values, then zeros.</summary>
+        /// <summary>A body read as uints.</summary>
         internal static uint[] Ids(byte[] body)
         {
             return Enumerable.Range(0, body.Length / 4).Select(i => BitConverter.ToUInt32(body, i * 4)).ToArray();
         }
 
-        /// <summary>Runs frames until the client sends a frame with that id; its body.</summary>
         /// <summary>In the world and in level 801 (scene 1001), the local player standing at (15, -2.5).</summary>
         internal static StandInServer InLevel()
         {
