@@ -1,8 +1,10 @@
 // The host's part (stand-in for the Unity player): builds what the first scene holds, a GameObject with the
-// start component, sets the inspector values a scene would (addresses point at this machine), then runs frames.
+// start component, sets the inspector values a scene would (addresses point at this machine), then runs frames;
+// it is also the user's screen (Screen.Show) and hands (--input: Commands).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -57,21 +59,27 @@ namespace Player
             Host.Inspector["WelvaBex.UpdateLaunch.PatchUrl"] = Get("patch", "http://127.0.0.1:8080/patch/game/");
             var frames = int.Parse(Get("frames", "0"));
             var fps = int.Parse(Get("fps", "30"));
+            var showEvery = int.Parse(Get("show-every", "0"));
+            var input = Get("input", null);
+            var commands = input == null ? null : new Commands(input == "-" ? Console.In : File.OpenText(input));
 
             var quit = false;
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit = true; };
             Host.BuildScene = Build;
-            Build(scene);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
 
             var clock = Stopwatch.StartNew();
             var last = 0.0;
             for (int n = 0; (frames <= 0 || n < frames) && !quit && !Host.QuitRequested; n++)
             {
+                if (commands != null) quit = !commands.Next();
                 Thread.Sleep(Math.Max(0, (int)(1000.0 / fps - (clock.Elapsed.TotalMilliseconds - last * 1000))));
                 var now = clock.Elapsed.TotalSeconds;
                 Host.Frame((float)(now - last));
                 last = now;
+                if (showEvery > 0 && Time.frameCount % showEvery == 0) Screen.Show();
             }
+            Screen.Show();
             Host.Reset();
             return 0;
         }

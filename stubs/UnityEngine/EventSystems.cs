@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.EventSystems: pointer event handlers and data; no pointer is ever over the UI.
+// Stand-in for UnityEngine.EventSystems: pointer event handlers and data; Host.Click/Drag deliver the pointer's events.
 namespace UnityEngine.EventSystems
 {
     public class UIBehaviour : MonoBehaviour
@@ -24,7 +24,7 @@ namespace UnityEngine.EventSystems
             set { currentValue = value; }
         }
 
-        public bool IsPointerOverGameObject() { return false; }
+        public bool IsPointerOverGameObject() { return Input.touchCount > 0 && Input.overUI; }
     }
 
     public class PointerEventData

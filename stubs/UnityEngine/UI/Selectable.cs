@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI's controls: plain state whose events the code (or a test) invokes.
+// Stand-in for UnityEngine.UI's controls: plain state whose events the code or a click (Host.Click) invokes.
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -11,14 +11,16 @@ namespace UnityEngine.UI
         public virtual void Select() { }
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent { }
 
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        public void OnPointerClick(PointerEventData eventData) { onClick.Invoke(); }
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Selectable, IPointerClickHandler
     {
         public class ToggleEvent : UnityEvent<bool> { }
 
@@ -40,6 +42,9 @@ namespace UnityEngine.UI
         }
 
         public ToggleGroup group { get; set; }
+
+        /// <summary>A click turns it over; one that is on in a group stays on.</summary>
+        public void OnPointerClick(PointerEventData eventData) { if (!(on && group != null)) isOn = !on; }
     }
 
     public class ToggleGroup : UIBehaviour
