@@ -24,6 +24,7 @@ namespace Game.Tests
         {
             var server = Online.InWorld();
             server.Send("notify_role_change_level_rsp", Online.Body(801u));
+            var dbgb = server.Sent("level_play_begin_req"); Assert.True(dbgb != null, string.Join("\n", server.Lines) + "\n" + string.Join("\n", Online.Log));
             Assert.Equal(1001u, BitConverter.ToUInt32(server.Sent("level_play_begin_req"), 0));
             var before = LocalPlayer.Current;
             server.Send("role_enter_level_ntf", Online.Body(801u, 1500, -250, 180u, 0u));

@@ -329,7 +329,7 @@ INSERT INTO "w_camp_color" ("id","tag","name","min_val","max_val","h_val","s_val
 (1,'hate','仇恨',0,3000,0,100,100), (2,'neutral','中立',3000,6000,60,100,100), (3,'honored','尊敬',6000,10000,120,100,100);
 
 -- Levels: level -> level type (type / 100: 2 five, 3 six, 4 one; GameDefine.defaultModel 201) -> scene.
--- 802 is the level MatchWindows prepares. Pieces 2101-2104 (GuideFightMainUI) make piece set 21.
+-- 800 is the city (the lobby: finishWindows' Return and the tutorial's end ask for it); 802 is the level MatchWindows prepares. Pieces 2101-2104 (GuideFightMainUI) make piece set 21.
 CREATE TABLE "w_scene" (
   "id" INT DEFAULT 0, "name" TEXT DEFAULT '', "scene" TEXT DEFAULT '', "scale" INT DEFAULT 0);
 INSERT INTO "w_scene" ("id","name","scene","scale") VALUES
@@ -353,6 +353,7 @@ CREATE TABLE "w_level" (
   "character_level" INT DEFAULT 0, "loading_cate" INT DEFAULT 0, "weather" TEXT DEFAULT '');
 INSERT INTO "w_level" ("id","name","type","scene_id","birth_x","birth_y","life_time","desc","revive_ids",
   "camera_rot","camera_height","camera_length","bgm_play","plot","character_level","loading_cate") VALUES
+(800,'主城',0,101,0,0,0,'大厅。','',0,1000,1500,0,0,1,100),
 (801,'新手训练',401,1001,0,0,180,'学会拾取、提交和使用技能。','1',0,1000,1500,1,1,1,100),
 (802,'雾都寻宝',201,1001,10,10,300,'在雾都中找齐藏宝图。','1;2',0,1000,1500,1,0,1,100),
 (803,'古堡夺宝',301,1002,10,10,300,'在古堡中抢夺藏宝图。','1;2',0,1000,1500,1,0,1,100);

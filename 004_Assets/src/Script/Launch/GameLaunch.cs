@@ -16,6 +16,7 @@ namespace WelvaBex
             }
 
             GameCfg.GameMode = GameCfgDefine.GameMode.Phone;
+            InstanceInit.InitInstance();
 
             GameObject obCafe = new GameObject("CafeApp");
             SafeSingleton<DbManager>.Current.UseRemote = false;

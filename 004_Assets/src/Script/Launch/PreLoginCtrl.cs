@@ -2,6 +2,8 @@ using Cafe;
 using Cafe.NetPacket;
 using Cafe.Unity;
 using UnityEngine;
+using WelvaBex.Cfg.Language;
+using WelvaBex.Managers;
 
 namespace WelvaBex
 {
@@ -14,11 +16,14 @@ namespace WelvaBex
         public string Account = "";
         public string Key = "";
 
-        bool _inLogin;
+        bool _inLogin, _inWorld;
 
         void Awake()
         {
+            DontDestroyOnLoad(gameObject);
             Cafe.Game.BootClient();
+            MgrIniter.Init();
+            LanguageMgr.Current.Init();
         }
 
         void Start()
@@ -36,6 +41,13 @@ namespace WelvaBex
                 Net.Connect(FindObjectOfType<ClientGame>().ServerIP, Port);
             }
             _inLogin = inLogin;
+            // 进入游戏世界时
+            var inWorld = Client.Current != null && Client.Current.InState("World");
+            if (inWorld && !_inWorld)
+            {
+                new GameObject("GameEnter").AddComponent<GameEnter>();
+            }
+            _inWorld = inWorld;
         }
 
         void OnDestroy()

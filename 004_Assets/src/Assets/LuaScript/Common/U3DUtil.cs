@@ -6,6 +6,8 @@ namespace WelvaBex
 	public static class U3DUtil
 	{
 		public static GameObject GetObjByName (GameObject parent, string name, bool recursive = false) {
+			var direct = parent.transform.Find(name);
+			if (direct != null) return direct.gameObject;
 			int cnt = parent.transform.childCount;
 			GameObject go;
 			for (int i = 0; i < cnt; ++i) {

@@ -51,7 +51,8 @@ public class SceneController : ISceneLoader
         {
             return false;
         }
-        var type = level.Plot != 0 ? SceneType.Plot : (level.Type / 100 == 4 ? SceneType.InstSingle : SceneType.InstMulti);
+        var type = level.SceneId == (uint)Cafe.Model.Scene.ID.MainCity ? SceneType.City
+            : level.Plot != 0 ? SceneType.Plot : (level.Type / 100 == 4 ? SceneType.InstSingle : SceneType.InstMulti);
         return enterMap((int)level.SceneId, type);
     }
 
