@@ -281,7 +281,15 @@ namespace Server
             }
         }
 
-        // path /a/b (query ignored) -> <json>/a/b.json, else 404 {}.
+        // By file extension; anything else is application/octet-stream.
+        static readonly Dictionary<string, string> Types = new Dictionary<string, string>
+        {
+            { ".json", "application/json" }, { ".txt", "text/plain; charset=utf-8" }, { ".zip", "application/zip" },
+            { ".png", "image/png" }, { ".jpg", "image/jpeg" }, { ".mp3", "audio/mpeg" }, { ".ogg", "audio/ogg" },
+            { ".wav", "audio/wav" }, { ".mp4", "video/mp4" },
+        };
+
+        // path /a/b (query ignored) -> the file <json>/a/b when it exists, else <json>/a/b.json, else 404 {}.
         async Task ServeHttp()
         {
             while (true)
@@ -300,11 +308,13 @@ namespace Server
                     var q = x.Request;
                     var body = new StreamReader(q.InputStream, Encoding.UTF8).ReadToEnd();
                     Log("http " + q.HttpMethod + " " + q.Url.AbsolutePath + " " + q.Url.Query + " " + body);
-                    var file = Path.Combine(json, Uri.UnescapeDataString(q.Url.AbsolutePath).Trim('/') + ".json");
+                    var file = Path.Combine(json, Uri.UnescapeDataString(q.Url.AbsolutePath).Trim('/'));
+                    file = File.Exists(file) ? file : file + ".json";
                     var found = File.Exists(file);
                     var bytes = found ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("{}");
                     x.Response.StatusCode = found ? 200 : 404;
-                    x.Response.ContentType = "application/json";
+                    x.Response.ContentType = Types.GetValueOrDefault(found ? Path.GetExtension(file).ToLowerInvariant() : ".json",
+                        "application/octet-stream");
                     x.Response.ContentLength64 = bytes.Length;
                     x.Response.OutputStream.Write(bytes);
                     x.Response.Close();
