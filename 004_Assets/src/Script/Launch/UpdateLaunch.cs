@@ -40,8 +40,10 @@ namespace WelvaBex
             {
                 LoadZip("localBundle.zip");
             }
-
-            StartCoroutine(LoadPathWithDLC());
+            else
+            {
+                StartCoroutine(LoadPathWithDLC());
+            }
         }
 
         public void LoadZip(string str)
@@ -73,6 +75,7 @@ namespace WelvaBex
                     ZipUtil.SaveZip(ZipID, www.bytes, string.Empty);
                     ObvoVelFrameWork.ObvoVelManager.Instance.loadManifest();
                     PlayerPrefs.SetInt("isUnzip", 99);
+                    StartCoroutine(LoadPathWithDLC());
                 }
                 else
                 {
@@ -191,8 +194,8 @@ namespace WelvaBex
 
         IEnumerator LoadPathWithDLC()
         {
-            string[] localPatch = File.ReadAllLines(Application.persistentDataPath + "/PahtList.txt");
-            if (localPatch.Length > 0)
+            string[] localPatch = { GetMyversion() };
+            if (localPatch[0].Length > 0)
             {
                 WWW www = new WWW(PatchUrl + "PahtList.txt");
                 yield return www;
