@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using Cafe;
 using Xunit;
@@ -30,6 +31,17 @@ namespace Game.Tests
                 Assert.True(Online.Until(() => disconnected, 10));
                 GameEvent.Unlisten(this);
                 Assert.False(Client.Current.InState("World"));
+            }
+        }
+
+        [Fact]
+        public void AServerThatClosesAfterTheLoginReplySendsTheClientBackToLoginToConnectAgain()
+        {
+            using (var server = Online.Start("on C2S_ACCOUNT_LOGIN send S2C_ACCOUNT_LOGIN\non C2S_ACCOUNT_ROLE_LIST_FET close"))
+            {
+                var roleManage = false;
+                Assert.True(Online.Until(() => (roleManage |= Client.Current?.InState("RoleManage") == true) && Client.Current.InState("Login")));
+                Assert.True(Online.Until(() => server.Frames.Count(f => f.Id == "C2S_ACCOUNT_LOGIN") == 2));
             }
         }
     }

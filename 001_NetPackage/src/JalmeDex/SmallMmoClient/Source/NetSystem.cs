@@ -442,6 +442,8 @@ namespace Cafe
 						int length = _client.Receive(_fastBuffer, _fastBuffer.Length, SocketFlags.None);
 						if (length > 0)
 							_recBuffer.Push(_fastBuffer, 0, length);
+						else
+							throw new SocketException((int)SocketError.ConnectionReset);
 					}
 					if (_client.Poll(0, SelectMode.SelectWrite) == true)
 					{
