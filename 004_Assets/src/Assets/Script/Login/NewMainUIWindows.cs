@@ -281,7 +281,7 @@ namespace WelvaBex.Login
         
         private void OpenSqlite()
         {
-            var path = Cafe.Unity.Utility.GetPathInStreamingAssets("landemex.db");
+            var path = Utility.GetPathInStreamingAssets("landemex.db");
 
             App.SqliteDb=path;
 

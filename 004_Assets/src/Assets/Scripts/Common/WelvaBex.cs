@@ -59,6 +59,26 @@ namespace WelvaBex
             }
         }
 
+        public static string GetPathInStreamingAssets(string path)
+        {
+            return Cafe.Unity.Utility.GetPathInStreamingAssets(path);
+        }
+
+        public static T GetLevelXmlData<T>(string xmlName, string path2 = "")
+        {
+            return LevelDataManager.Instance.GetLevelXmlData<T>(xmlName, path2);
+        }
+
+        public static T LoadXml<T>(string path)
+        {
+            return Cafe.Utility.LoadXml<T>(path);
+        }
+
+        public static void SaveXml<T>(string path, T value)
+        {
+            Cafe.Utility.SaveXml<T>(path, value);
+        }
+
         public static T LoadXmlText<T>(string text)
         {
             var serializer = new System.Xml.Serialization.XmlSerializer(typeof(T));

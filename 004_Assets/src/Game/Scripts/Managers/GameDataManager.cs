@@ -50,7 +50,7 @@ public class LevelDataManager  {
 
     void ConnectDb()
     {
-        App.SqliteDb = Cafe.Unity.Utility.GetPathInStreamingAssets("landemex.db");
+        App.SqliteDb = WelvaBex.Utility.GetPathInStreamingAssets("landemex.db");
 
         Cafe.Core.SafeSingleton<DbManager>.Current.Connect(Cafe.Core.SafeSingleton<DbManager>.Current.UseRemote);
         Cafe.Core.SafeSingleton<DbManager>.Current.Disconnect();

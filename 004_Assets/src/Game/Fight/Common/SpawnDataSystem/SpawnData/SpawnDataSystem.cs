@@ -185,7 +185,7 @@ public class SpawnDataSystem
     private void SetMonsterData(string sceneName,int levelId) 
     {
         string path = GetNpcPath(sceneName,levelId);
-        _curSceneNpcData = LevelDataManager.Instance.GetLevelXmlData<SpawnData>(path, string.Empty) != null ? LevelDataManager.Instance.GetLevelXmlData<SpawnData>(path, string.Empty) : new SpawnData();
+        _curSceneNpcData = WelvaBex.Utility.GetLevelXmlData<SpawnData>(path, string.Empty) != null ? LevelDataManager.Instance.GetLevelXmlData<SpawnData>(path, string.Empty) : new SpawnData();
 
         if (_curSceneNpcData != null)
         {
@@ -218,7 +218,7 @@ public class SpawnDataSystem
     private void SetTriggerData(string sceneName,int levelId)
     {
         string path = GetTriggerPath(sceneName, levelId);
-        _curSceneTriggerData = LevelDataManager.Instance.GetLevelXmlData<SpawnTriggerData>(path, string.Empty) != null ? LevelDataManager.Instance.GetLevelXmlData<SpawnTriggerData>(path, string.Empty) : new SpawnTriggerData();
+        _curSceneTriggerData = WelvaBex.Utility.GetLevelXmlData<SpawnTriggerData>(path, string.Empty) != null ? LevelDataManager.Instance.GetLevelXmlData<SpawnTriggerData>(path, string.Empty) : new SpawnTriggerData();
     }
 
     private string GetNpcPath(string sceneName,int levelId)

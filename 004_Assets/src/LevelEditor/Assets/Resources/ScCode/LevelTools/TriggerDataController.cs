@@ -38,12 +38,12 @@ public class TriggerDataController
         path = Application.dataPath + "/Resources/LevelEditor/TriggerData/";
 
         xmlName += "_Trigger";
-        Cafe.Utility.SaveXml<SpawnTriggerData>(Path.Combine(path, xmlName + ".xml"), value);
+        Utility.SaveXml<SpawnTriggerData>(Path.Combine(path, xmlName + ".xml"), value);
     }
     
     public SpawnTriggerData LoadSpawnTriggerData(string xmlName)
     {
-        SpawnTriggerData val = Cafe.Utility.LoadXml<SpawnTriggerData>(xmlName);
+        SpawnTriggerData val = Utility.LoadXml<SpawnTriggerData>(xmlName);
         return val;
     }
 

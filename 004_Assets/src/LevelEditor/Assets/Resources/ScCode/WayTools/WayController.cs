@@ -33,7 +33,7 @@ public class WayController
     public void SaveWay(string xmlName)
     {
         string path = Application.dataPath + "/Resources/LevelEditor/WayPath/";
-        Cafe.Utility.SaveXml<WayData>(Path.Combine(path, xmlName+".xml"), WayRoot);
+        Utility.SaveXml<WayData>(Path.Combine(path, xmlName+".xml"), WayRoot);
     }
 
     /// <summary>
@@ -43,7 +43,7 @@ public class WayController
     public void LoadWay(string xmlName)
     {
         string var = Path.Combine(Application.dataPath + "/Resources/LevelEditor/", xmlName);
-        WayData result = Cafe.Utility.LoadXml<WayData>(var);
+        WayData result = Utility.LoadXml<WayData>(var);
         WayRoot =  result;
     }
 

@@ -11,8 +11,8 @@ namespace SpawnTool
 
 		public void LoadFile(string fileName)
 		{
-			string fullPath = Cafe.Unity.Utility.GetPathInStreamingAssets(fileName);
-			_toolData = Cafe.Utility.LoadXml<SpawnToolData>(fileName + ".xml");
+			string fullPath = Utility.GetPathInStreamingAssets(fileName);
+			_toolData = Utility.LoadXml<SpawnToolData>(fileName + ".xml");
 		}
 
 		public void Spawn(NpcPointData data)
