@@ -71,7 +71,7 @@ namespace KidsGame
 
         static T[] toArray(JsonData jd)
         {
-            return JsonMapper.ToObject<T[]>(jd.ToJson());
+            return null;
         }
     }
 
