@@ -52,7 +52,7 @@ namespace Player
             }
 
             Host.Inspector["Cafe.Unity.ClientGame.ServerIP"] = Get("server", "127.0.0.1");
-            Host.Inspector["WelvaBex.PreLoginCtrl.Port"] = Get("port", "7000");
+            Host.Inspector["WelvaBex.PreLoginCtrl.Port"] = Get("port", GameDefine.ServierPort.ToString());
             Host.Inspector["WelvaBex.PreLoginCtrl.Account"] = Get("account", "player");
             Host.Inspector["WelvaBex.UpdateLaunch.PatchUrl"] = Get("patch", "http://127.0.0.1:8080/patch/game/");
             var frames = int.Parse(Get("frames", "0"));

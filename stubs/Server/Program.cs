@@ -7,7 +7,7 @@ namespace Server
 {
     static class Program
     {
-        // --port N (7000) --script FILE [--http N --json FOLDER]
+        // --port N (1115, GameDefine.ServierPort) --script FILE [--http N --json FOLDER]
         static void Main(string[] args)
         {
             string Arg(string name, string value)
@@ -16,7 +16,7 @@ namespace Server
                 return i >= 0 && i + 1 < args.Length ? args[i + 1] : value;
             }
             var script = Arg("--script", null);
-            using var server = new StandInServer(int.Parse(Arg("--port", "7000")),
+            using var server = new StandInServer(int.Parse(Arg("--port", "1115")),
                 script == null ? "" : File.ReadAllText(script), Arg("--json", null), int.Parse(Arg("--http", "0")));
             Console.WriteLine("game server on 127.0.0.1:" + server.Port
                 + (server.HttpPort > 0 ? ", http on http://127.0.0.1:" + server.HttpPort + "/" : ""));

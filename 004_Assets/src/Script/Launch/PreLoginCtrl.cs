@@ -10,7 +10,7 @@ namespace WelvaBex
     /// </summary>
     public class PreLoginCtrl : MonoBehaviour
     {
-        public int Port = 7000;
+        public int Port = GameDefine.ServierPort;
         public string Account = "";
         public string Key = "";
 
