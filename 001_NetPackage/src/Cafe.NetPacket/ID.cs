@@ -1,10 +1,8 @@
 namespace Cafe.NetPacket
 {
     /// <summary>
-    /// Packet ids on the wire. Each feature owns a block of 100, numbered in the order
-    /// Factory.CreatePacket first lists it, from 14 (BADGE keeps 56, where NewMainUIWindows
-    /// casts it). In a block the responses take 2, 4, 6 ... in Factory order, each request
-    /// the odd number just below its response; requests without one follow.
+    /// 协议号: 每个功能占一段(100个), 按Factory.CreatePacket中首次出现的顺序从14开始(BADGE用56, NewMainUIWindows里强转)
+    /// 段内回包依次为2,4,6..., 请求为其回包的前一个奇数, 没有回包的请求排在后面
     /// </summary>
     public enum ID : uint
     {
