@@ -21,8 +21,6 @@ namespace UnityEngine
         public static bool isEditor { get; set; } = true;
         public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-        public static string version { get { return "1.0"; } }
 
         public static string dataRoot
         {

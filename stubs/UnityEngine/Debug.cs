@@ -9,12 +9,10 @@ namespace UnityEngine
     {
         public static void Log(object message) { Host.Emit(Convert.ToString(message), LogType.Log); }
         public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Host.Emit(Convert.ToString(message), LogType.Warning); }
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Host.Emit(Convert.ToString(message), LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception e) { Host.Emit(e.ToString(), LogType.Exception); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
     }

@@ -4,9 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; internal set; }
-        public static float realtimeSinceStartup { get { return (float)Host.clock.Elapsed.TotalSeconds; } }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
