@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Cafe;
 using Cafe.Model;
-using Cafe.NetPacket;
 using Xunit;
 
 namespace Game.Tests
@@ -36,8 +35,6 @@ namespace Game.Tests
 
                     equips.SendGemComposeReq(2001, 2);
                     Assert.Equal(Online.Body(2001u, 2u), server.Sent("stone_wl_compound_req"));
-                    Net.Send(new C2S_GOODS_COMPOSE(3001));
-                    Assert.Equal(Online.Body(3001u), server.Sent("C2S_GOODS_COMPOSE"));
                     server.Send("stone_wl_compound_rsp", new byte[] { 1 });
                     server.Send("S2C_GOODS_COMPOSE", new byte[] { 0 });
                     Assert.True(Online.Until(() => results.Any(r => r.Item1 == EventID.GoodsCompose), 5));

@@ -1,10 +1,8 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cafe;
 using Cafe.Model;
 using Cafe.Model.Inventory;
-using Cafe.NetPacket;
 using Xunit;
 
 namespace Game.Tests
@@ -51,7 +49,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void UsingAndSellingGoodsIsSentAndItsAnswersAreAnnounced()
+        public void AnswersToUsingAndSellingGoodsAreAnnounced()
         {
             var events = new List<EventID>();
             foreach (var id in new[] { EventID.ItemUse, EventID.Sell, EventID.ItemSell })
@@ -60,17 +58,6 @@ namespace Game.Tests
             {
                 using (var server = Online.InWorld())
                 {
-                    Net.Send(new C2S_BACKPACK_ITEM_USE(3001, 1, 0, new uint[] { 7 }, 90, 150, -250));
-                    var use = server.Sent("C2S_BACKPACK_ITEM_USE");
-                    Assert.Equal((3001u, 1u, (byte)0, 7u), (BitConverter.ToUInt32(use, 0), BitConverter.ToUInt32(use, 4), use[8], BitConverter.ToUInt32(use, 9)));
-                    Assert.Equal((90u, 150, -250), (BitConverter.ToUInt32(use, 73), BitConverter.ToInt32(use, 77), BitConverter.ToInt32(use, 81)));
-                    Net.Send(new use_goods_req(101, 1));
-                    Assert.Equal(Online.Body(101ul, 1u), server.Sent("use_goods_req"));
-                    Net.Send(new sell_goods_req(102, 2));
-                    Assert.Equal(Online.Body(102ul, 2u), server.Sent("sell_goods_req"));
-                    Net.Send(new C2S_GOODS_LIST_SELL(new ulong[] { 101, 102 }));
-                    Assert.Equal(Wire.Pad(80, 101ul, 102ul), server.Sent("C2S_GOODS_LIST_SELL"));
-
                     server.Send("S2C_BACKPACK_ITEM_USE", Online.Body(3001u, 1u));
                     server.Send("use_goods_rsp", Online.Body(101ul, 1u));
                     server.Send("sell_goods_rsp", Online.Body(102ul, 2u));

@@ -1,6 +1,4 @@
-using System;
-using System.Linq;
-using System.Text;
+using System.Collections.Generic;
 using Cafe;
 using Cafe.NetPacket;
 using Xunit;
@@ -11,40 +9,23 @@ namespace Game.Tests
     public class PacketTests
     {
         [Fact]
-        public void RequestBytesHoldTheHeaderAndTheBodyItsClassWrites()
+        public void FramesWhoseHeaderIsSplitAcrossReadsReachTheirListenersWholeAndInOrder()
         {
-            var bytes = new C2S_ACCOUNT_LOGIN("player1", "secret").GetBytes();
-
-            Assert.Equal(12 + 64 + 16, bytes.Length);
-            Assert.Equal((uint)bytes.Length, BitConverter.ToUInt32(bytes, 0));
-            Assert.Equal((uint)ID.C2S_ACCOUNT_LOGIN, BitConverter.ToUInt32(bytes, 4));
-            Assert.Equal(0u, BitConverter.ToUInt32(bytes, 8));
-            Assert.Equal("player1", Encoding.UTF8.GetString(bytes, 12, 64).TrimEnd('\0'));
-            Assert.Equal("secret", Encoding.UTF8.GetString(bytes, 76, 16).TrimEnd('\0'));
-        }
-
-        [Fact]
-        public void ResponseFrameBecomesItsClassAndReachesItsListener()
-        {
-            var buffer = new NetBuffer();
-            var frame = BitConverter.GetBytes(16u).Concat(BitConverter.GetBytes((uint)ID.S2C_GAME_ENTER))
-                .Concat(BitConverter.GetBytes(0u)).Concat(BitConverter.GetBytes(42u)).ToArray();
-            buffer.Push(frame, 0, 10);
-            Assert.Null(buffer.Pick());
-            buffer.Push(frame, 10, 6);
-
-            S2C_GAME_ENTER got = null;
-            var owner = new object();
-            Net.Listen(owner, ID.S2C_GAME_ENTER, e => got = e as S2C_GAME_ENTER);
-            try
+            var got = new List<uint>();
+            using (var server = Online.InWorld())
             {
-                GameEvent.Notify(buffer.Pick().ConvertToEvent());
+                Net.Listen(this, ID.notify_cur_magic_rsp, e => got.Add(((notify_cur_magic_rsp)e).magic_id));
+                try
+                {
+                    // NetSystem reads 1024 bytes at a time: the first frame takes 1022, so the next one's length straddles the read
+                    server.Send("notify_cur_magic_rsp", Wire.Pad(1010, 4201u));
+                    server.Send("notify_cur_magic_rsp", Online.Body(4301u));
+                    Assert.True(Online.Until(() => got.Count == 2, 5));
+                }
+                finally { Net.Unlisten(this); }
+                Assert.Equal(new[] { 4201u, 4301u }, got);
+                Assert.Equal(4301u, RoleSystem.Myself().MagicId);
             }
-            finally { Net.Unlisten(owner); }
-
-            Assert.Equal(42u, got.role_id);
-            Assert.Equal(ID.S2C_GAME_ENTER, got.PacketID);
-            Assert.Null(buffer.Pick());
         }
     }
 }

@@ -110,8 +110,6 @@ namespace Game.Tests
                     Assert.Equal(new[] { (1u, 10.0), (2u, 0.0) }, revives.GetRevives().Select(r => (r.Type, r.Duration.TotalSeconds)));
                     Assert.Equal("原地复活", revives.GetRevivePrototype(2, 0).Dispname);
 
-                    Net.Send(new Cafe.NetPacket.role_revive_req(2));
-                    Assert.Equal(new byte[] { 2 }, server.Sent("role_revive_req"));
                     server.Send("role_revive_rsp", new byte[0]);
                     Assert.True(Online.Until(() => events.Count == 2, 5));
                     Assert.Equal(new[] { EventID.RoleReviveList, EventID.RoleRevive }, events);

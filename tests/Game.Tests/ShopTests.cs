@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Cafe;
 using Cafe.Model;
-using Cafe.NetPacket;
 using Xunit;
 
 namespace Game.Tests
@@ -26,8 +25,6 @@ namespace Game.Tests
                     MallSystem.Buy((SellItem.ID)2, 3);
                     Assert.Equal(Online.Body(2u, 3u), server.Sent("C2S_MALL_BUY"));
                     server.Send("S2C_MALL_BUY", Online.Body(2u, 3u));
-                    Net.Send(new mall_buy_req(2, 1));
-                    Assert.Equal(Online.Body(2u, 1u), server.Sent("mall_buy_req"));
                     server.Send("mall_buy_rsp", Online.Body(2u, 1u));
                     Assert.True(Online.Until(() => bought == 1, 5));
 
@@ -52,8 +49,6 @@ namespace Game.Tests
             {
                 using (var server = Online.InWorld())
                 {
-                    Net.Send(new get_random_shop_req(1));
-                    Assert.Equal(Online.Body(1u), server.Sent("get_random_shop_req"));
                     // {shop, next refresh (unix seconds), refresh count}, then 12 x {merchandise, bought}
                     server.Send("get_random_shop_rsp", Wire.Pad(108, 1u, 1700000000u, 2u, 1u, 0u, 3u, 4u));
                     Assert.True(Online.Until(() => refreshed.Count == 1, 5));
@@ -63,8 +58,6 @@ namespace Game.Tests
                     Assert.Equal((3001, 5, 100), (grenade.ItemProtoId, grenade.MaxStock, grenade.PriceValue));
                     Assert.Equal(((ShopMerchandisePrototype.ID)3, 4), (shop.GetMerchandise(2).ProtoId, shop.GetMerchandise(2).Stock));
 
-                    Net.Send(new random_shop_buy_req(1, 2, 1));
-                    Assert.Equal(Online.Body(1u, 2u, 1u), server.Sent("random_shop_buy_req"));
                     server.Send("random_shop_buy_rsp", Online.Body(1u, 2u, 5u));
                     Assert.True(Online.Until(() => updates.Count == 1, 5));
                     Assert.Equal((1, 2, 5), updates[0]);

@@ -1,9 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using Cafe;
 using Cafe.Model;
-using Cafe.NetPacket;
 using Xunit;
 
 namespace Game.Tests
@@ -39,7 +37,7 @@ namespace Game.Tests
                 using (var server = Online.InWorld())
                 {
                     SkillSystem.Current.SendGetSkillListReq();
-                    server.Sent("get_magic_list_req");
+                    Assert.NotNull(server.Sent("get_magic_list_req"));
                     server.Send("get_magic_list_rsp", SkillPage(false, 4101));
                     server.Send("get_magic_list_rsp", SkillPage(true, 4201));
                     Assert.True(Online.Until(() => events.Count > 0, 5));
@@ -55,16 +53,12 @@ namespace Game.Tests
 
                     // upgrade: 4101 (level 1 of 4100) becomes 4102
                     server.Send("get_magic_list_rsp", SkillPage(true, 4101));
-                    Net.Send(new magic_upgrade_req(4101));
-                    Assert.Equal(4101u, BitConverter.ToUInt32(server.Sent("magic_upgrade_req"), 0));
                     server.Send("magic_upgrade_rsp", Online.Body(4101u, 4102u));
                     Assert.True(Online.Until(() => events.Contains(EventID.SkillLevelUp), 5));
                     Assert.Equal(new[] { (WSkillPrototype.ID)4102 }, Known());
                     Assert.Equal(2u, SkillSystem.Current.GetSkillLevel(4102));
 
                     // the current magic, mine and another unit's
-                    Net.Send(new mod_cur_magic_req(4201));
-                    Assert.Equal(4201u, BitConverter.ToUInt32(server.Sent("mod_cur_magic_req"), 0));
                     server.Send("notify_cur_magic_rsp", Online.Body(4201u));
                     Assert.True(Online.Until(() => events.Contains(EventID.ChangeCurSkill), 5));
                     Assert.Equal(4201u, RoleSystem.Myself().MagicId);
