@@ -65,6 +65,7 @@ namespace Cafe
             Model.Icon.LoadTable();
 			Model.WItemColorSet.LoadTable();
 
+			_items.Clear();
 			_prototypeItems.Clear();
 
 			foreach (var row in QueryHelper<w_equip>.QueryAll())

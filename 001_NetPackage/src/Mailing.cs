@@ -297,6 +297,7 @@ namespace Cafe
 
                 if (pak.mail_id == 0)
                 {//邮件列表初始化
+                    _sequences.Clear();
                     for (int i = 0; i < ids.Count; i++)
                     {
                         if (i < _sequences.Count)

@@ -57,6 +57,11 @@ namespace Game.Tests
                 // The older list packet patches the mails without ordering them.
                 server.Send("S2C_MAIL_LIST", Wire.Pad(454, 0u, Brief(21, 0, "Old")));
                 Assert.True(Online.Until(() => mail.GetMailInfo((Mail.ID)21)?.Title == "Old", 5));
+
+                // A first page starts the list afresh, even a shorter one.
+                Assert.NotNull(server.Push("S2C_MAIL_LIST_1", Wire.Pad(455, 0u, (byte)0, Brief(31, 0, "A"), Brief(32, 0, "B")), EventID.MailList));
+                Assert.NotNull(server.Push("S2C_MAIL_LIST_1", Wire.Pad(455, 0u, (byte)0, Brief(32, 0, "B")), EventID.MailList));
+                Assert.Equal(new uint[] { 32 }, mail.GetMailList().Select(id => (uint)id));
             }
         }
     }

@@ -37,5 +37,21 @@ namespace Game.Tests
                 Assert.Equal(new uint[] { 1, 91, 0, 0, 0, 0 }, success.role);
             }
         }
+
+        [Fact]
+        public void TheSkinListAndAGainTellWhichSkinsAreOwned()
+        {
+            using (var server = Online.InWorld())
+            {
+                // 16 x {hero, u64 chunk}: hero 1 owns its first skin (101)
+                var skins = SkinSystem.Current;
+                server.Send("S2C_SKIN_LIST", Wire.Pad(192, 1u, 1ul));
+                Assert.True(Online.Until(() => skins.HasSkin((HeroSkinID)101), 5));
+                Assert.False(skins.HasSkin((HeroSkinID)102));
+                server.Send("S2C_SKIN_GAIN", Online.Body(102u));
+                Assert.True(Online.Until(() => skins.HasSkin((HeroSkinID)102), 5));
+                Assert.Equal((true, false), (skins.HasSkin((HeroSkinID)101), skins.HasSkin((HeroSkinID)201)));
+            }
+        }
     }
 }

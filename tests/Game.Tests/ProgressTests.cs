@@ -35,6 +35,7 @@ namespace Game.Tests
                 Assert.Equal((502u, 100u, 20u), (reward.QuestId, reward.Exp, reward.Coin));
                 Assert.Equal((1001, 1u), reward.Items.Select(a => ((int)a.Id, a.Quantity)).Single());
                 Assert.Equal(501, server.Push("give_up_quest_rsp", Online.Body(501u), EventID.QuestRemove).GetProperty("QuestId").ToInt());
+                Assert.True(Online.Until(() => QuestSystem.GetQuest((Quest.ID)501) == null, 5));
 
                 // A list in pages replaces the quests once its last page is in.
                 server.Send("S2C_QUEST_LIST", Wire.Pad(257, (byte)0, Quest(Cafe.Model.Quest.StateValue.QS_ACCEPT, 503, 1002)));
@@ -54,6 +55,9 @@ namespace Game.Tests
                 Assert.Equal(30, daily.Score);
                 Assert.Equal((2u, 1u), ((uint)daily.GetDaily((DailyID)1).CurTimes, (uint)daily.GetDaily((DailyID)2).CurTimes));
                 Assert.Equal((true, false), (daily.GetDailyAward((DailyAwardID)1).IsOpened, daily.GetDailyAward((DailyAwardID)2).IsOpened));
+                // S2C_DAILY: one daily's index and count.
+                Assert.NotNull(server.Push("S2C_DAILY", Online.Body((byte)1, (byte)4), EventID.DailyListUpdated));
+                Assert.Equal((2u, 4u), ((uint)daily.GetDaily((DailyID)1).CurTimes, (uint)daily.GetDaily((DailyID)2).CurTimes));
                 var box = (EventDailytarget)server.Push("S2C_DAILY_AWRAD", Wire.Pad(65, (byte)3, 2u, 5u), EventID.DailyAward);
                 Assert.Equal((3, 2, 5u), (box.Bbox, (int)box.Items[0].Id, box.Items[0].Quantity));
 

@@ -31,6 +31,8 @@ namespace Game.Tests
         public void SkillListPagesUpgradesAndCurrentMagicPatchTheSkillsAndTheRoleOnceAfterAReboot()
         {
             var events = new List<EventID>();
+            Cafe.GameEvents.EventSkillLevelUp up = null;
+            GameEvent.Listen(this, EventID.SkillLevelUp, e => up = (Cafe.GameEvents.EventSkillLevelUp)e);
             foreach (var id in new[] { EventID.GetSkillList, EventID.SkillLevelUp, EventID.ChangeCurSkill, EventID.UnitMagicUpdated, EventID.AddVirtue })
                 GameEvent.Listen(this, id, e => events.Add((EventID)e.EventId));
             try
@@ -61,6 +63,7 @@ namespace Game.Tests
                     Assert.True(Online.Until(() => events.Contains(EventID.SkillLevelUp), 5));
                     Assert.Equal(new[] { (WSkillPrototype.ID)4102 }, Known());
                     Assert.Equal(2u, SkillSystem.Current.GetSkillLevel(4102));
+                    Assert.Equal((4101u, 4102u), (up.OldSkillId, up.NewSkillId));
 
                     // the current magic, mine and another unit's
                     Net.Send(new mod_cur_magic_req(4201));
@@ -73,26 +76,32 @@ namespace Game.Tests
                     server.Send("magic_virtue_upgrade_rsp", Online.Body(4102u, 2u, 15u));
                     Assert.True(Online.Until(() => events.Contains(EventID.AddVirtue), 5));
                     Assert.Equal(4301u, RoleSystem.GetRole((RoleID)5).MagicId);
-                    Assert.Equal(new[] { EventID.GetSkillList, EventID.SkillLevelUp, EventID.SkillLevelUp, EventID.ChangeCurSkill, EventID.UnitMagicUpdated, EventID.AddVirtue }, events);
+                    Assert.Equal(new[] { EventID.GetSkillList, EventID.SkillLevelUp, EventID.ChangeCurSkill, EventID.UnitMagicUpdated, EventID.AddVirtue }, events);
                 }
             }
             finally { GameEvent.Unlisten(this); }
         }
 
         [Fact]
-        public void CooldownFlagsStartTheChannelsOfTheSkillsThatUseThem()
+        public void CooldownFlagsStartTheChannelsOfTheSkillsAndGoodsThatUseThem()
         {
             var cooling = new List<(uint Skill, uint Ms)>();
+            var items = new List<(uint Proto, uint Ms)>();
             GameEvent.Listen(this, EventID.CooldownSkill, e => cooling.Add((((Cafe.GameEvents.EventCooldownSkill)e).SkillId, ((Cafe.GameEvents.EventCooldownSkill)e).Ms)));
+            GameEvent.Listen(this, EventID.CooldownItem, e => items.Add((((Cafe.GameEvents.EventCooldownItem)e).ItemProtoId, ((Cafe.GameEvents.EventCooldownItem)e).Ms)));
             try
             {
                 using (var server = Online.InWorld())
                 {
-                    // 4101 cools on channel 1 (skill, 10 s), 1000 on channel 3
+                    // 4101 cools on channel 1 (skill, 10 s), 1000 on channel 3; goods 3001 in the carry bag on channel 2 (item, 5 s)
                     server.Send("get_magic_list_rsp", SkillPage(true, 4101, 1000));
-                    server.Send("S2C_CD_FLAG", Wire.Pad(16, 0b1u));
-                    Assert.True(Online.Until(() => cooling.Count > 0, 5));
+                    server.Send("S2C_BACKPACK_ITEM_LIST", Wire.Pad(128, 101ul, 3001u, 2u));
+                    Assert.True(Online.Until(() => InventorySystem.GetItem((ItemID)101) != null, 5));
+                    server.Send("S2C_CD_FLAG", Wire.Pad(16, 0b11u));
+                    Assert.True(Online.Until(() => cooling.Count > 0 && items.Count > 0, 5));
                     Assert.Equal(new[] { (4101u, 10000u) }, cooling);
+                    Assert.Equal(new[] { (3001u, 5000u) }, items);
+                    Assert.InRange(GameSystem.Singleton<CooldownSystem>.Current.GetItemCooldown((ItemID)101), 4000, 5000);
                     var cooldowns = GameSystem.Singleton<CooldownSystem>.Current;
                     Assert.InRange(cooldowns.GetSkillCooldown((WSkillPrototype.ID)4101), 9000, 10000);
                     Assert.True(cooldowns.GetSkillCooldown((WSkillPrototype.ID)1000) < 0);

@@ -47,6 +47,7 @@ namespace Game.Tests
                 Assert.Equal(81, server.Push("S2C_TEAM_KICK", Online.Body(7u, 81u), EventID.TeamKick).GetProperty("TeamKick").ToInt());
                 Assert.Equal(1, server.Push("S2C_TEAM_DISBAND", Online.Body(7u, 1u), EventID.TeamDisband).GetProperty("TeamDisband").ToInt());
                 Assert.NotNull(server.Push("S2C_TEAM_LEADER_CHANGE", Online.Body(81u), EventID.TeamLeaderChanged));
+                Assert.Equal((RoleID)81, teams.GetMyTeam().Leader);
                 Assert.Equal("Gus", ((EventTeamGayAck)server.Push("S2C_TEAM_WEGAY_ACK", Online.Body(9u, 1u, ("Gus", 32)), EventID.TeamGayAck)).RoleName);
                 var pair = (EventTeamGayNtf)server.Push("S2C_TEAM_WEGAY_NTF", Online.Body(7u, 9u, ("Ann", 32), ("Gus", 32)), EventID.TeamGayNtf);
                 Assert.Equal((7u, 9u, "Gus"), (pair.TeamId1, pair.TeamId2, pair.RoleName2));
@@ -73,11 +74,12 @@ namespace Game.Tests
                 Assert.Equal(((TeamID)12, "Ivy"), (apply.TeamId, apply.RoleName));
                 Assert.Equal("Hal", server.Push("S2C_ALLY_INVITE_ACK", Online.Body(10u, 1u, ("Hal", 32)), EventID.AllyInviteAgree).GetProperty("TeamInviterName").ToString());
                 Assert.Equal("Ivy", server.Push("S2C_ALLY_APPLY_ACK", Online.Body(12u, 1u, ("Ivy", 32)), EventID.AllyApplyAgree).GetProperty("RoleName").ToString());
-                Assert.Equal("Jo", ((EventAllyJoin)server.Push("S2C_ALLY_JOIN", Online.Body(12u, ("Jo", 32)), EventID.AllyDisband)).RoleName);
+                Assert.Equal("Jo", ((EventAllyJoin)server.Push("S2C_ALLY_JOIN", Online.Body(12u, ("Jo", 32)), EventID.AllyJoin)).RoleName);
+                Assert.Equal(new[] { 10, 11, 12 }, teams.GetMyAllyTeam().Select(id => (int)id));
 
                 // Another team leaves; then mine is kicked and the alliance is gone for us.
                 Assert.Equal(10u, ((EventAllyQuit)server.Push("S2C_ALLY_QUIT", Online.Body(10u, ("Hal", 32)), EventID.AllyQuit)).TeamId);
-                Assert.Equal(new[] { 11 }, teams.GetMyAllyTeam().Select(id => (int)id));
+                Assert.Equal(new[] { 11, 12 }, teams.GetMyAllyTeam().Select(id => (int)id));
                 Assert.NotNull(server.Push("S2C_ALLY_KICK", Online.Body(7u, ("Tester", 32)), EventID.AllyKick));
                 Assert.Equal(0u, teams.GetMyAllyID());
                 Assert.Empty(teams.GetMyAllyTeam());

@@ -138,6 +138,10 @@ namespace Game.Tests
                 var npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((UnitID)wolf);
                 Assert.Equal((3u, 250u, (UnitID)1), (npc.Level, npc.Hp, npc.TargetId));
                 Assert.Equal(10f, GameNPC.GetNPC((UnitID)wolf).Pos.x);
+                // its next waypoint moves its info and its unit
+                server.Send("notify_npc_next_point_rsp", Online.Body(wolf, 2000, -500));
+                Assert.True(Online.Until(() => npc.MapX == 20f, 5));
+                Assert.Equal((-5f, 20f, -5f), (npc.MapY, GameNPC.GetNPC((UnitID)wolf).Pos.x, GameNPC.GetNPC((UnitID)wolf).Pos.y));
 
                 // Leaving sight removes the units; the list form tells the screens which player left.
                 var left = 0;

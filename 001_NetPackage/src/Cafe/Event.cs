@@ -235,6 +235,7 @@ namespace Cafe
 		AllyKick,
 		AllyDisband,
 		AllyInfoUpdate,
+		AllyJoin,
 
 		MatchInfo				= 7_000,
 		MatchTake,

@@ -14,6 +14,7 @@ namespace Cafe
         public override void Initialize()
         {
             base.Initialize();
+            _chatLog.Clear();
         }
 
         public override void Uninitialize()

@@ -142,6 +142,10 @@ namespace Cafe
             var ret = e as S2C_DAILY;
             if (ret == null)
                 return;
+
+            if (_dailies.ContainsKey((DailyID)(ret.i + 1)))
+                _dailies[(DailyID)(ret.i + 1)].CurTimes = ret.n;
+            GameEvent.Notify(EventID.DailyListUpdated);
         }
 
         void S2C_DAILY_AWRAD(GameEvent e)

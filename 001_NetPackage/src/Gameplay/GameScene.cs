@@ -78,6 +78,7 @@ namespace Cafe
             Net.Listen(this, NetPacket.ID.get_npc_info_list_rsp, new GameEvent.EventDelegate(get_npc_info_list_rsp));
             Net.Listen(this, NetPacket.ID.move_rsp, new GameEvent.EventDelegate(move_rsp));
             Net.Listen(this, NetPacket.ID.move_to_halt_rsp, new GameEvent.EventDelegate(move_to_halt_rsp));
+            Net.Listen(this, NetPacket.ID.notify_npc_next_point_rsp, new GameEvent.EventDelegate(notify_npc_next_point_rsp));
             Net.Listen(this, NetPacket.ID.notify_unit_n_target_rsp, new GameEvent.EventDelegate(notify_unit_n_target_rsp));
             Net.Listen(this, NetPacket.ID.role_change_target_rsp, new GameEvent.EventDelegate(role_change_target_rsp));
             Net.Listen(this, NetPacket.ID.S2C_UNIT_ATTACK, new GameEvent.EventDelegate(S2C_UNIT_ATTACK));

@@ -436,6 +436,7 @@ namespace Cafe
         {
             var rsp = e as NetPacket.give_up_quest_rsp;
             if (rsp != null) {
+                RemoveQuest((Quest.ID)rsp.questId);
             }
         }
         #endregion

@@ -312,6 +312,7 @@ namespace Cafe
                 return;
             }
             var packet = e as S2C_TEAM_LEADER_CHANGE;
+            GetMyTeam().Leader = (RoleID)packet.leader;
             GameEvent.Notify(EventID.TeamLeaderChanged);
         }
 
@@ -582,6 +583,7 @@ namespace Cafe
             }
 
             var packet = e as S2C_ALLY_JOIN;
+            allyteams.Add((TeamID)packet.team_id);
             GameEvent.Notify(new EventAllyJoin(packet.name, packet.team_id));
             
         }

@@ -392,8 +392,8 @@ namespace Cafe
 				WSkillPrototype.ID lastSkillId = (WSkillPrototype.ID)p.last_magic_id;
 				if( skillid != lastSkillId )
 				{
-					_skillInfos.Remove( lastSkillId );
-					GameEvent.Notify( EventID.SkillLevelUp );
+					_skillInfos.Remove( GetSkillBaseId( lastSkillId ) );
+					GameEvent.Notify( new EventSkillLevelUp( p.last_magic_id, p.magic_id ) );
 				}
 				PatchSkillInfo( new SkillInfo(){ Id = (WSkillPrototype.ID)p.magic_id, Exp = 0 } );
 				Role role = RoleSystem.Myself();

@@ -56,6 +56,12 @@ namespace Cafe
 			return skins.ToArray();
 		}
 
+		public bool HasSkin( HeroSkinID id )
+		{
+			HeroID hero = (HeroID)( (int)id / 100 );
+			return _skinChunks.ContainsKey( hero ) && ( _skinChunks[ hero ] & ( 1UL << ( (int)id % 100 - 1 ) ) ) != 0;
+		}
+
 		public void LoadTable()
 		{
 			_skins.Clear();
@@ -91,6 +97,8 @@ namespace Cafe
 			var p = e as S2C_SKIN_GAIN;
 			if ( p != null )
 			{
+				HeroID hero = (HeroID)( p.skinId / 100 );
+				_skinChunks[ hero ] = ( _skinChunks.ContainsKey( hero ) ? _skinChunks[ hero ] : 0 ) | ( 1UL << (int)( p.skinId % 100 - 1 ) );
 			}
 		}
 	}

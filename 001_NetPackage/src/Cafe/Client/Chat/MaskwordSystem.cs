@@ -18,6 +18,7 @@ public class MaskwordSystem : GameSystem.Singleton<MaskwordSystem>
   {
     base.Initialize();
 
+    _maskword.Clear();
     foreach (var conf in QueryHelper<w_censored_word>.QueryAll())
     {
       MaskwordLibrary word = new MaskwordLibrary();

@@ -196,7 +196,8 @@ namespace Cafe
                         }
                         //Item
                         Dictionary<ItemID, uint> itemCooldown = new Dictionary<ItemID, uint>();
-                        List<Item> itemList = InventorySystem.GetBackpack().GetItems(Backpack.Filter.All);
+                        CarryBag bag = InventorySystem.GetCarryBag();
+                        List<Item> itemList = Enumerable.Range(0, bag.Capacity).Select(i => bag.GetSlot((Container.Slot)i)).Where(x => x != null).ToList();
                         foreach (Item si in itemList)
                         {
                             ItemPrototype ip = InventorySystem.GetItemPrototype(si.ProtoId);

@@ -18,7 +18,7 @@ namespace Cafe.GameEvents
                 return GetProperty("JoinRoleId").ToUInt();
             }
         }
-        public EventAllyJoin(string roleName,uint roleid):base(EventID.AllyDisband)
+        public EventAllyJoin(string roleName,uint roleid):base(EventID.AllyJoin)
         {
             SetProperty("RoleName", roleName);
             SetProperty("JoinRoleId", roleid);
