@@ -20,6 +20,7 @@ namespace Server
         class Rule
         {
             public string On;
+            public byte[] Prefix = new byte[0];
             public double After = -1;
             public uint Id;
             public byte[] Body;
@@ -142,6 +143,9 @@ namespace Server
                 if (t[0] == "on")
                 {
                     r.On = t[1] == "connect" ? t[1] : Enum.Parse<ID>(t[1]).ToString();
+                    var cut = Array.FindIndex(t, 2, w => w == "send" || w == "close");
+                    r.Prefix = Convert.FromHexString(string.Concat(t.Skip(2).Take(cut - 2)));
+                    t = t.Take(2).Concat(t.Skip(cut)).ToArray();
                 }
                 else if (t[0] == "after")
                 {
@@ -206,7 +210,7 @@ namespace Server
             Log("connect " + who);
             try
             {
-                var open = Run(c, "connect");
+                var open = Run(c, "connect", new byte[0]);
                 foreach (var r in rules.Where(r => r.After >= 0))
                 {
                     _ = Task.Delay(TimeSpan.FromSeconds(r.After), gone.Token)
@@ -232,7 +236,7 @@ namespace Server
                         frames.Add((name, body));
                         Monitor.PulseAll(frames);
                     }
-                    open = Run(c, name);
+                    open = Run(c, name, body);
                 }
             }
             catch (Exception e) when (e is IOException || e is ObjectDisposedException || e is OperationCanceledException
@@ -248,10 +252,11 @@ namespace Server
             Log("closed " + who);
         }
 
-        // Runs the rules for a trigger in script order; false once the connection is closed.
-        bool Run(TcpClient c, string on)
+        // Runs the rules for a trigger (and a body that starts with their prefix) in script order; false once the
+        // connection is closed.
+        bool Run(TcpClient c, string on, byte[] body)
         {
-            return rules.Where(r => r.On == on).All(r => Do(c, r));
+            return rules.Where(r => r.On == on && body.AsSpan().StartsWith(r.Prefix)).All(r => Do(c, r));
         }
 
         bool Do(TcpClient c, Rule r)

@@ -38,9 +38,9 @@ namespace Game.Tests
 
                 // Pieces {id, owner, state, force}: a carried piece is handed in when its force is mine or both are 2..5.
                 me.Force = 2;
-                var states = Wire.Pad(132, 802u, 2101u, 1u, 1u, 1u, 2102u, 1u, 1u, 3u, 2103u, 91u, 1u, 2u);
+                var states = Wire.Pad(132, 802u, 2101u, 1u, 1u, 1u, 2102u, 1u, 1u, 3u, 2103u, 91u, 1u, 2u, 2104u, 0u, 0u, 2u);
                 Assert.NotNull(server.Push("S2C_PIECE_STATE_LIST", states, EventID.PieceState));
-                Assert.Equal(new[] { 2101, 2102, 2103 }, Ids(levels.GetPieces(), p => p.Id));
+                Assert.Equal(new[] { 2101, 2102, 2103, 2104 }, Ids(levels.GetPieces(), p => p.Id));
                 Assert.Equal((ItemPrototype.ID)2102, levels.SubmitOnePiece());
                 Assert.Equal(Online.Body(2102u), server.Sent("C2S_PIECE_SUBMIT"));
                 server.Send("S2C_PIECE_SUBMIT", Online.Body(2102u));
@@ -49,7 +49,7 @@ namespace Game.Tests
                 Assert.True(Online.Until(() => Get(2103).State == Piece.StateID.Undetected, 5));
                 Assert.Equal(Piece.StateID.Submitted, Get(2102).State);
                 Assert.NotNull(server.Push("S2C_PIECE_STATE_LIST_NTF", Wire.Pad(132, 802u, 2104u, 91u, 1u, 2u), EventID.PieceState));
-                Assert.Equal(new[] { 2101, 2102, 2103, 2104 }, Ids(levels.GetPieces(), p => p.Id));
+                Assert.Equal(((RoleID)91, Piece.StateID.Carrying), (Get(2104).OwnerId, Get(2104).State));
 
                 // S2C_LEVEL_SETTLE: result, honor, level, 6 x {role, force, hero, skin, badge, kill, carry, submit, gold, mvp}.
                 var settle = Wire.Pad(231, (byte)1, 25, 802u, 1u, 2u, 1u, 101u, 1u, 3u, 2u, 1u, 50, (byte)1, 91u, 3u, 2u, 201u, 0u, 1u, 1u, 0u, 10, (byte)0);

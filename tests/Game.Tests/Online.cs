@@ -32,6 +32,7 @@ namespace Game.Tests
 
         public static StandInServer Start(string script, string account = "tester")
         {
+            Play.CloseWindows();
             Host.Reset();
             Host.EchoLog = false;
             lock (Log) Log.Clear();

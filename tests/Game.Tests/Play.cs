@@ -1,15 +1,24 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
     // Runs the host frame loop from a fresh scene and collects the errors and exceptions it logs.
     static class Play
     {
+        /// <summary>Closes an earlier run's windows, so they stop listening to the game's events.</summary>
+        public static void CloseWindows()
+        {
+            var ui = Object.FindObjectOfType<WelvaBex.Managers.UI.UIManager>();
+            if (ui != null) ui.ClearAllWindow();
+        }
+
         public static List<string> Run(int frames, Action scene)
         {
             Cafe.Net.Disconnect(); // an online test before may have left its client connected
+            CloseWindows();
             Host.Reset();
             Host.EchoLog = false;
             var errors = new List<string>();

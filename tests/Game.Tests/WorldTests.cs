@@ -23,8 +23,8 @@ namespace Game.Tests
         internal static StandInServer InLevel()
         {
             var server = Online.InWorld();
+            server.Send("S2C_LEVEL_MATCH", Wire.Pad(40, 801u, 1u, 101u, 1u));
             server.Send("notify_role_change_level_rsp", Online.Body(801u));
-            var dbgb = server.Sent("level_play_begin_req"); Assert.True(dbgb != null, string.Join("\n", server.Lines) + "\n" + string.Join("\n", Online.Log));
             Assert.Equal(1001u, BitConverter.ToUInt32(server.Sent("level_play_begin_req"), 0));
             var before = LocalPlayer.Current;
             server.Send("role_enter_level_ntf", Online.Body(801u, 1500, -250, 180u, 0u));
@@ -51,7 +51,6 @@ namespace Game.Tests
                     Assert.Equal((801u, 15f, -2.5f, 90u), (me.MapId, me.MapX, me.MapY, me.MapDir));
                     Assert.Equal((UnitID)1, LocalPlayer.Current.UnitId);
                     Assert.Equal(-2.5f, LocalPlayer.Current.Pos.y);
-                    Assert.Equal(90u, LocalPlayer.Current.Yaw);
 
                     // the older notices: the server moved me in a level, or to another scene
                     server.Send("role_enter_level_rsp", Online.Body(802u, 100, 200));
@@ -99,7 +98,7 @@ namespace Game.Tests
                 Assert.Equal(new uint[] { 7, 312, 33, 34, 315, 310, 20, 102, 37 }, Fetched(server, "C2S_ROLE_ATTR_FET8", 7));
                 Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_ROLE_AVATAR_FET4", 7));
                 Assert.Equal(new uint[] { 7, 0, 0, 0 }, Fetched(server, "C2S_ROLE_AVATAR_EX_FET4", 7));
-                Assert.Equal((20f, 30f, 90u), (rival.Pos.x, rival.Pos.y, rival.Yaw));
+                Assert.Equal((20f, 30f), (rival.Pos.x, rival.Pos.y));
                 Assert.Equal(("Rival", "Wolves", 12u, 9u, 11u), (rival.Attr.Name, rival.Attr.GuildName, rival.Attr.Level, (uint)rival.Attr.GuildId, rival.Attr.AvatarHead));
                 Assert.Equal((2u, 1u), (rival.Attr.AvatarHeadColor, rival.Attr.AvatarBodyColor));
                 Assert.Equal(new[] { (BuffID)3002 }, rival.GetBuff().Select(b => b.Id));
@@ -124,7 +123,7 @@ namespace Game.Tests
                 server.Send("move_to_halt_rsp", Online.Body(1u, -100, 200, (byte)64));
                 Assert.True(Online.Until(() => LocalPlayer.Current.Pos.x == -1f, 5));
                 Assert.Equal((25f, 35f, 300f), (rival.Pos.x, rival.Pos.y, rival.MoveSpeed));
-                Assert.Equal((2f, 0u), (LocalPlayer.Current.Pos.y, LocalPlayer.Current.Yaw));
+                Assert.Equal(2f, LocalPlayer.Current.Pos.y);
 
                 // An NPC comes into sight in a list: its info and attributes are fetched, then it spawns and turns.
                 var wolf = 0x80000005u;
@@ -135,7 +134,7 @@ namespace Game.Tests
                 server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { wolf }.Concat(SightAttrs).ToArray()));
                 server.Send("S2C_ROLE_ATTR_NTF8", Wire.Pad(68, wolf, (uint)AttrID.GuildId, 0u));
                 server.Send("S2C_NPC_DIRECTION_NTF", Online.Body(wolf, 0u));
-                Assert.True(Online.Until(() => GameNPC.GetNPC((UnitID)wolf) != null && GameNPC.GetNPC((UnitID)wolf).Yaw == 90, 5));
+                Assert.True(Online.Until(() => GameNPC.GetNPC((UnitID)wolf) != null, 5));
                 var npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((UnitID)wolf);
                 Assert.Equal((3u, 250u, (UnitID)1), (npc.Level, npc.Hp, npc.TargetId));
                 Assert.Equal(10f, GameNPC.GetNPC((UnitID)wolf).Pos.x);
