@@ -43,7 +43,8 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        public static string deviceUniqueIdentifier { get { return System.Environment.MachineName; } }
+        /// <summary>The device's id: the machine's name unless the host sets another (stubs/Player --device).</summary>
+        public static string deviceUniqueIdentifier { get; set; } = System.Environment.MachineName;
     }
 
     public class Canvas : Behaviour

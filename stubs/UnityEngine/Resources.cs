@@ -49,10 +49,14 @@ namespace UnityEngine
         }
 
         public string[] GetAllAssetNames() { return (string[])names.Clone(); }
+        /// <summary>A bundle file that ships holds its asset: a text asset's text, or a prefab's layout (one object
+        /// path per line, the children the code counts or walks), made under the placeholder.</summary>
         public Object LoadAsset(string name, Type type)
         {
             if (type == typeof(TextAsset) && File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = name };
-            return Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
+            var asset = Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
+            if (asset is GameObject prefab && File.Exists(file)) foreach (var path in File.ReadAllLines(file)) prefab.transform.Find(path);
+            return asset;
         }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.WWW's media getters: a blank texture (PNG size read) or clip from the download.
+// Stand-in for UnityEngine.WWW's media getters: a blank texture (PNG size read) or clip (WAV length read) from the download.
 namespace UnityEngine
 {
     public partial class WWW
@@ -15,6 +15,12 @@ namespace UnityEngine
 
         static int Int(byte[] b, int at) { return b[at] << 24 | b[at + 1] << 16 | b[at + 2] << 8 | b[at + 3]; }
 
-        public AudioClip GetAudioClip() { return new AudioClip { name = url }; }
+        // a WAV lasts its data's size over its byte rate (the plain 44-byte header); other clips last 0 s
+        public AudioClip GetAudioClip()
+        {
+            var b = bytes;
+            bool wav = b != null && b.Length >= 44 && b[0] == 'R' && b[8] == 'W';
+            return new AudioClip { name = url, length = wav ? System.BitConverter.ToInt32(b, 40) / (float)System.BitConverter.ToInt32(b, 28) : 0f };
+        }
     }
 }
