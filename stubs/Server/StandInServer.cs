@@ -289,7 +289,8 @@ namespace Server
             { ".wav", "audio/wav" }, { ".mp4", "video/mp4" },
         };
 
-        // path /a/b (query ignored) -> the file <json>/a/b when it exists, else <json>/a/b.json, else 404 {}.
+        // path /a/b (query ignored) -> the file <json>/a/b/<name>=<value>.json for the first form field that has one,
+        // else <json>/a/b when it exists, else <json>/a/b.json, else 404 {}; "{http}" in a .json is this backend's address.
         async Task ServeHttp()
         {
             while (true)
@@ -309,9 +310,11 @@ namespace Server
                     var body = new StreamReader(q.InputStream, Encoding.UTF8).ReadToEnd();
                     Log("http " + q.HttpMethod + " " + q.Url.AbsolutePath + " " + q.Url.Query + " " + body);
                     var file = Path.Combine(json, Uri.UnescapeDataString(q.Url.AbsolutePath).Trim('/'));
-                    file = File.Exists(file) ? file : file + ".json";
+                    file = body.Split('&').Select(f => Path.Combine(file, Uri.UnescapeDataString(f.Replace('+', ' ')) + ".json"))
+                        .FirstOrDefault(File.Exists) ?? (File.Exists(file) ? file : file + ".json");
                     var found = File.Exists(file);
-                    var bytes = found ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("{}");
+                    var bytes = !found ? Encoding.UTF8.GetBytes("{}") : !file.EndsWith(".json") ? File.ReadAllBytes(file)
+                        : Encoding.UTF8.GetBytes(File.ReadAllText(file).Replace("{http}", "http://127.0.0.1:" + HttpPort));
                     x.Response.StatusCode = found ? 200 : 404;
                     x.Response.ContentType = Types.GetValueOrDefault(found ? Path.GetExtension(file).ToLowerInvariant() : ".json",
                         "application/octet-stream");
