@@ -1,8 +1,10 @@
 // The user's hands (part of the Unity player's stand-in): commands read as lines, one applied before each
 // frame: wait N, click PATH, type PATH TEXT, drag PATH TO-PATH, key KEYCODE, axis NAME X Y, show,
-// native OBJECT METHOD [ARG] (a device's SendMessage), quit. PATH is as GameObject.Find takes it.
+// native OBJECT METHOD [ARG] (a device's SendMessage), quit. PATH is as GameObject.Find takes it; a PATH or TEXT
+// with spaces is written in double quotes.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Threading;
@@ -34,7 +36,7 @@ namespace Player
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 Console.WriteLine("> " + line);
-                try { return Apply(line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries)); }
+                try { return Apply(Split(line)); }
                 catch (Exception e) { Console.WriteLine("  " + e.Message); return true; }
             }
             return true;
@@ -43,26 +45,32 @@ namespace Player
         bool Apply(string[] a)
         {
             string Arg(int i) { return i < a.Length ? a[i] : ""; }
+            string Rest(int i) { return string.Join(" ", a, Math.Min(i, a.Length), Math.Max(0, a.Length - i)); }
             switch (a[0])
             {
                 case "wait": waiting = int.Parse(Arg(1)) - 1; break;
                 case "click": Host.Click(Find(Arg(1))); break;
-                case "type": Find(Arg(1)).GetComponent<InputField>().text = Arg(2); break;
+                case "type": Find(Arg(1)).GetComponent<InputField>().text = Rest(2); break;
                 case "drag": Host.Drag(Find(Arg(1)), Find(Arg(2))); break;
                 case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), Arg(1), true)); break;
                 case "axis":
-                    var xy = Arg(2).Split(' ');
-                    ETCInput.Hold(Arg(1), float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
+                    ETCInput.Hold(Arg(1), float.Parse(Arg(2), CultureInfo.InvariantCulture), float.Parse(Arg(3), CultureInfo.InvariantCulture));
                     break;
-                case "native":
-                    var rest = Arg(2).Split(new[] { ' ' }, 2);
-                    Find(Arg(1)).SendMessage(rest[0], rest.Length > 1 ? rest[1] : null);
-                    break;
+                case "native": Find(Arg(1)).SendMessage(Arg(2), a.Length > 3 ? Rest(3) : null); break;
                 case "show": Screen.Show(); break;
                 case "quit": return false;
                 default: throw new ArgumentException("unknown command: " + a[0]);
             }
             return true;
+        }
+
+        /// <summary>Words of a line; one in double quotes may hold spaces.</summary>
+        static string[] Split(string line)
+        {
+            var words = new List<string>();
+            foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|\\S+"))
+                words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Value);
+            return words.ToArray();
         }
 
         static GameObject Find(string path)

@@ -20,6 +20,7 @@ namespace Player
             { "DebugLaunch", "WelvaBex.DebugLaunch" },
             { "UpdateLaunch", "WelvaBex.UpdateLaunch" },
             { "MoviePlay", "MoviePlay" },
+            { "KidsGame", "WelvaBex.KidsGameLaunch" },
         };
 
         static Type StartType(string scene)
@@ -30,14 +31,18 @@ namespace Player
         }
 
         /// <summary>What a scene holds: a GameObject with its start component; the scene's references to its own
-        /// objects (art that isn't shipped) are blank placeholders.</summary>
+        /// objects (art that isn't shipped) are blank placeholders in the scene, named as the fields.</summary>
         static void Build(string scene)
         {
             var start = StartType(scene);
             if (start == null) return;
             var first = new GameObject(scene).AddComponent(start);
-            foreach (var field in start.GetFields().Where(f => typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType)))
-                if (field.GetValue(first) == null) field.SetValue(first, Resources.Load(field.Name, field.FieldType));
+            foreach (var field in start.GetFields().Where(f => typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) && f.GetValue(first) == null))
+            {
+                var o = UnityEngine.Object.Instantiate(Resources.Load(field.Name, field.FieldType));
+                field.SetValue(first, o);
+                o.name = field.Name;
+            }
         }
 
         static int Main(string[] args)
@@ -57,6 +62,8 @@ namespace Player
             Host.Inspector["WelvaBex.PreLoginCtrl.Port"] = Get("port", GameDefine.ServierPort.ToString());
             Host.Inspector["WelvaBex.PreLoginCtrl.Account"] = Get("account", "player");
             Host.Inspector["WelvaBex.UpdateLaunch.PatchUrl"] = Get("patch", "http://127.0.0.1:8080/patch/game/");
+            KidsGame.Client.TestServer = KidsGame.Client.Server = Get("backend", "http://127.0.0.1:8080");
+            SystemInfo.deviceUniqueIdentifier = Get("device", SystemInfo.deviceUniqueIdentifier);
             var frames = int.Parse(Get("frames", "0"));
             var fps = int.Parse(Get("fps", "30"));
             var showEvery = int.Parse(Get("show-every", "0"));

@@ -22,7 +22,7 @@ namespace Player
 
         static void Print(StringBuilder text, GameObject go, int depth, bool inUI)
         {
-            text.Append(' ', depth * 2).Append(go.name).AppendLine(What(go));
+            text.Append(' ', depth * 2).Append(go.name.Contains(" ") ? "\"" + go.name + "\"" : go.name).AppendLine(What(go));
             foreach (Transform child in go.transform)
             {
                 var c = child.gameObject;
