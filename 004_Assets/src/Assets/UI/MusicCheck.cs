@@ -27,7 +27,7 @@ public class MusicCheck : MonoBehaviour
         notes.Clear();
         for (int i = 0; i < count; i++)
         {
-            notes.Add(i);
+            notes.Add(Key(i));
         }
         foreach (Transform t in transform)
         {
@@ -38,6 +38,12 @@ public class MusicCheck : MonoBehaviour
             }
         }
         StartGame();
+    }
+
+    // 界面接的第i个琴键的序号
+    protected virtual int Key(int i)
+    {
+        return i;
     }
 
     public void StartGame()

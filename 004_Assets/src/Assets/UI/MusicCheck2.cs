@@ -5,6 +5,12 @@ public class MusicCheck2 : MusicCheck
 {
     int down = -1;
 
+    // PianoGameUpWindow接的琴键: 0~6, 8~12
+    protected override int Key(int i)
+    {
+        return i < 7 ? i : i + 1;
+    }
+
     public override void KeyDown(int key)
     {
         down = key;

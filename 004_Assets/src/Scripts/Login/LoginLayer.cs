@@ -66,6 +66,9 @@ namespace WelvaBex.Login
             ts2.SetActive(false);
             ts3.SetActive(false);
             ts4.SetActive(false);
+            login.SetActive(true);
+            binding.SetActive(false);
+            select.SetActive(false);
         }
 
         public void wxLogins()
@@ -112,9 +115,6 @@ namespace WelvaBex.Login
             login = window.GetObjByPath("login");
             binding = window.GetObjByPath("binding");
             select = window.GetObjByPath("select");
-            login.SetActive(true);
-            binding.SetActive(false);
-            select.SetActive(false);
 
             phone = window.GetObjByPath("binding/phone").GetComponent<InputField>();
             checkCode = window.GetObjByPath("binding/Code").GetComponent<InputField>();

@@ -433,6 +433,7 @@ namespace KidsGame
                         modify.courseName = elem.courseName;
                         modify.packageName = elem.packageName;
                         modify.videoId = elem.videoId;
+                        modify.url = elem.url;
                         list.Add(modify);
                     }
                     else
@@ -450,6 +451,7 @@ namespace KidsGame
                         modify.courseName = elem.courseName;
                         modify.packageName = elem.packageName;
                         modify.videoId = elem.videoId;
+                        modify.url = elem.url;
                     }
                 }
             }

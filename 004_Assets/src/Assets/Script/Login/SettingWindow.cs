@@ -46,6 +46,7 @@ namespace WelvaBex.Login
         private void LoginOut()
         {
             KidsGame.Client.Current.loginOut();
+            UIManager.Current.HideWindow<LoginLayer>();
             UIManager.Current.ShowWindow<LoginLayer>();
         }
        

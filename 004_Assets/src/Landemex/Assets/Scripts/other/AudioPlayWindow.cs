@@ -158,6 +158,7 @@ namespace Landemex.UI
         private void Stop()
         {
             audio.Stop();
+            window.StopAllCoroutines();
             audio.clip = null;
             isPlay = false;
             play.gameObject.SetActive(true);
