@@ -14,7 +14,7 @@ namespace Game.Tests
     {
         static StandInServer Start(string device)
         {
-            Host.Reset();
+            Play.Reset();
             Host.EchoLog = false;
             lock (Online.Log) Online.Log.Clear();
             var dir = new DirectoryInfo(AppContext.BaseDirectory);

@@ -32,8 +32,7 @@ namespace Game.Tests
 
         public static StandInServer Start(string script, string account = "tester")
         {
-            Play.CloseWindows();
-            Host.Reset();
+            Play.Reset();
             Host.EchoLog = false;
             lock (Log) Log.Clear();
             var server = new StandInServer(0, script);

@@ -8,18 +8,18 @@ namespace Game.Tests
     // Runs the host frame loop from a fresh scene and collects the errors and exceptions it logs.
     static class Play
     {
-        /// <summary>Closes an earlier run's windows, so they stop listening to the game's events.</summary>
-        public static void CloseWindows()
+        /// <summary>A fresh host: an earlier run's client is disconnected and its windows closed, so they stop listening.</summary>
+        public static void Reset()
         {
+            Cafe.Net.Disconnect();
             var ui = Object.FindObjectOfType<WelvaBex.Managers.UI.UIManager>();
             if (ui != null) ui.ClearAllWindow();
+            Host.Reset();
         }
 
         public static List<string> Run(int frames, Action scene)
         {
-            Cafe.Net.Disconnect(); // an online test before may have left its client connected
-            CloseWindows();
-            Host.Reset();
+            Reset();
             Host.EchoLog = false;
             var errors = new List<string>();
             Application.LogCallback onLog = (m, s, t) => { if (t == LogType.Exception || t == LogType.Error || m.Contains("rror") || m.Contains("failed")) errors.Add(m); };

@@ -26,8 +26,7 @@ namespace Game.Tests
                     Host.Inspector["WelvaBex.UpdateLaunch.PatchUrl"] = "http://127.0.0.1:" + server.HttpPort + "/patch/game/";
                     foreach (var fetched in new[] { 4, 6 })
                     {
-                        Play.CloseWindows();
-                        Host.Reset();
+                        Play.Reset();
                         new GameObject("UpdateLaunch").AddComponent<WelvaBex.UpdateLaunch>();
                         Assert.True(Online.Until(() => server.Lines.Length == fetched && File.Exists(Application.persistentDataPath + "/AssetBundle/dlc1.txt")));
                         Online.Until(() => false, 0.5);
