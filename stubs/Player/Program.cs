@@ -23,6 +23,12 @@ namespace Player
             { "KidsGame", "WelvaBex.KidsGameLaunch" },
         };
 
+        /// <summary>Objects a scene holds that the game finds by name (GameObject.Find), as blank placeholders.</summary>
+        static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
+        {
+            { "80010", new[] { "arror" } },
+        };
+
         static Type StartType(string scene)
         {
             var name = Scenes.Keys.FirstOrDefault(k => string.Equals(k, scene, StringComparison.OrdinalIgnoreCase));
@@ -34,6 +40,8 @@ namespace Player
         /// objects (art that isn't shipped) are blank placeholders in the scene, named as the fields.</summary>
         static void Build(string scene)
         {
+            if (SceneObjects.TryGetValue(scene, out var names))
+                foreach (var name in names) UnityEngine.Object.Instantiate(Resources.Load(name)).name = name;
             var start = StartType(scene);
             if (start == null) return;
             var first = new GameObject(scene).AddComponent(start);

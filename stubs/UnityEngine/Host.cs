@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Timer> timers = new List<Timer>();
         static readonly List<Func<bool>> steps = new List<Func<bool>>();
+        static readonly List<Action> endOfFrame = new List<Action>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         internal static bool quitRequested;
 
@@ -94,6 +95,12 @@ namespace UnityEngine
             }
 
             Send("LateUpdate");
+            while (endOfFrame.Count > 0)
+            {
+                var due = endOfFrame.ToArray();
+                endOfFrame.Clear();
+                foreach (var action in due) action();
+            }
         }
 
         /// <summary>Sends a frame message to every started, active and enabled behaviour.</summary>
@@ -118,6 +125,7 @@ namespace UnityEngine
             coroutines.Clear();
             timers.Clear();
             steps.Clear();
+            endOfFrame.Clear();
             quitRequested = false;
             Time.time = 0f;
             Time.timeScale = 1f;
@@ -130,6 +138,8 @@ namespace UnityEngine
             foreach (var go in objects.ToArray())
                 if (go.transform.parent == null && !go.keepOnLoad) Object.DestroyImmediate(go);
         }
+
+        internal static void AtEndOfFrame(Action action) { endOfFrame.Add(action); }
 
         internal static void Later(float seconds, Action action)
         {

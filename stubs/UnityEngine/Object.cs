@@ -38,14 +38,15 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
+        /// <summary>Destroys the object at the end of the frame (after t seconds).</summary>
         public static void Destroy(Object obj, float t)
         {
             if (obj == null) return;
             if (t > 0f) { Host.Later(t, () => Destroy(obj, 0f)); return; }
-            obj.DestroyNow();
+            Host.AtEndOfFrame(obj.DestroyNow);
         }
 
-        public static void DestroyImmediate(Object obj) { Destroy(obj, 0f); }
+        public static void DestroyImmediate(Object obj) { if (obj != null) obj.DestroyNow(); }
 
         internal virtual void DestroyNow() { destroyed = true; }
 

@@ -1,7 +1,9 @@
 // Stand-in for UnityEngine.Resources and AssetBundle: the art is not shipped, so every asset asked
-// for is a blank one (a placeholder object for a prefab, an empty instance otherwise).
+// for is a blank one (a placeholder object for a prefab, an empty instance otherwise); a text asset is the file
+// that ships (the project's Resources folders, and dataPath/Resources where the editor's tools write), else null.
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 
@@ -11,7 +13,30 @@ namespace UnityEngine
     {
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type type) { return Blank(Path.GetFileNameWithoutExtension(path), type); }
+        public static Object Load(string path, Type type)
+        {
+            if (type != typeof(TextAsset)) return Blank(Path.GetFileNameWithoutExtension(path), type);
+            foreach (var root in Roots())
+            {
+                var dir = Path.Combine(root, Path.GetDirectoryName(path));
+                var file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(path) + ".*").FirstOrDefault() : null;
+                if (file != null) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+            }
+            return null;
+        }
+
+        static string[] roots;
+
+        /// <summary>The Resources folders of the project's code (004_Assets/src), then dataPath's.</summary>
+        static string[] Roots()
+        {
+            if (roots == null)
+            {
+                var src = Path.GetFullPath(Path.Combine(Application.streamingAssetsPath, "..", ".."));
+                roots = Directory.Exists(src) ? Directory.GetDirectories(src, "Resources", SearchOption.AllDirectories) : new string[0];
+            }
+            return roots.Append(Path.Combine(Application.dataPath, "Resources")).ToArray();
+        }
 
         /// <summary>A blank asset of the type asked for; a GameObject (or a component) is a placeholder prefab.</summary>
         internal static Object Blank(string name, Type type)
@@ -53,7 +78,7 @@ namespace UnityEngine
         /// path per line, the children the code counts or walks), made under the placeholder.</summary>
         public Object LoadAsset(string name, Type type)
         {
-            if (type == typeof(TextAsset) && File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = name };
+            if (type == typeof(TextAsset)) return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
             var asset = Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
             if (asset is GameObject prefab && File.Exists(file)) foreach (var path in File.ReadAllLines(file)) prefab.transform.Find(path);
             return asset;
