@@ -4,7 +4,7 @@ using WelvaBex.Managers.Audio;
 namespace WelvaBex.Managers
 {
     /// <summary>
-    /// 管理器初始化: 各管理器挂到同一个根节点下并初始化
+    /// 管理器初始化: 各管理器挂到同一个根节点下并初始化, 读入语言表
     /// </summary>
     public static class MgrIniter
     {
@@ -23,6 +23,7 @@ namespace WelvaBex.Managers
             AudioMgr.Current.Init(m_root);
             TouchManager.Current.Init(m_root);
             Time.TimeMgr.Current.Init(m_root);
+            Cfg.Language.LanguageMgr.Current.Init();
         }
 
         /// <summary>

@@ -14,6 +14,8 @@ namespace Game.Tests
             Cafe.Net.Disconnect();
             var ui = Object.FindObjectOfType<WelvaBex.Managers.UI.UIManager>();
             if (ui != null) ui.ClearAllWindow();
+            // as in a new process, the language table is read afresh (LanguageMgr.Init adds to what it holds)
+            typeof(Singleton<WelvaBex.Cfg.Language.LanguageMgr>).GetField("_singleton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
             Host.Reset();
         }
 

@@ -2,7 +2,6 @@ using Cafe;
 using Cafe.NetPacket;
 using Cafe.Unity;
 using UnityEngine;
-using WelvaBex.Cfg.Language;
 using WelvaBex.Managers;
 
 namespace WelvaBex
@@ -20,10 +19,8 @@ namespace WelvaBex
 
         void Awake()
         {
-            DontDestroyOnLoad(gameObject);
             Cafe.Game.BootClient();
             MgrIniter.Init();
-            LanguageMgr.Current.Init();
         }
 
         void Start()

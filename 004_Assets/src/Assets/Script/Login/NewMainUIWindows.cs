@@ -387,8 +387,7 @@ namespace WelvaBex.Login
         var Ack = e as S2C_MATCH_TAKE;
         if (Ack != null)
         {
-            
-            
+            UIManager.Current.ShowWindow<MatchWindows>().SetTitleByMode(Ack.target);
         }
     }
 

@@ -105,6 +105,7 @@ namespace Cafe
 				_info.Mode = ack.match_mode;
 				_info.State = (MatchInfo.STATE)ack.match_state;
 
+				RemoveAllPlayers();
 				for (int i = 0; i < ack.player.Length; i++)
 				{
 					uint roleId = ack.player[i];

@@ -53,7 +53,12 @@ public class SceneController : ISceneLoader
         }
         var type = level.SceneId == (uint)Cafe.Model.Scene.ID.MainCity ? SceneType.City
             : level.Plot != 0 ? SceneType.Plot : (level.Type / 100 == 4 ? SceneType.InstSingle : SceneType.InstMulti);
-        return enterMap((int)level.SceneId, type);
+        if (!enterMap((int)level.SceneId, type))
+        {
+            return false;
+        }
+        WelvaBex.GUI.Loading.Loading.Current.SetTip(levelId);
+        return true;
     }
 
     bool enterMap(int sceneId, SceneType type)

@@ -44,18 +44,18 @@ namespace WelvaBex.Managers.Scene
             SceneManager.LoadScene(sceneName);
             yield return null;
 
+            // 回调完成初始化时填写进度到1; 没有填写的回调自己关闭加载界面
             var percent = new SceneInitPercent();
             if (handler != null)
             {
                 handler(percent);
             }
-            while (percent.value < 1f)
+            controller.Percent = percent.value;
+            Loading.Current.Percent = percent.value;
+            if (percent.value >= 1f)
             {
-                controller.Percent = percent.value;
-                Loading.Current.Percent = percent.value;
-                yield return null;
+                Loading.Current.Hide();
             }
-            Loading.Current.Hide();
         }
     }
 }

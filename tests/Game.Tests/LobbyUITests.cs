@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using System.Linq;
+using Cafe;
+using Server;
+using UnityEngine;
+using UnityEngine.UI;
+using WelvaBex.Login;
+using WelvaBex.Managers.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The Landemex lobby from the program's start: its loading screen, message box, match room and logout.
+    [Collection("host")]
+    public class LobbyUITests
+    {
+        static string Script(string name)
+        {
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!File.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts", name))) dir = dir.Parent;
+            return File.ReadAllText(Path.Combine(dir.FullName, "stubs/Server/scripts", name));
+        }
+
+        /// <summary>Logged in with login.txt and the scripts given, until the city's lobby is on screen.</summary>
+        internal static StandInServer InLobby(params string[] scripts)
+        {
+            var server = Online.Start(string.Join("\n", scripts.Select(Script).Prepend(Online.LoginScript)));
+            Assert.True(Online.Until(() => UIManager.Current.GetGameWindow<NewMainUIWindows>()?.IsShown == true), string.Join("\n", Online.Log));
+            return server;
+        }
+
+        /// <summary>An object of the window of ResId 2,2,c by its path under the window's root.</summary>
+        internal static GameObject At(int c, string path) { return GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: 2_2_" + c + "/" + path); }
+
+        [Fact]
+        public void TheCityLoadsBehindItsTipAndTheLobbyShowsPushesAndAsksAboutAnInvite()
+        {
+            using (var server = InLobby("lobby.txt"))
+            {
+                // the city's loading screen: a tip of w_msg_loading, 100 %, hidden once the scene is up
+                var loading = UIManager.Current.GetLayer(WindowLayer.Loading).Find("92(Clone)/103 loading").gameObject;
+                Assert.False(loading.activeInHierarchy);
+                Assert.Equal("加载中..100%", loading.transform.Find("Progress").GetComponent<Text>().text);
+                Assert.Contains(loading.transform.Find("Text").GetComponent<Text>().text, new[] { "集齐四张藏宝图碎片即可获胜。", "被电击的敌人会掉落碎片。" });
+                Assert.NotNull(server.Sent("get_svr_time_req"));
+
+                // the badge the server set (5606) is on the medal; the invite (3808) asks, and "yes" accepts it
+                Assert.True(Online.Until(() => At(7, "Top/playinfo/medal ").GetComponent<Image>().sprite?.name == "2"));
+                var box = GameObject.Find("Singleton_UIManager/UIRoot/TopMost/1(Clone)");
+                Assert.Equal("是否进入好友7的匹配申请", box.transform.Find("Text").GetComponent<Text>().text);
+                Host.Click(box.transform.Find("Cancel").gameObject);
+                Assert.Equal(Online.Body(2u, 7u, 1u), server.Sent("C2S_MATCH_INVITE_ACK"));
+                Assert.False(box.activeSelf);
+            }
+        }
+
+        [Fact]
+        public void BeginOpensTheMatchRoomWhoseSeatsReadyAndCancelFollowTheServer()
+        {
+            using (var server = InLobby("match.txt"))
+            {
+                Host.Click(At(7, "Bg/Begin"));
+                Assert.Equal(Online.Body(201u, 1u), server.Sent("C2S_MATCH_TAKE"));
+                Assert.True(Online.Until(() => At(6, "Title/GameName") != null));
+                Assert.Equal("五人寻宝", At(6, "Title/GameName").GetComponent<Text>().text);
+                Color Seat(int i) => At(6, "FriendList/F6/c/icons/" + i + "/hd").GetComponent<Image>().color;
+                bool Ready(int i) => At(6, "FriendList/F6/c/icons/" + i + "/c") != null;
+
+                // invite the friend the room lists: the server seats them
+                Host.Click(At(6, "FriendList/F6/Friend"));
+                Host.Click(At(6, "friends/playList/v/c").transform.GetChild(0).Find("add").gameObject);
+                Assert.Equal(Online.Body(7u), server.Sent("C2S_MATCH_INVITE"));
+                Assert.True(Online.Until(() => Seat(1) == new Color(1, 0, 0)));
+
+                // ready: the hero and skin go with it; the room shows the player ready; cancel gives up
+                Host.Click(At(6, "Start"));
+                Assert.Equal(Online.Body(802u, 1u, 101u), server.Sent("C2S_LEVEL_PREPARE").Take(12).ToArray());
+                Assert.NotNull(server.Sent("C2S_MATCH_READYGO"));
+                Assert.True(Online.Until(() => Ready(0)));
+                Host.Click(At(6, "Start"));
+                Assert.NotNull(server.Sent("C2S_MATCH_GIVEUP"));
+                // the rival left with the called-off match: their seat is free again
+                Assert.True(Online.Until(() => !Ready(0) && Seat(1) == new Color(1, 1, 1)));
+                Assert.Equal(new Color(1, 0, 0), Seat(0));
+            }
+        }
+
+        [Fact]
+        public void LogoutGoesBackToTheLaunchSceneAndLogsInAgain()
+        {
+            Host.BuildScene = scene => { if (scene == "gameLaunch") new GameObject("gameLaunch").AddComponent<WelvaBex.GameLaunch>(); };
+            try
+            {
+                using (var server = InLobby())
+                {
+                    Host.Click(At(7, "Bottom/list1"));
+                    Host.Click(At(7, "Bottom/infolist/setup"));
+                    Host.Click(At(12, "bg/loginOut"));
+                    Assert.True(Online.Until(() => server.Frames.Count(f => f.Id == "C2S_ACCOUNT_LOGIN") == 2 && UIManager.Current.GetGameWindow<NewMainUIWindows>()?.IsShown == true));
+                    Assert.Equal(-1, Session.Current.serverId);
+                }
+            }
+            finally { Host.BuildScene = null; }
+        }
+    }
+}
