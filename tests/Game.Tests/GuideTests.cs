@@ -42,8 +42,7 @@ namespace Game.Tests
                 Assert.Equal("neutral", CampSystem.Current.GetCampColor(camp.CampId).Tag);
                 Assert.Equal("小成", RealmSystem.Current.GetRealmName(150));
 
-                // Entering the game sets up the managers; the time manager asks for the server clock and keeps it.
-                WelvaBex.Managers.MgrIniter.Setup();
+                // Entering the world sets up the managers (GameEnter); the time manager asks for the server clock and keeps it.
                 Assert.NotNull(server.Sent("get_svr_time_req"));
                 Assert.NotNull(server.Push("get_svr_time_rsp", Online.Body(1700000000u), EventID.ServerTime));
                 Assert.InRange(WelvaBex.Managers.Time.TimeMgr.Current.SysTime, 1700000000u, 1700000001u);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Cafe;
 using Cafe.Model;
 using Server;
@@ -50,7 +49,7 @@ namespace Game.Tests
                     var me = RoleSystem.Myself();
                     Assert.Equal((801u, 15f, -2.5f, 90u), (me.MapId, me.MapX, me.MapY, me.MapDir));
                     Assert.Equal((UnitID)1, LocalPlayer.Current.UnitId);
-                    Assert.Equal(-2.5f, LocalPlayer.Current.Pos.y);
+                    Assert.Equal(-2.5f, Assert.IsType<Player>(LocalPlayer.Current.Entity).transform.position.y);
 
                     // the older notices: the server moved me in a level, or to another scene
                     server.Send("role_enter_level_rsp", Online.Body(802u, 100, 200));
@@ -134,7 +133,8 @@ namespace Game.Tests
                 server.Send("S2C_ROLE_ATTR_NTF8", Online.Body(new object[] { wolf }.Concat(SightAttrs).ToArray()));
                 server.Send("S2C_ROLE_ATTR_NTF8", Wire.Pad(68, wolf, (uint)AttrID.GuildId, 0u));
                 server.Send("S2C_NPC_DIRECTION_NTF", Online.Body(wolf, 0u));
-                Assert.True(Online.Until(() => GameNPC.GetNPC((UnitID)wolf) != null, 5));
+                Assert.True(Online.Until(() => GameNPC.GetNPC((UnitID)wolf)?.InSight == true, 5));
+                var wolfView = Assert.IsType<NpcController>(GameNPC.GetNPC((UnitID)wolf).Entity);
                 var npc = GameSystem.Singleton<NpcSystem>.Current.GetNpcInfo((UnitID)wolf);
                 Assert.Equal((3u, 250u, (UnitID)1), (npc.Level, npc.Hp, npc.TargetId));
                 Assert.Equal(10f, GameNPC.GetNPC((UnitID)wolf).Pos.x);
@@ -143,12 +143,12 @@ namespace Game.Tests
                 Assert.True(Online.Until(() => npc.MapX == 20f, 5));
                 Assert.Equal((-5f, 20f, -5f), (npc.MapY, GameNPC.GetNPC((UnitID)wolf).Pos.x, GameNPC.GetNPC((UnitID)wolf).Pos.y));
 
-                // Leaving sight removes the units; the list form tells the screens which player left.
+                // Leaving sight removes the units and their views; the list form tells the screens which player left.
                 var left = 0;
                 GameEvent.Listen(this, EventID.SightPlayerLeave, e => left = ((Cafe.GameEvents.EventSightPlayerLeave)e).RoleId);
                 server.Send("notify_leave_sight_rsp", Online.Body((byte)2, wolf));
                 server.Send("notify_sight_id_list_out_rsp", Wire.Pad(17, (byte)1, 7u));
-                Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)7) == null && GameNPC.GetNPC((UnitID)wolf) == null, 5));
+                Assert.True(Online.Until(() => GamePlayer.GetPlayer((UnitID)7) == null && GameNPC.GetNPC((UnitID)wolf) == null && wolfView == null, 5));
                 GameEvent.Unlisten(this);
                 Assert.Equal(7, left);
             }
@@ -158,7 +158,6 @@ namespace Game.Tests
         public void AttributeNoticesPatchTheRoleAndItsUnitAndBuffBitsReachTheView()
         {
             var events = new List<EventID>();
-            View.Attach();
             foreach (var id in new[] { EventID.RoleInfoPatched, EventID.Currency, EventID.LevelUp })
                 GameEvent.Listen(this, id, e => events.Add((EventID)e.EventId));
             try
@@ -179,24 +178,22 @@ namespace Game.Tests
                     var patched = EventID.RoleInfoPatched;
                     Assert.Equal(new[] { patched, patched, patched, patched, EventID.Currency, EventID.LevelUp }, events);
 
-                    // Buff bit i of the Buff attributes is buff 3000+i, a row of w_buff; the view hears each bit that turns on or off.
+                    // Buff bit i of the Buff attributes is buff 3000+i, a row of w_buff; the view opens and closes the buff of each bit that turns on or off.
                     server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Buff, 0b110u));
+                    Assert.True(Online.Until(() => Player.Current.ExistBuff(BuffType.Fly2) && Player.Current.ExistBuff(BuffType.Freeze), 5));
                     server.Send("S2C_ROLE_ATTR_NTF", Online.Body(1u, (uint)AttrID.Buff, 0b100u));
-                    Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnBuffChanged") == 3, 5));
-                    Assert.Equal(new object[] { (BuffID)3001, BuffChangFlag.Append, (BuffID)3002, BuffChangFlag.Append, (BuffID)3001, BuffChangFlag.Removed },
-                        View.Calls.Where(c => c.Name == "OnBuffChanged").SelectMany(c => c.Args));
+                    Assert.True(Online.Until(() => !Player.Current.ExistBuff(BuffType.Fly2) && Player.Current.ExistBuff(BuffType.Freeze), 5));
                     var buff = LocalPlayer.Current.GetBuff().Single();
                     Assert.Equal("冰冻", GameSystem.Singleton<BuffSystem>.Current.GetBuffProto(buff.Id).Name);
                     Assert.True(LocalPlayer.Current.TakeBuff((BuffID)3002));
                 }
             }
-            finally { GameEvent.Unlisten(this); View.Detach(); }
+            finally { GameEvent.Unlisten(this); }
         }
 
         [Fact]
         public void DamageReachesTheTargetsViewAfterItsDelayAndCombatNoticesPatchUnitsOfTheLatestScene()
         {
-            View.Attach();
             Cafe.GameEvents.EventDebugDamage debug = null;
             GameEvent.Listen(this, EventID.DebugDamage, e => debug = (Cafe.GameEvents.EventDebugDamage)e);
             try
@@ -204,95 +201,41 @@ namespace Game.Tests
                 using (InLevel()) { }
                 using (var server = InLevel())
                 {
-                    // part:4 bits, type:4 bits, amount:24 bits
-                    server.Send("S2C_COMBAT_DAMAGE_NTF", Online.Body(4301u, (byte)2, 300u, 1u, 7u, 0x21000064u));
+                    var rival = Spawn(server, 7, 2000, 3000);
+                    Assert.True(Online.Until(() => rival.InSight, 5));
+                    var me = Player.Current;
+                    var view = (NormalCharacter)rival.Entity;
+                    // A cast from afar puts the caster's view where it was cast (x, y in cm), from where it walks back to its place.
+                    server.Send("S2C_UNIT_ATTACK16", Wire.Pad(89, 7u, 4301u, (byte)0, 1u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
+                    Assert.True(Online.Until(() => view.transform.position.x < 11f && view.transform.position.y < -4f, 5));
+                    // A hit-back affect {kind 1, x, y in cm} moves the target's view.
+                    server.Send("affect_ntf", Online.Body(7u, 1u, 1, 200, 300, 4, 5));
+                    Assert.True(Online.Until(() => me.transform.position.x == 2f && me.transform.position.y == 3f, 5));
+                    // The electric skill 2000 (part:4 bits, type:4 bits, amount:24 bits) jolts its target's view after the damage's delay, which dies a second later.
+                    server.Send("S2C_COMBAT_DAMAGE_NTF", Online.Body(2000u, (byte)2, 300u, 7u, 1u, 0x21000064u));
                     server.Send("S2C_COMBAT_DAMAGE_NTF4", Wire.Pad(33, 2000u, (byte)0, 0u, 1u, 7u, 0x1100000Au, 0x3200000Bu));
-                    server.Send("combat_damage_notify_rsp", Wire.Pad(56, 6001u, 0u, 1u, 2u, 40u));
+                    Assert.True(Online.Until(() => me.StateMachine.CurrentState == me.SubStateData.ElectricStates, 5));
+                    Assert.True(Online.Until(() => me.StateMachine.CurrentState == me.SubStateData.DeadState && view.StateMachine.CurrentState == view.SubStateData.DeadState, 5));
                     server.Send("combat_unit_info_notify_rsp", Wire.Pad(48, 1u, 777u, 0u));
                     server.Send("S2C_DAMAGE_INFO", Online.Body(99u, 7u, 1u, 123u, 0u, 0u, 0u, 0u, 45u));
-                    server.Send("affect_ntf", Online.Body(7u, 1u, 1, 2, 3, 4, 5));
-                    server.Send("S2C_UNIT_ATTACK16", Wire.Pad(89, 1u, 4301u, (byte)0, 7u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 0u, 64u, 1000, -500));
-                    Assert.True(Online.Until(() => View.Calls.Count(c => c.Name == "OnDamage") == 6, 5));
-                    var hits = View.Calls.Where(c => c.Name == "OnDamage").Select(c => (Damage)c.Args[0]).ToArray();
-                    Assert.Equal(new[] { (1u, 1u, 10u), (3u, 2u, 11u), (0u, 0u, 0u), (0u, 0u, 0u), (0u, 2u, 40u), (2u, 1u, 100u) }, hits.Select(d => (d.Part, d.Type, d.Amount)));
-                    Assert.Equal((4301u, 2u, 7u, 1u), (hits[5].SkillId, hits[5].SkillParam, hits[5].SourceUnitId, hits[5].TargetUnitId));
-                    Assert.Equal(777u, LocalPlayer.Current.GetAttribute(AttrID.Hp).ToUInt());
+                    Assert.True(Online.Until(() => debug != null && LocalPlayer.Current.GetAttribute(AttrID.Hp).ToUInt() == 777u, 5));
                     Assert.Equal((7u, 1u, 123u, 45u), (debug.atk_id, debug.defer_id, debug.body_damage, debug.crit_damage));
-                    var cast = (SkillCast)View.Calls.Single(c => c.Name == "OnSkillCast").Args[0];
-                    Assert.Equal(new object[] { (UnitID)7, new[] { 1, 2, 3, 4, 5 } }, View.Calls.Single(c => c.Name == "OnAffect").Args);
-                    Assert.Equal(((WSkillPrototype.ID)4301, (UnitID)7, 0u, 10f, -5f), (cast.SkillId, cast.Target, cast.Angle, cast.x, cast.y));
                 }
             }
-            finally { GameEvent.Unlisten(this); View.Detach(); }
+            finally { GameEvent.Unlisten(this); }
         }
 
         [Fact]
         public void UnitsNearTheLocalPlayerGetAViewAndLoseItFarAway()
         {
-            View.Attach();
-            try
+            using (var server = InLevel())
             {
-                using (var server = InLevel())
-                {
-                    var rival = Spawn(server, 7, 2000, 3000);
-                    Assert.True(Online.Until(() => rival.InSight, 5));
-                    Assert.Contains(View.Calls, c => c.Unit == 7 && c.Name == "EnterSight");
-                    server.Send("move_to_halt_rsp", Online.Body(1u, 50000, 0, (byte)64));
-                    Assert.True(Online.Until(() => !rival.InSight, 5));
-                    Assert.Contains(View.Calls, c => c.Unit == 7 && c.Name == "LeaveSight");
-                }
+                var rival = Spawn(server, 7, 2000, 3000);
+                Assert.True(Online.Until(() => rival.InSight, 5));
+                var view = Assert.IsType<NormalCharacter>(rival.Entity);
+                server.Send("move_to_halt_rsp", Online.Body(1u, 50000, 0, (byte)64));
+                Assert.True(Online.Until(() => !rival.InSight && view == null, 5));
             }
-            finally { View.Detach(); }
-        }
-    }
-
-    /// <summary>The view's side of units (004 Entity, not in the build): records what each unit tells its view.</summary>
-    public class View : DispatchProxy
-    {
-        public static readonly List<(uint Unit, string Name, object[] Args)> Calls = new List<(uint Unit, string Name, object[] Args)>();
-        float x, y;
-        uint yaw;
-        GameUnit unit;
-
-        class Factory : IGameEntityFactory
-        {
-            public IGameEntity SpawnEntity(GameUnit u)
-            {
-                var view = Create<IGameEntity, View>();
-                view.SetPos(u.Pos.x, u.Pos.y);
-                view.SetYaw(u.Yaw);
-                return view;
-            }
-        }
-        static readonly Factory factory = new Factory();
-
-        public static void Attach()
-        {
-            Calls.Clear();
-            Cafe.Core.SafeSingleton<GameEntityFactory>.Current.AddFactory(factory);
-        }
-
-        public static void Detach()
-        {
-            Cafe.Core.SafeSingleton<GameEntityFactory>.Current.RemoveFactory(factory);
-        }
-
-        protected override object Invoke(MethodInfo m, object[] a)
-        {
-            switch (m.Name)
-            {
-                case "SetPos": x = (float)a[0]; y = (float)a[1]; return null;
-                case "SetYaw": yaw = (uint)a[0]; return null;
-                case "get_currentPos": return new Cafe.Core.Vector2(x, y);
-                case "get_currentX": return x;
-                case "get_currentY": return y;
-                case "get_currentYaw": return yaw;
-                case "get_gameUnit": return unit;
-                case "set_gameUnit": unit = (GameUnit)a[0]; return null;
-            }
-            if (!m.Name.StartsWith("get_"))
-                Calls.Add((unit == null ? 0 : unit.Id, m.Name, a));
-            return m.ReturnType != typeof(void) && m.ReturnType.IsValueType ? Activator.CreateInstance(m.ReturnType) : null;
         }
     }
 }
