@@ -23,10 +23,11 @@ namespace Player
             { "KidsGame", "WelvaBex.KidsGameLaunch" },
         };
 
-        /// <summary>Objects a scene holds that the game finds by name (GameObject.Find), as blank placeholders.</summary>
-        static readonly Dictionary<string, string[]> SceneObjects = new Dictionary<string, string[]>
+        /// <summary>Objects a scene holds that the game finds by name or type, as blank placeholders (with that component).</summary>
+        static readonly Dictionary<string, (string Name, Type Type)[]> SceneObjects = new Dictionary<string, (string, Type)[]>
         {
-            { "80010", new[] { "arror" } },
+            { "80010", new[] { ("arror", typeof(GameObject)) } },
+            { "GameLaunch", new[] { ("ServerViewer", typeof(WelvaBex.Login.LoginServerViewer)) } },
         };
 
         static Type StartType(string scene)
@@ -40,8 +41,9 @@ namespace Player
         /// objects (art that isn't shipped) are blank placeholders in the scene, named as the fields.</summary>
         static void Build(string scene)
         {
-            if (SceneObjects.TryGetValue(scene, out var names))
-                foreach (var name in names) UnityEngine.Object.Instantiate(Resources.Load(name)).name = name;
+            var key = SceneObjects.Keys.FirstOrDefault(k => string.Equals(k, scene, StringComparison.OrdinalIgnoreCase));
+            foreach (var (name, type) in key == null ? new (string, Type)[0] : SceneObjects[key])
+                UnityEngine.Object.Instantiate(Resources.Load(name, type)).name = name;
             var start = StartType(scene);
             if (start == null) return;
             var first = new GameObject(scene).AddComponent(start);

@@ -87,6 +87,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheServerViewerListsTheLoginsServerAndAChoiceSetsTheSessionAndTheViewer()
+        {
+            using (var server = Online.Start(""))
+            {
+                var scene = new GameObject("ServerViewer"); // the launch scene holds it
+                new GameObject("info").AddComponent<Text>().transform.SetParent(scene.transform);
+                var viewer = scene.AddComponent<LoginServerViewer>();
+                Online.Until(() => false, 0.1);
+                Host.Click(viewer.gameObject);
+                Host.Click(GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: 6_51_13002/List/Panel/Content/Panel/Panel/Panel_0"));
+                Assert.Equal((1, "127.0.0.1:" + server.Port), (Session.Current.serverId, viewer.contenText.text));
+            }
+        }
+
+        [Fact]
         public void LogoutGoesBackToTheLaunchSceneAndLogsInAgain()
         {
             Host.BuildScene = scene => { if (scene == "gameLaunch") new GameObject("gameLaunch").AddComponent<WelvaBex.GameLaunch>(); };

@@ -42,25 +42,39 @@ namespace WelvaBex.Managers.Event
     }
 
     /// <summary>
-    /// 事件派发 (监听者不取事件参数)
+    /// 事件派发 (监听者可取事件参数)
     /// </summary>
     public static class EventBus
     {
-        static readonly Dictionary<Event, Action> m_listeners = new Dictionary<Event, Action>();
+        static readonly Dictionary<Event, Action<object[]>> m_listeners = new Dictionary<Event, Action<object[]>>();
 
         public static void AddEventListener(Event evt, Action handler)
         {
-            Action listeners;
+            AddEventListener(evt, args => handler());
+        }
+
+        public static void AddEventListener(Event evt, Action<object[]> handler)
+        {
+            Action<object[]> listeners;
             m_listeners.TryGetValue(evt, out listeners);
             m_listeners[evt] = listeners + handler;
         }
 
-        public static void SendEvent(Event evt, params object[] args)
+        public static void RemoveEventListener(Event evt, Action<object[]> handler)
         {
-            Action listeners;
+            Action<object[]> listeners;
             if (m_listeners.TryGetValue(evt, out listeners))
             {
-                listeners();
+                m_listeners[evt] = listeners - handler;
+            }
+        }
+
+        public static void SendEvent(Event evt, params object[] args)
+        {
+            Action<object[]> listeners;
+            if (m_listeners.TryGetValue(evt, out listeners) && listeners != null)
+            {
+                listeners(args);
             }
         }
     }
