@@ -307,8 +307,6 @@ namespace Cafe.NetPacket
         C2S_FRIEND_LIST_FET = 3017,
         S2C_FRIEND_LIST = 3018,
         S2C_FRIEND_ADD_NTF = 3020,
-        S2C_APPLY_FRIEND_LIST = 3022,
-        S2C_FIND_USERS = 3024,
         // 3100 NPC
         get_npc_info_list_req = 3101,
         get_npc_info_list_rsp = 3102,

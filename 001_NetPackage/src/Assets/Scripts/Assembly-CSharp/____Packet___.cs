@@ -164,7 +164,7 @@ namespace Cafe.NetPacket
             }
             else
             {
-                Role role = new Role((RoleID)friend_id);
+                Role role = RoleSystem.GetRole((RoleID)friend_id) ?? new Role((RoleID)friend_id);
                 int oldLevel = role.GetAttribute(AttrID.Level).ToInt();
                 if (oldLevel != friend_level)
                 {
@@ -181,6 +181,7 @@ namespace Cafe.NetPacket
                     item.FriendState = (FriendInfo.State)friendState;
                     item.IsOnline = isOnline != 0;
 
+                    RoleSystem.PatchRole(role);
                     FriendSystem.PatchInfo(item);
                 }
             }

@@ -49,8 +49,8 @@ namespace Landemex.UI
             MakeButton();
 
             Net.Listen(this, ID.S2C_FRIEND_LIST, RefreshFriendList);
-            Net.Listen(this, ID.S2C_APPLY_FRIEND_LIST, RefreshFriendList);
-            Net.Listen(this, ID.S2C_FIND_USERS, RefreshRoleList);
+            Net.Listen(this, ID.get_friend_list_rsp, RefreshFriendList);
+            Net.Listen(this, ID.S2C_ROLE_SEARCH, RefreshRoleList);
             GameEvent.Listen(this, EventID.FriendList, RefreshFriendList);
 
 
@@ -204,7 +204,7 @@ namespace Landemex.UI
         }
 
         void SelectRoleList() {
-            Cafe.GameSystem.Singleton<Cafe.NetSystem>.Current.Send(new C2S_ROLE_SEARCH(string.Empty));
+            Cafe.GameSystem.Singleton<Cafe.NetSystem>.Current.Send(new C2S_ROLE_SEARCH(window.GetObjByPath("addFriend/FindFile").GetComponent<InputField>().text));
         }
 
     }
