@@ -1,12 +1,13 @@
 // The user's hands (part of the Unity player's stand-in): commands read as lines, one applied before each
 // frame: wait N, click PATH, type PATH TEXT, drag PATH TO-PATH, key KEYCODE, axis NAME X Y, show,
-// native OBJECT METHOD [ARG] (a device's SendMessage), quit. PATH is as GameObject.Find takes it; a PATH or TEXT
-// with spaces is written in double quotes.
+// native OBJECT METHOD [ARG] (a device's SendMessage), quit. PATH is as GameObject.Find takes it (NAME#N: the N-th
+// child of that name); a PATH or TEXT with spaces is written in double quotes.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -73,9 +74,18 @@ namespace Player
             return words.ToArray();
         }
 
+        // A segment NAME#N is the N-th active child of that name (the items of a list are clones of one name).
         static GameObject Find(string path)
         {
-            var go = GameObject.Find(path);
+            var at = path.IndexOf('#');
+            var cut = at < 0 ? path.Length : path.LastIndexOf('/', at);
+            var go = GameObject.Find(path.Substring(0, cut));
+            foreach (var part in path.Substring(cut).Split('/', StringSplitOptions.RemoveEmptyEntries))
+            {
+                var n = part.Split('#');
+                go = go?.transform.Cast<Transform>().Where(c => c.gameObject.activeInHierarchy && c.name == n[0])
+                    .Skip(n.Length > 1 ? int.Parse(n[1]) - 1 : 0).Select(c => c.gameObject).FirstOrDefault();
+            }
             if (go == null) throw new ArgumentException("no active object " + path);
             return go;
         }
