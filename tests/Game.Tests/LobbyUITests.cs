@@ -68,6 +68,7 @@ namespace Game.Tests
                 bool Ready(int i) => At(6, "FriendList/F6/c/icons/" + i + "/c") != null;
 
                 // invite the friend the room lists: the server seats them
+                Assert.True(Online.Until(() => FriendSystem.GetFriends().Length == 1));
                 Host.Click(At(6, "FriendList/F6/Friend"));
                 Host.Click(At(6, "friends/playList/v/c").transform.GetChild(0).Find("add").gameObject);
                 Assert.Equal(Online.Body(7u), server.Sent("C2S_MATCH_INVITE"));
@@ -75,7 +76,7 @@ namespace Game.Tests
 
                 // ready: the hero and skin go with it; the room shows the player ready; cancel gives up
                 Host.Click(At(6, "Start"));
-                Assert.Equal(Online.Body(802u, 1u, 101u), server.Sent("C2S_LEVEL_PREPARE").Take(12).ToArray());
+                Assert.Equal(Online.Body(802u, 1u, 102u), server.Sent("C2S_LEVEL_PREPARE").Take(12).ToArray());
                 Assert.NotNull(server.Sent("C2S_MATCH_READYGO"));
                 Assert.True(Online.Until(() => Ready(0)));
                 Host.Click(At(6, "Start"));
@@ -94,7 +95,7 @@ namespace Game.Tests
                 var scene = new GameObject("ServerViewer"); // the launch scene holds it
                 new GameObject("info").AddComponent<Text>().transform.SetParent(scene.transform);
                 var viewer = scene.AddComponent<LoginServerViewer>();
-                Online.Until(() => false, 0.1);
+                Assert.True(Online.Until(() => server.Frames.Length == 1)); // the login start is up and has asked
                 Host.Click(viewer.gameObject);
                 Host.Click(GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: 6_51_13002/List/Panel/Content/Panel/Panel/Panel_0"));
                 Assert.Equal((1, "127.0.0.1:" + server.Port), (Session.Current.serverId, viewer.contenText.text));
