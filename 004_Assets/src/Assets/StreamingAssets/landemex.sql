@@ -612,3 +612,6 @@ INSERT INTO "w_arena_wincount_award" ("id","loot_id") VALUES (3,1), (10,2);
 CREATE TABLE "w_arena_winstreak_award" (
   "id" INT DEFAULT 0, "loot_id" INT DEFAULT 0);
 INSERT INTO "w_arena_winstreak_award" ("id","loot_id") VALUES (3,1), (5,2);
+-- Level spawning: 400900 the fence that level 802's spawn data (Resources/LevelEditor/SpawnData/802_Data) puts up.
+INSERT INTO "w_npc" ("id","name","show_name","desc","camp","category","level","model") VALUES
+(400900,'木栅栏',0,'挡路的木栅栏。',0,60,1,'ZhuMei');

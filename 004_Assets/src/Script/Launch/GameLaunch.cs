@@ -40,5 +40,8 @@ public class InstanceInit {
     public static void InitInstance(){
         SceneController.CreateInstance();
         WelvaBex.Managers.Scene.MainCityMgr.CreateInstance();
+        LevelDataManager.CreateInstance();
+        SpawnDataSystem.CreateInstance();
+        SpawnNpcSystem.CreateInstance();
     }
 }

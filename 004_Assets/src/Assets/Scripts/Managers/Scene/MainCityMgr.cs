@@ -40,6 +40,13 @@ namespace WelvaBex.Managers.Scene
                 var obj = new GameObject("ObjectRoot");
                 obj.AddComponent<FightObjectManage>();
             }
+            TriggerSystem.Instance.CreateTrigger();
+        }
+
+        protected override void LoadNewSceneData(string sceneName)
+        {
+            base.LoadNewSceneData(sceneName);
+            LevelDataManager.Instance.GetNewLevelXmlData(sceneName, (int)Cafe.GameWorld.Current.CurrentLevel.LevelId);
         }
 
         void AddMono()

@@ -39,6 +39,10 @@ public class TriggerOrderSpawn : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-
+        if (_once && _spaceMgr != null)
+        {
+            _once = false;
+            _spaceMgr.SpawnSpace();
+        }
     }
 }
