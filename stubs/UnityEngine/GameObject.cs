@@ -2,6 +2,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -88,11 +90,24 @@ namespace UnityEngine
             if (required)
                 foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                     if (FindComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
-            var c = (Component)Activator.CreateInstance(type, true);
+            var c = New(type);
             c.attach(this);
             Host.ApplyInspector(c);
             components.Add(c);
             return c;
+        }
+
+        /// <summary>A new component; a script without a parameterless constructor gets none of its own constructors
+        /// run, only the engine's part (the nearest base that has one).</summary>
+        static Component New(Type type)
+        {
+            const BindingFlags any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (type.GetConstructor(any, Type.EmptyTypes) != null) return (Component)Activator.CreateInstance(type, true);
+            var c = RuntimeHelpers.GetUninitializedObject(type);
+            var b = type.BaseType;
+            while (b.GetConstructor(any, Type.EmptyTypes) == null) b = b.BaseType;
+            b.GetConstructor(any, Type.EmptyTypes).Invoke(c, null);
+            return (Component)c;
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -217,10 +217,10 @@ public class ScanMap : MonoBehaviour {
         #region 文件头信息
 
         _posX = (int)transform.position.x;
-        _posY = (int)transform.position.z;
+        _posY = (int)transform.position.y;
      
         _width = (int)transform.localScale.x / 2 ;
-        _height = (int)transform.localScale.z / 2 ;
+        _height = (int)transform.localScale.y / 2 ;
         #endregion
         //数据头 128字节
         int headIndex = 0;
@@ -277,8 +277,9 @@ public class ScanMap : MonoBehaviour {
         Loger.Log("文件头大小是：" + headBit.Length);
         Loger.Log("文件体大小是：" + bit.Length);
 
-        File.WriteAllBytes(abBytePath, both);
-        File.WriteAllText(abStringBytePath, bitMapStr);
+        Directory.CreateDirectory(Path.GetDirectoryName(unBytePath));
+        File.WriteAllBytes(unBytePath, both);
+        File.WriteAllText(unStringBytePath, bitMapStr);
 
         Loger.Log(DateTime.Now.ToString() + "保存数据完成！");
     }

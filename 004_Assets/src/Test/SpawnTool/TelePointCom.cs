@@ -72,7 +72,7 @@ namespace SpawnTool
 
         public override MapObjectData ToData()
         {
-            Vector2 dataPos = SpawnPointController.GetPointPosition(new Vector3(X, 0, Y));
+            Vector2 dataPos = SpawnPointController.GetPointPosition(new Vector3(X, Y, 0));
             TelePointData data = new TelePointData
             {
                 Id = Id,
@@ -92,7 +92,7 @@ namespace SpawnTool
                 data.Units[i] = Units[i].Id.ToString();
             }
 
-            Vector2 telePos = SpawnPointController.GetPointPosition(new Vector3(Tele.X, 0, Tele.Y));
+            Vector2 telePos = SpawnPointController.GetPointPosition(new Vector3(Tele.X, Tele.Y, 0));
             data.Tele = string.Format("{0} {1} {2}", Tele.LevelId, (int)telePos.x, (int)telePos.y);
 
             this.Data = data;
@@ -105,7 +105,7 @@ namespace SpawnTool
 
             Id = Data.Id;
             X = pos.x;
-            Y = pos.z;
+            Y = pos.y;
             Angle = SpawnPointController.NormalizeAngle(Data.Angle);
             RadiusX = SpawnPointController.GetRadius(Data.RadiusX);
             RadiusY = SpawnPointController.GetRadius(Data.RadiusY);
@@ -121,7 +121,7 @@ namespace SpawnTool
             {
                 LevelId = Data.GetTeleLevelId(),
                 X = tele.x,
-                Y = tele.z,
+                Y = tele.y,
             };
 
             UpdateSceneView();

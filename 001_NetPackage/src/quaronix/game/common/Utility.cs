@@ -89,6 +89,7 @@ namespace Cafe {
             XmlSerializer ss = new XmlSerializer(typeof(T));
             XmlWriterSettings ws = new XmlWriterSettings();
             ws.Indent = true;
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             using (XmlWriter w = XmlWriter.Create(path, ws)) {
                 ss.Serialize(w, value);
             }

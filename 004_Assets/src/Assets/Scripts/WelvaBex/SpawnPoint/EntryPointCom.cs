@@ -16,7 +16,7 @@ namespace SpawnTool
 
         public override MapObjectData ToData()
         {
-            Vector2 v = SpawnPointController.GetPointPosition(new Vector3(X, 0, Y));
+            Vector2 v = SpawnPointController.GetPointPosition(new Vector3(X, Y, 0));
 
             EntryPointData data = new EntryPointData
             {
@@ -41,7 +41,7 @@ namespace SpawnTool
             Vector3 p = SpawnPointController.GetStandPosition(new Vector2(Data.X, Data.Y), null);
             this.Id = Data.Id;
             this.X = p.x;
-            this.Y = p.z;
+            this.Y = p.y;
             this.Angle = SpawnPointController.NormalizeAngle(Data.Angle);
             this.RadiusX = SpawnPointController.GetRadius(Data.RadiusX);
             this.RadiusY = SpawnPointController.GetRadius(Data.RadiusY);

@@ -14,7 +14,7 @@ namespace SpawnTool
 
 		public override MapObjectData ToData()
 		{
-			Vector2 point = SpawnPointController.GetPointPosition(new Vector3(X, 0f, Y));
+			Vector2 point = SpawnPointController.GetPointPosition(new Vector3(X, Y, 0f));
 			RevivePointData data = new RevivePointData()
 			{
 				Id = Id,
@@ -32,7 +32,7 @@ namespace SpawnTool
 			var pos = SpawnPointController.GetStandPosition(new Vector2(Data.X, Data.Y));
 			Id = Data.Id;
 			X = pos.x;
-			Y = pos.z;
+			Y = pos.y;
 			Angle = SpawnPointController.NormalizeAngle(Data.Angle);
 			RadiusX = SpawnPointController.GetRadius(Data.RadiusX);
 			RadiusY = SpawnPointController.GetRadius(Data.RadiusY);

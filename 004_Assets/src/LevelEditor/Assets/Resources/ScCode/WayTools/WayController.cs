@@ -42,7 +42,7 @@ public class WayController
     /// <param name="xmlName"></param>
     public void LoadWay(string xmlName)
     {
-        string var = Path.Combine(Application.dataPath + "/Resources/LevelEditor/", xmlName);
+        string var = Path.Combine(Application.dataPath + "/Resources/LevelEditor/WayPath/", xmlName + ".xml");
         WayData result = Utility.LoadXml<WayData>(var);
         WayRoot =  result;
     }

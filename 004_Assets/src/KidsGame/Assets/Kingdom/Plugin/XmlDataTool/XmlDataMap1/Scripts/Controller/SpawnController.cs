@@ -12,7 +12,7 @@ namespace SpawnTool
 		public void LoadFile(string fileName)
 		{
 			string fullPath = Utility.GetPathInStreamingAssets(fileName);
-			_toolData = Utility.LoadXml<SpawnToolData>(fileName + ".xml");
+			_toolData = Utility.LoadXml<SpawnToolData>(fullPath + ".xml");
 		}
 
 		public void Spawn(NpcPointData data)
