@@ -21,6 +21,7 @@ namespace Player
             { "UpdateLaunch", "WelvaBex.UpdateLaunch" },
             { "MoviePlay", "MoviePlay" },
             { "KidsGame", "WelvaBex.KidsGameLaunch" },
+            { "LevelEditor", "Editor.LevelEditor" },
         };
 
         /// <summary>Objects a scene holds that the game finds by name (GameObject.Find), as blank placeholders.</summary>
@@ -33,7 +34,7 @@ namespace Player
         {
             var name = Scenes.Keys.FirstOrDefault(k => string.Equals(k, scene, StringComparison.OrdinalIgnoreCase));
             var typeName = name != null ? Scenes[name] : scene;
-            return typeof(Cafe.Game).Assembly.GetTypes().FirstOrDefault(t => t.FullName == typeName);
+            return typeof(Cafe.Game).Assembly.GetTypes().Concat(typeof(Program).Assembly.GetTypes()).FirstOrDefault(t => t.FullName == typeName);
         }
 
         /// <summary>What a scene holds: a GameObject with its start component; the scene's references to its own
