@@ -74,9 +74,15 @@ namespace Game.Tests
                 Assert.Equal(Online.Body(7u), server.Sent("C2S_MATCH_INVITE"));
                 Assert.True(Online.Until(() => Seat(1) == new Color(1, 0, 0)));
 
-                // ready: the hero and skin go with it; the room shows the player ready; cancel gives up
+                // the bag lists the goods the server gave; a grenade is carried, as many as the bag level (2) allows
+                Host.Click(At(6, "R/Bag"));
+                var goods = At(6, "bags/House").transform;
+                Assert.Equal(new[] { "3", "2" }, Enumerable.Range(0, goods.childCount).Select(i => goods.GetChild(i).GetComponent<Text>().text));
+                Host.Click(goods.GetChild(0).gameObject);
+
+                // ready: the hero, skin and bag go with it; the room shows the player ready; cancel gives up
                 Host.Click(At(6, "Start"));
-                Assert.Equal(Online.Body(802u, 1u, 102u), server.Sent("C2S_LEVEL_PREPARE").Take(12).ToArray());
+                Assert.Equal(Online.Body(802u, 1u, 102u, 3001u, 2u), server.Sent("C2S_LEVEL_PREPARE").Take(20).ToArray());
                 Assert.NotNull(server.Sent("C2S_MATCH_READYGO"));
                 Assert.True(Online.Until(() => Ready(0)));
                 Host.Click(At(6, "Start"));
