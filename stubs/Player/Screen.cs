@@ -38,7 +38,7 @@ namespace Player
             foreach (var c in go.GetComponents<Component>())
             {
                 if (c is Text t) s += " \"" + t.text.Replace("\n", "\\n") + "\"";
-                else if (c is Image i && i.sprite != null) s += " [" + i.sprite.name + "]";
+                else if (c is Image i) s += (i.sprite != null ? " [" + i.sprite.name + "]" : "") + (i.material != null ? " {" + i.material.name + "}" : "");
                 else if (c is InputField f) s += " (input \"" + f.text + "\")";
                 else if (c is Toggle g) s += g.isOn ? " (on)" : " (off)";
                 else if (c is Button b) s += b.isActiveAndEnabled ? " (button)" : " (button, disabled)";

@@ -185,13 +185,15 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SkinhouseListsTheSkinsAndNamesTheChosenOne()
+        public void SkinhouseListsTheSkinsGreysThoseNotOwnedAndNamesTheChosenOne()
         {
-            using (Lobby())
+            using (Lobby(() => SkinSystem.Current.HasSkin((HeroSkinID)201)))
             {
                 Click("2_2_7/Bottom/skin");
                 const string list = "2_2_16/SkinList/Viewport/Content";
                 Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, Items(list).Select(Sprite));
+                // the skins not owned are grey: of 101, 102, 201, 202, ... the server gave 101 and 201
+                Assert.Equal(new[] { false, true, false, true, true, true }, Items(list).Select(i => i.GetComponent<UnityEngine.UI.Image>().material.name.Contains("Gray")));
                 Click(Items(list)[1].gameObject);
                 Assert.Equal("飞侠·夜行", Text("2_2_16/SkinName"));
             }

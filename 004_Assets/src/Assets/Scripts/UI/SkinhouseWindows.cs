@@ -8,7 +8,7 @@ using WelvaBex.Managers.UI;
 namespace Landemex.UI
 {
     /// <summary>
-    /// 皮肤屋: 列出所有皮肤, 点击显示名字
+    /// 皮肤屋: 列出所有皮肤(未拥有的置灰), 点击显示名字
     /// </summary>
     public class SkinhouseWindows : UIBaseWindow
     {
@@ -37,6 +37,7 @@ namespace Landemex.UI
             {
                 var item = GameObject.Instantiate(ResManager.Current.LoadPrefab(ResId.mk(2, 1, 7)));
                 item.GetComponent<Image>().sprite = ResManager.Current.LoadAsset<Sprite>(ResId.ParseOne(skin.Icon));
+                item.GetComponent<Image>().SetGrayScale(!GameSystem.Singleton<SkinSystem>.Current.HasSkin(skin.Id));
                 var name = skin.Name;
                 item.GetComponent<Button>().onClick.AddListener(() => skinName.text = name);
                 FunctionExtra.AddChildAndReset(skinList.transform, item);
