@@ -5,6 +5,6 @@ namespace Cafe
 	/// </summary>
 	public enum UnitState
 	{
-		UnitState__CORPSE = 0,
+		UnitState__CORPSE = 6,
 	}
 }
