@@ -199,15 +199,18 @@ public class ItemController : MonoBehaviour
     private bool isEmpty = true;
     public void ShowSubTips(ItemNode item)
     {
-        LevelID id = GameWorld.Current.CurrentLevel.LevelId;
-        Level level = LevelSystem.Current.GetLevel(id);
-        if (level.Type / 100 != 3)
+        if (!Player.Current.isGuild)
         {
-            if (isEmpty)
+            LevelID id = GameWorld.Current.CurrentLevel.LevelId;
+            Level level = LevelSystem.Current.GetLevel(id);
+            if (level.Type / 100 != 3)
             {
-                LevelSystem.Current.SubmitOnePiece();
+                if (isEmpty)
+                {
+                    LevelSystem.Current.SubmitOnePiece();
+                }
+                return;
             }
-            return;
         }
         if (subTipsSprite != null)
         {
@@ -229,6 +232,7 @@ public class ItemController : MonoBehaviour
     public void LoadPathList()
     {
         nodeList.Clear();
+        AllNodeList = new List<ItemNode>();
         StartCoroutine(readMap());
     }
 

@@ -140,7 +140,7 @@ namespace Landemex.UI
             Cafe.GameEvent.Listen(this, Cafe.EventID.ItemSlotDirty,
                 RefreshItem);
 
-            Cafe.GameEvent.Listen(this, Cafe.EventID.BagPatched,
+            Cafe.GameEvent.Listen(this, Cafe.EventID.GetDoodad,
                 BuildItemList);
 
             Cafe.GameEvent.Listen(this, Cafe.EventID.PieceState,
@@ -242,12 +242,12 @@ namespace Landemex.UI
                 if (cdModel == null)
                 {
                     cdObjList[i].GetComponent<Image>().fillAmount = 0;
-                    cdObjList[i].GetComponentInChildren<Text>().text = string.Empty;
+                    cdObjList[i].GetComponentInChildren<Text>(true).text = string.Empty;
                 }
                 else
                 {
                     cdObjList[i].GetComponent<Image>().fillAmount = cdModel.endTime / cdModel.maxTime;
-                    cdObjList[i].GetComponentInChildren<Text>().text = UnityEngine.Mathf.Ceil(cdModel.endTime) + string.Empty;
+                    cdObjList[i].GetComponentInChildren<Text>(true).text = UnityEngine.Mathf.Ceil(cdModel.endTime) + string.Empty;
                 }
             }
         }

@@ -3,8 +3,8 @@
 /// </summary>
 public enum LandemexSkillProtoId
 {
-    Explore = 1000,         //拾取
-    ElectricShock = 2000,   //电击
+    ElectricShock = 1000,   //电击
+    Explore = 3000,         //拾取
     Rapid = 4000,
     Grenade = 5000,         //震荡雷
     Freeze = 7000,
