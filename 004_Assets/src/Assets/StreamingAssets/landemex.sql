@@ -220,7 +220,7 @@ CREATE TABLE "w_goods_compose" (
 INSERT INTO "w_goods_compose" ("id","tag","name","material_id1","material_cnt1","copper","category","quality") VALUES
 (3001,'grenade','手雷',2002,2,50,27,2);
 
--- Skills. 1000/2000/3000 are the fixed skills of FightMainUI (pick, camp 1 shock, camp 2 grab),
+-- Skills. 1000/2000/3000 are the fixed skills of FightMainUI (shock near a foe, camp 1 grab, camp 2 pick),
 -- 4x01 the hero skills (level = id % 100; 4102 is 4101 upgraded), 5001 the grenade, 6001 a monster bite.
 -- "category" is WSkillPrototype.SkillCategory (114 hero, 115 monster, 116 game, 117 item); icons "a,b,c".
 CREATE TABLE "w_skill" (
@@ -243,9 +243,9 @@ CREATE TABLE "w_skill" (
   "sound_miss" TEXT DEFAULT '', "desc" TEXT DEFAULT '', "buff" TEXT DEFAULT '', "cd_channel" TEXT DEFAULT '');
 INSERT INTO "w_skill" ("id","name","keyname","iff_foe","category","cooldown","duration","range","icon","brief",
   "buff","cd_channel") VALUES
-(1000,'拾取','pick',0,116,1,0,1,'4,6,1','拾取脚下的道具。','','3'),
-(2000,'电击','shock',1,116,10,0,3,'4,6,2','电晕身边的敌人。','3001','1'),
-(3000,'抢夺','grab',1,116,10,0,2,'4,6,3','抢走身边敌人的碎片。','','1'),
+(1000,'电击','shock',1,116,10,0,3,'4,6,2','电晕身边的敌人。','3001','3'),
+(2000,'抢夺','grab',1,116,10,0,2,'4,6,3','抢走身边敌人的碎片。','','1'),
+(3000,'拾取','pick',0,116,1,0,1,'4,6,1','拾取脚下的道具。','','1'),
 (4101,'飞速','rapid',0,114,30,10000,0,'4,6,12','10秒内移速+100%。','3003','1'),
 (4102,'飞速','rapid',0,114,25,10000,0,'4,6,12','10秒内移速+100%，冷却更短。','3003','1'),
 (4201,'冰狱','freeze',1,114,30,1500,5,'4,6,11','冰冻范围内的敌人1.5秒。','3002','1'),
@@ -295,7 +295,8 @@ CREATE TABLE "w_cd" (
 INSERT INTO "w_cd" ("id","tag","LastTime") VALUES (1,'skill',10000), (2,'item',5000), (3,'public',1000);
 
 -- Npcs: 400001 the guide's landmine (GuideLevelManager), 400002 the village head (quest giver),
--- 400003 the wolf (quest and daily kill target, drops loot 1). "category" is UnitCategory, "camp" w_camp.
+-- 400003 the wolf (quest and daily kill target, drops loot 1); 400004-400008 a view of each kind (UnitFactroy:
+-- trap, pickup, spine, alert, recharge point). "category" is UnitCategory, "camp" w_camp.
 CREATE TABLE "w_npc" (
   "id" INT DEFAULT 0, "name" TEXT DEFAULT '', "show_name" INT DEFAULT 0, "desc" TEXT DEFAULT '',
   "title" TEXT DEFAULT '', "show_title" INT DEFAULT 0, "camp" INT DEFAULT 0, "category" INT DEFAULT 0,
@@ -316,7 +317,12 @@ INSERT INTO "w_npc" ("id","name","show_name","desc","camp","category","level","e
   "atk","def","hp_max","show_hp","skills","drop_id","model","collide_radius","icon") VALUES
 (400001,'地雷',0,'踩中即被炸晕。',2,40,1,0,0,0,100,0,1,0,'5001',0,'ZhuMei',50,'1'),
 (400002,'村长',1,'雾都村的村长。',1,20,10,0,0,1,0,0,1000,0,'',0,'ZhuMei',50,'2'),
-(400003,'野狼',1,'成群出没的野狼。',2,10,3,20,30,0,30,10,300,1,'6001',1,'ZhuMei',50,'3');
+(400003,'野狼',1,'成群出没的野狼。',2,10,3,20,30,0,30,10,300,1,'6001',1,'ZhuMei',50,'3'),
+(400004,'捕兽夹',0,'踩中即被夹住。',2,64,1,0,0,0,0,0,100,0,'',0,'ZhuMei',50,'4'),
+(400005,'补给箱',1,'走近即可打开。',0,65,1,0,0,1,0,0,100,0,'',0,'ZhuMei',50,'5'),
+(400006,'稻草人',1,'会动的稻草人。',0,67,1,0,0,0,0,0,100,0,'',0,'ZhuMei',50,'6'),
+(400007,'监视器',1,'发现敌人就报警。',2,68,1,0,0,0,0,0,100,0,'',0,'ZhuMei',50,'7'),
+(400008,'充能桩',1,'点击按钮充能。',0,69,1,0,0,1,0,0,100,0,'',0,'ZhuMei',50,'8');
 -- Camp relations: CampN = attitude to camp N (0 neutral, 1 friend, 2 foe). Colors by reputation range.
 CREATE TABLE "w_camp" (
   "id" INT DEFAULT 0, "Camp0" INT DEFAULT 0, "Camp1" INT DEFAULT 0, "Camp2" INT DEFAULT 0,

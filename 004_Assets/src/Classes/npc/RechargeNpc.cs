@@ -45,6 +45,7 @@ public class RechargeNpc : SpriteController
 
         sprite.sprite = ResManager.Current.LoadAsset(GetResId((int)gameUnit.ProtoId)).LoadSprite();
         item = transform.GetChild(0).Find("it").gameObject;
+        item.GetComponent<UnityEngine.UI.Button>().onClick.AddListener(() => GameEvent.Notify((EventID)9903));
     }
 
     private void TouchSelf(GameEvent e)

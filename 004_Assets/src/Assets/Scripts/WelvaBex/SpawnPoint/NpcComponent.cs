@@ -99,6 +99,7 @@ public class NpcComponent : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
+        player = Player.Current.gameObject;
         if (other.gameObject == player)
         {
             _isInRange = true;

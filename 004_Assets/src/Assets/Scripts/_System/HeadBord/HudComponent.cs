@@ -380,6 +380,11 @@ public class HudComponent : MonoBehaviour
         chat_rsp rsp = e as chat_rsp;
         if (rsp != null)
         {
+            ChatInfo chat = ChatSystem.GetResponseChatInfo();
+            if (chat.Channel == 108 && (uint)chat.RoleId == (uint)_unityUnit.gameUnitId)
+            {
+                ShowFaceMessage(int.Parse(chat.Content));
+            }
         }
     }
 
