@@ -79,6 +79,7 @@ public class GuideLevelManager : MonoBehaviour {
         gamePlayer.Attr.Hero = 1;
 
         Player.CreateInstance(gamePlayer.UnitId, true);
+        gamePlayer.AttachEntity(Player.Current);
         Player.Current.OnAvatarChanged(0);
         Player.Current.SetPos(-1f, 7f);
         Player.Current.transform.position = new Vector3(-1f, 7f, -0.8f);
@@ -104,6 +105,7 @@ public class GuideLevelManager : MonoBehaviour {
         gamePlayer.Attr.Hero = 1;
 
         character = (UnitFactroy.CreateInstance().SpawnRole(gamePlayer) as Character);
+        gamePlayer.AttachEntity(character);
         character.SetPos(3, 7);
         character.Reborn();
     }
@@ -163,6 +165,7 @@ public class GuideLevelManager : MonoBehaviour {
             return;
         }
         must = (UnitFactroy.Instance.SpawnNpc(npcinfo) as NpcController);
+        npcinfo.AttachEntity(must);
         must.transform.position = new Vector3(Player.Current.transform.position.x, Player.Current.transform.position.y, -1.1f);
         must.OnStateEntered(23);
         float distance = Vector3.Distance(Player.Current.transform.position, character.transform.position);
@@ -172,7 +175,7 @@ public class GuideLevelManager : MonoBehaviour {
     IEnumerator end2(GameObject obj) {
         yield return new WaitForSeconds(3f);
         float distance = Vector3.Distance(obj.transform.position, character.transform.position);
-        GameObject.Destroy(obj);
+        must.gameUnit.Kill();
         if(!isEnd2 && distance < 3f) {
             isEnd2 = true;
             character.Die();
@@ -188,7 +191,7 @@ public class GuideLevelManager : MonoBehaviour {
         yield return new WaitForSeconds(1.5f);
         character.Die();
         yield return new WaitForSeconds(1f);
-        character.Recovery();
+        character.gameUnit.Kill();
         doNext();
     }
     //获取npc信息
