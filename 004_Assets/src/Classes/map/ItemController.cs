@@ -199,18 +199,15 @@ public class ItemController : MonoBehaviour
     private bool isEmpty = true;
     public void ShowSubTips(ItemNode item)
     {
-        if (!Player.Current.isGuild)
+        LevelID id = GameWorld.Current.CurrentLevel.LevelId;
+        Level level = LevelSystem.Current.GetLevel(id);
+        if (level.Type / 100 != 3)
         {
-            LevelID id = GameWorld.Current.CurrentLevel.LevelId;
-            Level level = LevelSystem.Current.GetLevel(id);
-            if (level.Type / 100 != 3)
+            if (isEmpty)
             {
-                if (isEmpty)
-                {
-                    LevelSystem.Current.SubmitOnePiece();
-                }
-                return;
+                LevelSystem.Current.SubmitOnePiece();
             }
+            return;
         }
         if (subTipsSprite != null)
         {
