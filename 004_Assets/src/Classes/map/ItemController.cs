@@ -229,6 +229,7 @@ public class ItemController : MonoBehaviour
     public void LoadPathList()
     {
         nodeList.Clear();
+        AllNodeList = new List<ItemNode>();
         StartCoroutine(readMap());
     }
 
