@@ -44,6 +44,9 @@ namespace Game.Tests
         {
             using (var server = Lobby(() => BadgeSystem.Current.HasBadge((BadgeID)2) && RoleSystem.Myself().Badge == 2))
             {
+                // the lobby's header: the role's name, and its honor and gold as the server sends them
+                Assert.True(Online.Until(() => Text("2_2_7/Top/playinfo/money") == "5000"));
+                Assert.Equal(("Tester", "1200"), (Text("2_2_7/Top/name"), Text("2_2_7/Top/playinfo/honor")));
                 Click("2_2_7/Top/head");
                 Assert.Equal(("Tester", "2"), (Text("2_2_21/name"), Sprite(At("2_2_21/BadgeImage").transform)));
                 Click("2_2_21/closeBtn");

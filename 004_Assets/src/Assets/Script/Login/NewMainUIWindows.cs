@@ -78,6 +78,7 @@ namespace WelvaBex.Login
             var Top = window.GetObjByPath("Top");
             head = U3DUtil.GetObjByPath(Top, "head").GetComponent<Button>();
             name = U3DUtil.GetObjByPath(Top, "name").GetComponent<Text>();
+            playname = name;
             encyclopedias = U3DUtil.GetObjByPath(Top, "encyclopedias").GetComponent<Button>();
             help = U3DUtil.GetObjByPath(Top, "help").GetComponent<Button>();
             medal = U3DUtil.GetObjByPath(Top, "playinfo/medal ").GetComponent<Button>();
@@ -110,6 +111,8 @@ namespace WelvaBex.Login
         protected override void onOpen()
         {
             base.onOpen();
+            updateCurrency();
+            GameEvent.Listen(this, EventID.Currency, GetCurrencyCallback);
             MakeBadgImage();
             Net.Listen(this, (Cafe.NetPacket.ID)5606, MakeBadgImage);
         }
