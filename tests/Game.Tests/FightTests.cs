@@ -17,13 +17,6 @@ namespace Game.Tests
         const string Hud = "0_0_ResId: 2_2_15/d/";
         const uint Rival = 7;
 
-        static string Script(string name)
-        {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts", name))) dir = dir.Parent;
-            return File.ReadAllText(Path.Combine(dir.FullName, "stubs/Server/scripts", name));
-        }
-
         /// <summary>A window's object ("0_0_ResId: 2_2_15/d/skill1") or a layer's ("BottomMost/HudRoot") under the UI root.</summary>
         static GameObject At(string path)
         {
@@ -49,7 +42,7 @@ namespace Game.Tests
         /// <summary>Logged in, the lobby's Begin and the match room's Ready: in level 802 with the HUD's pieces and the item points built.</summary>
         static StandInServer InFight()
         {
-            var server = Online.Start(Online.LoginScript + "\n" + Script("level.txt") + "\n" + Script("fight.txt"));
+            var server = Online.Start(Online.LoginScript + "\n" + Online.Script("level.txt") + "\n" + Online.Script("fight.txt"));
             Assert.True(Online.Until(() => At("0_0_ResId: 2_2_7/Bg/Begin") != null));
             Click("0_0_ResId: 2_2_7/Bg/Begin");
             Assert.True(Online.Until(() => At("0_0_ResId: 2_2_6/Start") != null));
@@ -217,7 +210,7 @@ namespace Game.Tests
         {
             // the scene holds the arrow the last steps show (as the Player builds it)
             Host.BuildScene = scene => { if (scene == "80010") UnityEngine.Object.Instantiate(Resources.Load("arror")).name = "arror"; };
-            using (var server = Online.Start(Online.LoginScript + "\n" + Script("level.txt") + "\n" + Script("fight.txt")))
+            using (var server = Online.Start(Online.LoginScript + "\n" + Online.Script("level.txt") + "\n" + Online.Script("fight.txt")))
             {
                 const string guide = "0_0_ResId: 2_2_20/d/";
                 Assert.True(Online.Until(() => At("0_0_ResId: 2_2_7/Top/help") != null));

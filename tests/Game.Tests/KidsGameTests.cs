@@ -17,9 +17,7 @@ namespace Game.Tests
             Play.Reset();
             Host.EchoLog = false;
             lock (Online.Log) Online.Log.Clear();
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs/Server/kidsgame"))) dir = dir.Parent;
-            var server = new StandInServer(0, "", Path.Combine(dir.FullName, "stubs/Server/kidsgame"));
+            var server = new StandInServer(0, "", Path.Combine(Online.Root, "stubs/Server/kidsgame"));
             KidsGame.Client.TestServer = "http://127.0.0.1:" + server.HttpPort;
             SystemInfo.deviceUniqueIdentifier = device;
             new GameObject("KidsGame").AddComponent<WelvaBex.KidsGameLaunch>().video = new GameObject("video").AddComponent<AudioSource>();

@@ -17,9 +17,7 @@ namespace Game.Tests
     {
         static StandInServer Lobby(Func<bool> fetched = null)
         {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts/lobby-screens.txt"))) dir = dir.Parent;
-            var server = Online.InWorld(File.ReadAllText(Path.Combine(dir.FullName, "stubs/Server/scripts/lobby-screens.txt")));
+            var server = Online.InWorld(Online.Script("lobby-screens.txt"));
             Assert.True(Online.Until(() => At("2_2_7") != null && (fetched == null || fetched())));
             return server;
         }

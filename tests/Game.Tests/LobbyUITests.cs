@@ -15,17 +15,10 @@ namespace Game.Tests
     [Collection("host")]
     public class LobbyUITests
     {
-        static string Script(string name)
-        {
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!File.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts", name))) dir = dir.Parent;
-            return File.ReadAllText(Path.Combine(dir.FullName, "stubs/Server/scripts", name));
-        }
-
         /// <summary>Logged in with login.txt and the scripts given, until the city's lobby is on screen.</summary>
         internal static StandInServer InLobby(params string[] scripts)
         {
-            var server = Online.Start(string.Join("\n", scripts.Select(Script).Prepend(Online.LoginScript)));
+            var server = Online.Start(string.Join("\n", scripts.Select(Online.Script).Prepend(Online.LoginScript)));
             Assert.True(Online.Until(() => UIManager.Current.GetGameWindow<NewMainUIWindows>()?.IsShown == true), string.Join("\n", Online.Log));
             return server;
         }

@@ -20,15 +20,21 @@ namespace Game.Tests
             Application.logMessageReceived += (m, stack, type) => { lock (Log) Log.Add("[" + type + "] " + m); };
         }
 
-        public static string LoginScript
+        /// <summary>The repository's folder, found up from the tests' build.</summary>
+        public static string Root
         {
             get
             {
                 var dir = new DirectoryInfo(AppContext.BaseDirectory);
-                while (!File.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts/login.txt"))) dir = dir.Parent;
-                return File.ReadAllText(Path.Combine(dir.FullName, "stubs/Server/scripts/login.txt"));
+                while (!Directory.Exists(Path.Combine(dir.FullName, "stubs/Server/scripts"))) dir = dir.Parent;
+                return dir.FullName;
             }
         }
+
+        /// <summary>A server stand-in's script of stubs/Server/scripts.</summary>
+        public static string Script(string name) { return File.ReadAllText(Path.Combine(Root, "stubs/Server/scripts", name)); }
+
+        public static string LoginScript { get { return Script("login.txt"); } }
 
         public static StandInServer Start(string script, string account = "tester")
         {

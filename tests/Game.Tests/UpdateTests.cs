@@ -15,11 +15,9 @@ namespace Game.Tests
         {
             var root = Environment.GetEnvironmentVariable("GAME_DATA_ROOT");
             Environment.SetEnvironmentVariable("GAME_DATA_ROOT", Directory.CreateTempSubdirectory().FullName);
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs/Server/patch"))) dir = dir.Parent;
             try
             {
-                using (var server = new StandInServer(0, "", Path.Combine(dir.FullName, "stubs/Server/patch")))
+                using (var server = new StandInServer(0, "", Path.Combine(Online.Root, "stubs/Server/patch")))
                 {
                     lock (Online.Log) Online.Log.Clear();
                     Host.EchoLog = false;
