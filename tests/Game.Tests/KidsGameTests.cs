@@ -26,14 +26,13 @@ namespace Game.Tests
             return server;
         }
 
-        // A window's object by its path under the window's root ("2_2_11/center1/mail": ResId 2,2,11).
-        static GameObject At(string path) { return GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: " + path); }
-        static string Text(string path) { return At(path).GetComponent<Text>().text; }
+        // A text of a window ("2_2_11/center1/mail": ResId 2,2,11), the paths the backend was asked.
+        static string Text(string path) { return Online.At(path).GetComponent<Text>().text; }
         static string[] Asked(StandInServer server) { return server.Lines.Select(l => l.Substring(l.IndexOf('/'))).ToArray(); }
 
         static void Click(string path)
         {
-            Host.Click(At(path));
+            Host.Click(Online.At(path));
             Host.Run(1, 0.05f);
         }
 
@@ -42,14 +41,14 @@ namespace Game.Tests
         {
             using (var server = Start("new-device"))
             {
-                At("2_2_1/binding/phone").GetComponent<InputField>().text = "13800000000";
+                Online.At("2_2_1/binding/phone").GetComponent<InputField>().text = "13800000000";
                 Click("2_2_1/binding/getcode");
                 foreach (var code in new[] { "111111", "123456" })
                 {
-                    At("2_2_1/binding/Code").GetComponent<InputField>().text = code;
+                    Online.At("2_2_1/binding/Code").GetComponent<InputField>().text = code;
                     Host.Run(90, 0.05f);
                     Click("2_2_1/binding/bind");
-                    Assert.Equal(code == "111111", At("2_2_1/binding/Code/ts") != null);
+                    Assert.Equal(code == "111111", Online.At("2_2_1/binding/Code/ts") != null);
                 }
                 Click("2_2_1/select/c/Player1");
                 Click("2_2_1/select/select");
@@ -57,7 +56,7 @@ namespace Game.Tests
                 Click("2_2_13/center/setting");
                 Click("2_2_14/center/quit");
                 Assert.Equal("登陆", Text("2_2_1/login/btn"));
-                Assert.Null(At("2_2_1/select"));
+                Assert.Null(Online.At("2_2_1/select"));
                 Assert.Equal(new[] { "/login/checkLogin  uuid=new-device", "/login/sendSMS  phone=13800000000",
                     "/login/login  uuid=new-device&phone=13800000000&code=111111", "/login/login  uuid=new-device&phone=13800000000&code=123456" },
                     Asked(server).Take(4));
@@ -71,19 +70,19 @@ namespace Game.Tests
         {
             using (var server = Start("kid-1"))
             {
-                Assert.NotNull(At("2_2_11/center1/mail/new"));
+                Assert.NotNull(Online.At("2_2_11/center1/mail/new"));
                 Click("2_2_11/center1/info");
                 Assert.Equal(new[] { "小明", "实验小学", "王老师" }, new[] { "center/nickname", "center/school", "center/name/Text" }.Select(p => Text("2_2_13/" + p)));
-                Assert.Equal(2, At("2_2_13/center/photo/group").transform.childCount);
+                Assert.Equal(2, Online.At("2_2_13/center/photo/group").transform.childCount);
                 Click("2_2_11/center2/gift");
                 Assert.Equal("由于你的杰出表现获得了来自王老师的奖励哦", Text("2_2_11/center2/c/text2"));
                 Click("2_2_11/center1/mail");
-                Assert.Equal(2, At("2_2_11/mail/Scroll View/Viewport/Content").transform.childCount);
+                Assert.Equal(2, Online.At("2_2_11/mail/Scroll View/Viewport/Content").transform.childCount);
                 Click("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/state3/Review");
-                Assert.NotNull(At("2_2_16/list/19(Clone)"));
+                Assert.NotNull(Online.At("2_2_16/list/19(Clone)"));
                 Click("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/close");
                 Assert.Equal("2018/12/31", Text("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/time"));
-                Assert.Equal(1, At("2_2_11/mail/Scroll View/Viewport/Content").transform.childCount);
+                Assert.Equal(1, Online.At("2_2_11/mail/Scroll View/Viewport/Content").transform.childCount);
                 Assert.Equal(new[] { "/mail/receiveReward  playerId=1001&token=t1001&mailId=3", "/mail/del  playerId=1001&token=t1001&mailId=3",
                     "/mail/homeworkReward  playerId=1001&token=t1001&mailId=1", "/mail/del  playerId=1001&token=t1001&mailId=1" },
                     Asked(server).Where(l => l.StartsWith("/mail/receiveReward") || l.StartsWith("/mail/del") || l.StartsWith("/mail/homeworkReward")));
@@ -113,11 +112,11 @@ namespace Game.Tests
             {
                 Click("2_2_11/center1/class");
                 Click("2_2_11/classPop/center/class2");
-                Assert.Equal(12, At("2_2_3/c/ButtonList").transform.childCount);
+                Assert.Equal(12, Online.At("2_2_3/c/ButtonList").transform.childCount);
                 Assert.Equal("2_2_4", Open(1, 1));
-                Assert.True(Online.Until(() => At("2_2_4/16(Clone)/info") != null));
-                Assert.Equal(new[] { "小星星", "两只老虎" }, At("2_2_4/r/l/Scroll View/Viewport/Content").transform.GetChildren().Select(t => t.Find("Name").GetComponent<Text>().text));
-                Host.Click(At("2_2_4/l/ButtonList/r"));
+                Assert.True(Online.Until(() => Online.At("2_2_4/16(Clone)/info") != null));
+                Assert.Equal(new[] { "小星星", "两只老虎" }, Online.At("2_2_4/r/l/Scroll View/Viewport/Content").transform.GetChildren().Select(t => t.Find("Name").GetComponent<Text>().text));
+                Host.Click(Online.At("2_2_4/l/ButtonList/r"));
                 Click("2_2_4/l/return");
                 Online.Until(() => false, 2.5);
                 Assert.Equal("2_2_107", Open(1, 2));
@@ -132,8 +131,8 @@ namespace Game.Tests
                     Host.Click(up.transform.Find(key < 8 ? "musicBtn1/musicBtn1_" + key : "musicBtn2/musicBtn2_" + (key - 8)).gameObject);
                 Assert.Equal("100%", up.transform.Find("5(Clone)/info1").GetComponent<Text>().text);
                 Assert.Equal("2_2_102", Open(2, 3));
-                var drops = At("2_2_102/Center").GetComponentsInChildren<UITwelveDrop>();
-                foreach (var drop in drops) Host.Drag(At("2_2_102/musicBtn/" + (drop == drops[0] ? "r" : "d")), drop.gameObject);
+                var drops = Online.At("2_2_102/Center").GetComponentsInChildren<UITwelveDrop>();
+                foreach (var drop in drops) Host.Drag(Online.At("2_2_102/musicBtn/" + (drop == drops[0] ? "r" : "d")), drop.gameObject);
                 Click("2_2_102/End");
                 Assert.Equal("92%", Text("2_2_102/5(Clone)/info1"));
                 Assert.Equal(new[] { "2_2_103", "2_2_104", "2_2_105", "2_2_106" }, new[] { Open(3, 1), Open(3, 2), Open(3, 3), Open(4, 1) });
@@ -158,7 +157,7 @@ namespace Game.Tests
                 for (int play = 0; play < 2; play++)
                 {
                     Click("2_2_8/Scroll View/Viewport/Content/18(Clone)/c/17(Clone)");
-                    Assert.Equal(new[] { "节奏很准, 继续加油", "5\"" }, At("2_2_16/list").transform.GetChildren().Select(t => t.Find("Text").GetComponent<Text>().text));
+                    Assert.Equal(new[] { "节奏很准, 继续加油", "5\"" }, Online.At("2_2_16/list").transform.GetChildren().Select(t => t.Find("Text").GetComponent<Text>().text));
                     Assert.True(Online.Until(() => File.Exists(Application.temporaryCachePath + "/video/701.mp4")));
                     Click("2_2_16/return");
                 }
@@ -167,7 +166,7 @@ namespace Game.Tests
                 Click("2_2_11/classPop/center/class2");
                 Assert.Equal("2_2_109", Open(1, 3));
                 Click("2_2_109/bg/ClassVIdeo");
-                Assert.Equal(new[] { true, true, false }, At("2_2_109/bg/VideoList").transform.GetChildren().Select(t => t.GetChild(0).gameObject.activeSelf));
+                Assert.Equal(new[] { true, true, false }, Online.At("2_2_109/bg/VideoList").transform.GetChildren().Select(t => t.GetChild(0).gameObject.activeSelf));
                 var recorded = Path.GetTempFileName();
                 File.WriteAllText(recorded, "a recorded video");
                 GameObject.Find("video").SendMessage("onVideo", recorded);

@@ -18,15 +18,14 @@ namespace Game.Tests
         static StandInServer Lobby(Func<bool> fetched = null)
         {
             var server = Online.InWorld(Online.Script("lobby-screens.txt"));
-            Assert.True(Online.Until(() => At("2_2_7") != null && (fetched == null || fetched())));
+            Assert.True(Online.Until(() => Online.At("2_2_7") != null && (fetched == null || fetched())));
             return server;
         }
 
-        // A window's object by its path under the window's root ("2_2_7/Top/head": ResId 2,2,7), the items of a list.
-        static GameObject At(string path) { return GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: " + path); }
-        static Transform[] Items(string list) { return At(list).transform.Cast<Transform>().ToArray(); }
+        // The items of a list in a window ("2_2_10/BadgeIconList/Viewport/Content": ResId 2,2,10), their texts.
+        static Transform[] Items(string list) { return Online.At(list).transform.Cast<Transform>().ToArray(); }
         static string[] Texts(string list, string child) { return Items(list).Select(t => t.Find(child).GetComponent<Text>().text).ToArray(); }
-        static string Text(string path) { return At(path).GetComponent<Text>().text; }
+        static string Text(string path) { return Online.At(path).GetComponent<Text>().text; }
         static string Sprite(Component c) { return c.GetComponent<Image>().sprite.name; }
 
         static void Click(GameObject target)
@@ -35,7 +34,7 @@ namespace Game.Tests
             Host.Run(1, 0.05f);
         }
 
-        static void Click(string path) { Click(path.StartsWith("/") ? GameObject.Find("Singleton_UIManager/UIRoot" + path) : At(path)); }
+        static void Click(string path) { Click(path.StartsWith("/") ? GameObject.Find("Singleton_UIManager/UIRoot" + path) : Online.At(path)); }
 
         [Fact]
         public void HeadAndBadgesShowTheServersRoleAndSendAChoiceAndAGain()
@@ -46,7 +45,7 @@ namespace Game.Tests
                 Assert.True(Online.Until(() => Text("2_2_7/Top/playinfo/money") == "5000"));
                 Assert.Equal(("Tester", "1200"), (Text("2_2_7/Top/name"), Text("2_2_7/Top/playinfo/honor")));
                 Click("2_2_7/Top/head");
-                Assert.Equal(("Tester", "2"), (Text("2_2_21/name"), Sprite(At("2_2_21/BadgeImage").transform)));
+                Assert.Equal(("Tester", "2"), (Text("2_2_21/name"), Sprite(Online.At("2_2_21/BadgeImage").transform)));
                 Click("2_2_21/closeBtn");
 
                 // badge 2 worn, 1 owned, 3 not: the worn one does nothing, 1 is chosen, 3 is gained
@@ -64,7 +63,7 @@ namespace Game.Tests
                 Assert.Single(server.Lines, l => l.StartsWith("recv C2S_BADGE_SELECT"));
                 Click("2_2_10/closeBtn");
                 Click("2_2_7/Top/head");
-                Assert.Equal("1", Sprite(At("2_2_21/BadgeImage").transform));
+                Assert.Equal("1", Sprite(Online.At("2_2_21/BadgeImage").transform));
             }
         }
 
@@ -76,7 +75,7 @@ namespace Game.Tests
                 Click("2_2_7/Top/encyclopedias");
                 Assert.Equal("身轻如燕，擅长奔袭。", Text("2_2_11/bg4/Text1"));
                 Click("2_2_11/bg3/Tegong/Viewport/Content/TegongIcon2");
-                Assert.Equal(("以冰封敌，控制全场。", "11"), (Text("2_2_11/bg4/Text1"), Sprite(At("2_2_11/bg4/Image/Image").transform)));
+                Assert.Equal(("以冰封敌，控制全场。", "11"), (Text("2_2_11/bg4/Text1"), Sprite(Online.At("2_2_11/bg4/Image/Image").transform)));
             }
         }
 
@@ -144,7 +143,7 @@ namespace Game.Tests
                 Assert.True(Online.Until(() => server.Lines.Any(l => l.StartsWith("send S2C_ROLE_SEARCH")), 5));
                 Host.Run(2, 0.05f);
                 Assert.Empty(Items(found));
-                At("2_2_1/addFriend/FindFile").GetComponent<InputField>().text = "Ev";
+                Online.At("2_2_1/addFriend/FindFile").GetComponent<InputField>().text = "Ev";
                 Click("2_2_1/addFriend/FindFile/find");
                 Assert.True(Online.Until(() => Items(found).Length == 2, 5));
                 Assert.Equal(new[] { "Eve", "Eva" }, Items(found).Select(t => t.GetComponent<Text>().text));
@@ -177,7 +176,7 @@ namespace Game.Tests
                 Click("2_2_5/BagUp/updateBtn");
                 Assert.NotNull(server.Sent("C2S_BAG_LEVELUP"));
                 Assert.True(Online.Until(() => Text("2_2_5/BagUp/level") == "3", 5));
-                Assert.Null(At("2_2_5/BagUp/updateBtn"));
+                Assert.Null(Online.At("2_2_5/BagUp/updateBtn"));
                 Click("2_2_5/closeBtn");
 
                 Click("2_2_7/Bottom/warehouse");

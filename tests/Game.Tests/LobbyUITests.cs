@@ -24,7 +24,7 @@ namespace Game.Tests
         }
 
         /// <summary>An object of the window of ResId 2,2,c by its path under the window's root.</summary>
-        internal static GameObject At(int c, string path) { return GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: 2_2_" + c + "/" + path); }
+        static GameObject At(int c, string path) { return Online.At("2_2_" + c + "/" + path); }
 
         [Fact]
         public void TheCityLoadsBehindItsTipAndTheLobbyShowsPushesAndAsksAboutAnInvite()

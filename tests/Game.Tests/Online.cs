@@ -36,6 +36,9 @@ namespace Game.Tests
 
         public static string LoginScript { get { return Script("login.txt"); } }
 
+        /// <summary>An object of a window by its path under the window's root ("2_2_7/Top/head": ResId 2,2,7).</summary>
+        public static GameObject At(string path) { return GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: " + path); }
+
         public static StandInServer Start(string script, string account = "tester")
         {
             Play.Reset();
