@@ -102,21 +102,40 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LogoutGoesBackToTheLaunchSceneAndLogsInAgain()
+        public void LogoutAndAServerLogoutLogInAgainToTheLobbyInOneGame()
         {
             Host.BuildScene = scene => { if (scene == "gameLaunch") new GameObject("gameLaunch").AddComponent<WelvaBex.GameLaunch>(); };
             try
             {
                 using (var server = InLobby())
                 {
+                    Func<int, bool> lobbyAfterLogin = n => server.Frames.Count(f => f.Id == "C2S_ACCOUNT_LOGIN") == n && UIManager.Current.GetGameWindow<NewMainUIWindows>()?.IsShown == true;
                     Host.Click(At(7, "Bottom/list1"));
                     Host.Click(At(7, "Bottom/infolist/setup"));
                     Host.Click(At(12, "bg/loginOut"));
-                    Assert.True(Online.Until(() => server.Frames.Count(f => f.Id == "C2S_ACCOUNT_LOGIN") == 2 && UIManager.Current.GetGameWindow<NewMainUIWindows>()?.IsShown == true));
+                    Assert.True(Online.Until(() => lobbyAfterLogin(2)));
                     Assert.Equal(-1, Session.Current.serverId);
+                    // one game: the launch scene's second game and log are dropped, the first connection closed
+                    Assert.Single(UnityEngine.Object.FindObjectsOfType<Cafe.Unity.ClientGame>());
+                    Assert.Single(UnityEngine.Object.FindObjectsOfType<WelvaBex.LogSaveComponent>());
+                    Assert.True(Online.Until(() => server.Lines.Any(l => l.StartsWith("closed")), 2));
+
+                    // the server logs the client out: disconnected, back through login to the lobby
+                    server.Send("S2C_GAME_LOGOUT", new byte[0]);
+                    Assert.True(Online.Until(() => lobbyAfterLogin(3)));
                 }
             }
             finally { Host.BuildScene = null; }
+        }
+
+        [Fact]
+        public void DebugLaunchLogsInToTheLobby()
+        {
+            // as in a new process: the App's own scene loader, no SceneController yet
+            App.Setup((ISceneLoader)typeof(App).Assembly.GetType("Cafe.FarkSceneLoader").BaseType.GetProperty("Current").GetValue(null));
+            typeof(SceneController).GetProperty("Instance").SetValue(null, null);
+            using (var server = Online.Start(Online.LoginScript, launch: typeof(WelvaBex.DebugLaunch)))
+                Assert.True(Online.Until(() => UIManager.Current?.GetGameWindow<NewMainUIWindows>()?.IsShown == true));
         }
     }
 }

@@ -12,9 +12,10 @@ namespace Game.Tests
     public class LoginTests
     {
         [Fact]
-        public void LoginCreatesARoleEntersTheWorldAndFallsBackWhenTheServerGoes()
+        public void LoginCreatesARoleEntersTheWorldAndComesBackWhenTheServerCloses()
         {
-            using (var server = Online.InWorld())
+            // the server closes the connection at the first heartbeat, in the city
+            using (var server = Online.InWorld("on C2S_HEART_BEAT close"))
             {
                 var login = server.WaitFor("C2S_ACCOUNT_LOGIN", TimeSpan.Zero);
                 Assert.Equal("tester", Encoding.UTF8.GetString(login, 0, 64).TrimEnd('\0'));
@@ -23,16 +24,27 @@ namespace Game.Tests
                 Assert.Equal(1u, BitConverter.ToUInt32(server.WaitFor("C2S_GAME_ENTER", TimeSpan.Zero), 0));
                 Assert.Equal(1, (int)RoleSystem.MyId);
 
+                var disconnected = false;
+                GameEvent.Listen(this, EventID.NetDisconnected, e => disconnected = true);
                 Assert.True(Online.Until(() => server.WaitFor("C2S_HEART_BEAT", TimeSpan.Zero) != null, 15));
                 foreach (var id in new[] { "get_wl_equip_list_req", "C2S_ROLE_ATTR_FET8", "C2S_TEAM_INFO_FET", "C2S_BADGE_LIST_FET" })
                     Assert.NotNull(server.WaitFor(id, TimeSpan.Zero));
 
-                var disconnected = false;
-                GameEvent.Listen(this, EventID.NetDisconnected, e => disconnected = true);
-                server.Stop();
-                Assert.True(Online.Until(() => disconnected, 10));
+                // back to Login, connected again and back in the World
+                Assert.True(Online.Until(() => disconnected && server.Frames.Count(f => f.Id == "C2S_GAME_ENTER") == 2
+                    && GameSystem.Singleton<NetSystem>.Current.Connected && Client.Current.InState("World"), 15));
                 GameEvent.Unlisten(this);
-                Assert.False(Client.Current.InState("World"));
+            }
+        }
+
+        [Fact]
+        public void ARefusedLoginShowsTheMessagesText()
+        {
+            // S2C_MSG_ERROR {message id, error id 1003}: w_msg_tip 1003's text floats on the tip layer
+            using (var server = Online.Start("on C2S_ACCOUNT_LOGIN send S2C_MSG_ERROR 00000000 EB030000"))
+            {
+                Assert.True(Online.Until(() => UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>().Any(t => t.text == "等级不足。")));
+                Assert.True(Client.Current.InState("Login"));
             }
         }
 

@@ -39,7 +39,7 @@ namespace Game.Tests
         /// <summary>An object of a window by its path under the window's root ("2_2_7/Top/head": ResId 2,2,7).</summary>
         public static GameObject At(string path) { return GameObject.Find("Singleton_UIManager/UIRoot/Normal/0_0_ResId: " + path); }
 
-        public static StandInServer Start(string script, string account = "tester")
+        public static StandInServer Start(string script, string account = "tester", Type launch = null)
         {
             Play.Reset();
             Host.EchoLog = false;
@@ -48,7 +48,7 @@ namespace Game.Tests
             Host.Inspector["Cafe.Unity.ClientGame.ServerIP"] = "127.0.0.1";
             Host.Inspector["WelvaBex.PreLoginCtrl.Port"] = server.Port;
             Host.Inspector["WelvaBex.PreLoginCtrl.Account"] = account;
-            new GameObject("Launch").AddComponent<WelvaBex.GameLaunch>();
+            new GameObject("Launch").AddComponent(launch ?? typeof(WelvaBex.GameLaunch));
             return server;
         }
 

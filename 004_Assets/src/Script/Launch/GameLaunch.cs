@@ -16,7 +16,6 @@ namespace WelvaBex
             }
 
             GameCfg.GameMode = GameCfgDefine.GameMode.Phone;
-            InstanceInit.InitInstance();
 
             GameObject obCafe = new GameObject("CafeApp");
             SafeSingleton<DbManager>.Current.UseRemote = false;

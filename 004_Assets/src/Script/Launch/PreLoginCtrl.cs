@@ -2,6 +2,7 @@ using Cafe;
 using Cafe.NetPacket;
 using Cafe.Unity;
 using UnityEngine;
+using WelvaBex.GUI.Common.FlyTip;
 using WelvaBex.Login;
 using WelvaBex.Managers;
 using WelvaBex.Managers.Event;
@@ -10,7 +11,8 @@ using WelvaBex.Managers.UI;
 namespace WelvaBex
 {
     /// <summary>
-    /// 登录前: 启动客户端, 连接游戏服务器, 用玩家给出的帐号登录; 选服页面列出这台服务器
+    /// 登录前: 启动客户端, 连接游戏服务器, 用玩家给出的帐号登录; 选服页面列出这台服务器.
+    /// 随游戏常驻: 断线或服务器注销后回到登录状态时重新连接登录
     /// </summary>
     public class PreLoginCtrl : MonoBehaviour
     {
@@ -18,11 +20,28 @@ namespace WelvaBex
         public string Account = "";
         public string Key = "";
 
-        bool _inLogin, _inWorld;
+        static PreLoginCtrl _current;
+        bool _inLogin, _entered;
+        ClientGame _game;
+        LogSaveComponent _log;
         System.Action<object[]> _showServerList, _chooseServer;
 
         void Awake()
         {
+            if (_current != null)
+            {
+                // 注销后再次进入启动场景: 留下已有的游戏与日志, 断开连接, 由已有的登录控制重新登录
+                foreach (var game in FindObjectsOfType<ClientGame>()) if (game != _current._game) Destroy(game.gameObject);
+                foreach (var log in FindObjectsOfType<LogSaveComponent>()) if (log != _current._log) Destroy(log.gameObject);
+                Destroy(gameObject);
+                Net.Disconnect();
+                return;
+            }
+            _current = this;
+            _game = FindObjectOfType<ClientGame>();
+            _log = FindObjectOfType<LogSaveComponent>();
+            DontDestroyOnLoad(gameObject);
+            InstanceInit.InitInstance();
             Cafe.Game.BootClient();
             MgrIniter.Init();
         }
@@ -33,6 +52,7 @@ namespace WelvaBex
             GameEvent.Listen(this, EventID.NetConnectFailed, OnConnectFailed);
             EventBus.AddEventListener(Events.Login.ShowServerList, _showServerList = args => ShowServerList());
             EventBus.AddEventListener(Events.Login.ChooseServer, _chooseServer = args => ChooseServer((ServerCfg)args[0]));
+            GameEvent.Listen(this, EventID.Error, e => { if (e.ContainProperty("Desc")) FlyTip.Fly(e.GetProperty("Desc").ToString()); });
         }
 
         ServerCfg Server
@@ -62,13 +82,12 @@ namespace WelvaBex
                 Net.Connect(FindObjectOfType<ClientGame>().ServerIP, Port);
             }
             _inLogin = inLogin;
-            // 进入游戏世界时
-            var inWorld = Client.Current != null && Client.Current.InState("World");
-            if (inWorld && !_inWorld)
+            // 第一次进入游戏世界时 (管理器与服务器时间启动一次)
+            if (!_entered && Client.Current != null && Client.Current.InState("World"))
             {
+                _entered = true;
                 new GameObject("GameEnter").AddComponent<GameEnter>();
             }
-            _inWorld = inWorld;
         }
 
         void OnDestroy()
