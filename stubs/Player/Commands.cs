@@ -1,5 +1,6 @@
 // The user's hands (part of the Unity player's stand-in): commands read as lines, one applied before each
-// frame: wait N, click PATH, type PATH TEXT, drag PATH TO-PATH, key KEYCODE, axis NAME X Y, show,
+// frame: wait N, click PATH, type PATH TEXT, drag PATH TO-PATH (over Host.DragFrames frames; an end PATH@X,Y is a
+// point X,Y from the object's), key KEYCODE, axis NAME X Y, show,
 // native OBJECT METHOD [ARG] (a device's SendMessage), quit. PATH is as GameObject.Find takes it (NAME#N: the N-th
 // child of that name); a PATH or TEXT with spaces is written in double quotes.
 using System;
@@ -52,7 +53,10 @@ namespace Player
                 case "wait": waiting = int.Parse(Arg(1)) - 1; break;
                 case "click": Host.Click(Find(Arg(1))); break;
                 case "type": Find(Arg(1)).GetComponent<InputField>().text = Rest(2); break;
-                case "drag": Host.Drag(Find(Arg(1)), Find(Arg(2))); break;
+                case "drag":
+                    Host.Drag(Find(PathOf(Arg(1))), Find(PathOf(Arg(2))), At(Arg(1)), At(Arg(2)));
+                    waiting = Host.DragFrames - 1;
+                    break;
                 case "key": Host.Key((KeyCode)Enum.Parse(typeof(KeyCode), Arg(1), true)); break;
                 case "axis":
                     ETCInput.Hold(Arg(1), float.Parse(Arg(2), CultureInfo.InvariantCulture), float.Parse(Arg(3), CultureInfo.InvariantCulture));
@@ -72,6 +76,15 @@ namespace Player
             foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(line, "\"([^\"]*)\"|\\S+"))
                 words.Add(m.Groups[1].Success ? m.Groups[1].Value : m.Value);
             return words.ToArray();
+        }
+
+        // A drag's end PATH@X,Y is the point X,Y screen units from the object's own.
+        static string PathOf(string end) { var at = end.LastIndexOf('@'); return at < 0 ? end : end.Substring(0, at); }
+
+        static Vector2 At(string end)
+        {
+            var xy = end.Substring(PathOf(end).Length).TrimStart('@').Split(',');
+            return xy.Length < 2 ? Vector2.zero : new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture));
         }
 
         // A segment NAME#N is the N-th active child of that name (the items of a list are clones of one name).

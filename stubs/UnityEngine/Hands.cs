@@ -1,5 +1,6 @@
 // The host's hands (part of the Unity stand-in): a user's keys, clicks and drags as the device and
-// Unity's event system deliver them, to the first object up from the target that handles each event.
+// Unity's event system deliver them, to the first object up from the target that handles each event (to each of its
+// components that handles it).
 using System.Linq;
 using UnityEngine.EventSystems;
 
@@ -19,22 +20,31 @@ namespace UnityEngine
             Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
         }
 
-        /// <summary>A drag from one object to another: down, begin-drag, drag, up, drop on the other, end-drag.</summary>
-        public static void Drag(GameObject from, GameObject to)
+        /// <summary>The frames a drag takes, as a finger's quick stroke.</summary>
+        public const int DragFrames = 10;
+
+        /// <summary>A drag from a point of one object (its own, moved by fromAt) to a point of another, as a finger
+        /// makes it: down and begin-drag now, then a drag at a screen point between the two each frame for DragFrames
+        /// frames, and in the last up, drop on the other and end-drag.</summary>
+        public static void Drag(GameObject from, GameObject to, Vector2 fromAt = default, Vector2 toAt = default)
         {
             var data = Pointer(from);
-            var start = data.position;
-            var end = Pointer(to).position;
+            var start = data.position + fromAt;
+            var end = Pointer(to).position + toAt;
+            data.position = start;
             Send<IPointerDownHandler>(from, h => h.OnPointerDown(data));
             Send<IBeginDragHandler>(from, h => h.OnBeginDrag(data));
-            for (int i = 1; i <= 3; i++)
+            var i = 0;
+            EachFrame(() =>
             {
-                data.position = start + (end - start) * (i / 3f);
+                data.position = start + (end - start) * (++i / (float)DragFrames);
                 Send<IDragHandler>(from, h => h.OnDrag(data));
-            }
-            Send<IPointerUpHandler>(from, h => h.OnPointerUp(data));
-            Send<IDropHandler>(to, h => h.OnDrop(data));
-            Send<IEndDragHandler>(from, h => h.OnEndDrag(data));
+                if (i < DragFrames) return true;
+                Send<IPointerUpHandler>(from, h => h.OnPointerUp(data));
+                Send<IDropHandler>(to, h => h.OnDrop(data));
+                Send<IEndDragHandler>(from, h => h.OnEndDrag(data));
+                return false;
+            });
         }
 
         /// <summary>The object's point on the screen: a UI object's own, a world object's through the main camera.</summary>
@@ -46,12 +56,14 @@ namespace UnityEngine
             return new PointerEventData { position = at, pressEventCamera = Camera.main };
         }
 
+        /// <summary>The event to each component that handles it on the first object up from the target that has one.</summary>
         static void Send<T>(GameObject target, System.Action<T> call) where T : class
         {
             for (var t = target.transform; t != null; t = t.parent)
             {
-                var handler = t.gameObject.GetComponents<MonoBehaviour>().FirstOrDefault(b => b is T && b.isActiveAndEnabled);
-                if (handler != null) { call(handler as T); return; }
+                var handlers = t.gameObject.GetComponents<MonoBehaviour>().Where(b => b is T && b.isActiveAndEnabled).ToArray();
+                foreach (var handler in handlers) call(handler as T);
+                if (handlers.Length > 0) return;
             }
         }
     }

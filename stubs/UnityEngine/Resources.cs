@@ -80,8 +80,25 @@ namespace UnityEngine
         {
             if (type == typeof(TextAsset)) return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
             var asset = Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
-            if (asset is GameObject prefab && File.Exists(file)) foreach (var path in File.ReadAllLines(file)) prefab.transform.Find(path);
+            if (asset is GameObject prefab && File.Exists(file)) foreach (var line in File.ReadAllLines(file)) Make(prefab, line);
             return asset;
+        }
+
+        /// <summary>A layout line: an object path, then after '|' a UI component the object holds and its settings
+        /// (member=value: a number, or a path from the object), as the prefab sets them.</summary>
+        static void Make(GameObject prefab, string line)
+        {
+            var parts = line.Split('|');
+            var at = prefab.transform.Find(parts[0]);
+            if (parts.Length < 2) return;
+            var words = parts[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            var component = at.gameObject.GetComponent(typeof(AssetBundle).Assembly.GetType("UnityEngine.UI." + words[0], true));
+            foreach (var setting in words.Skip(1).Select(w => w.Split('=')))
+            {
+                var member = component.GetType().GetProperty(setting[0]);
+                member.SetValue(component, typeof(Transform).IsAssignableFrom(member.PropertyType) ? (object)at.Find(setting[1])
+                    : float.Parse(setting[1], System.Globalization.CultureInfo.InvariantCulture));
+            }
         }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }

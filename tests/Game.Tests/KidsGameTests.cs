@@ -125,20 +125,32 @@ namespace Game.Tests
                 Click("2_2_107/5(Clone)/enter");
                 Keys("2_2_107", 0, 4, 1, 2);
                 Assert.Equal("75%", Text("2_2_107/5(Clone)/info1"));
-                Assert.Equal(new[] { "2_2_109", "2_2_101", "2_2_107" }, new[] { Open(1, 3), Open(2, 1), Open(2, 2) });
+                Assert.Equal(new[] { "2_2_109", "2_2_101" }, new[] { Open(1, 3), Open(2, 1) });
+                // a stroke across the drawing board: the share painted is the score End shows and sends
+                var board = Online.At("2_2_101/Center/101(Clone)");
+                Host.Drag(board, board, new Vector2(-45, 0), new Vector2(45, 0));
+                Host.Run(Host.DragFrames, 0.03f);
+                Click("2_2_101/End");
+                Assert.Equal("2%", Text("2_2_101/5(Clone)/info1"));
+                Assert.Equal("2_2_107", Open(2, 2));
                 var up = GameObject.Find("Singleton_UIManager/UIRoot/Normal").transform.GetChildren().Last().gameObject;
                 foreach (var key in new[] { 0, 1, 2, 3, 4, 5, 6, 8, 9, 10, 11, 12, 0, 2, 4 })
                     Host.Click(up.transform.Find(key < 8 ? "musicBtn1/musicBtn1_" + key : "musicBtn2/musicBtn2_" + (key - 8)).gameObject);
                 Assert.Equal("100%", up.transform.Find("5(Clone)/info1").GetComponent<Text>().text);
                 Assert.Equal("2_2_102", Open(2, 3));
                 var drops = Online.At("2_2_102/Center").GetComponentsInChildren<UITwelveDrop>();
-                foreach (var drop in drops) Host.Drag(Online.At("2_2_102/musicBtn/" + (drop == drops[0] ? "r" : "d")), drop.gameObject);
+                foreach (var drop in drops)
+                {
+                    Host.Drag(Online.At("2_2_102/musicBtn/" + (drop == drops[0] ? "r" : "d")), drop.gameObject);
+                    Host.Run(Host.DragFrames, 0.03f);
+                }
                 Click("2_2_102/End");
                 Assert.Equal("92%", Text("2_2_102/5(Clone)/info1"));
                 Assert.Equal(new[] { "2_2_103", "2_2_104", "2_2_105", "2_2_106" }, new[] { Open(3, 1), Open(3, 2), Open(3, 3), Open(4, 1) });
                 Assert.Equal("把音符拖进小节, 拍数看小节上的数字", Text("2_2_106/13(Clone)/Text"));
                 Assert.Equal(new[] { "1&completeStatus=0&point1=100&point2=0&point3=0", "1&completeStatus=0&point1=0&point2=100&point3=0",
-                    "1&completeStatus=0&point1=0&point2=75&point3=0", "2&completeStatus=0&point1=100&point2=100&point3=0",
+                    "1&completeStatus=0&point1=0&point2=75&point3=0", "2&completeStatus=0&point1=2&point2=0&point3=0",
+                    "2&completeStatus=0&point1=100&point2=100&point3=0",
                     "2&completeStatus=0&point1=100&point2=0&point3=92" },
                     Asked(server).Where(l => l.StartsWith("/progress/update")).Select(l => l.Substring(l.IndexOf("courseId=") + 9)));
                 Assert.DoesNotContain(Online.Log, l => l.StartsWith("[Exception]"));

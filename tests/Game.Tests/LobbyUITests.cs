@@ -73,9 +73,22 @@ namespace Game.Tests
                 Assert.Equal(new[] { "3", "2" }, Enumerable.Range(0, goods.childCount).Select(i => goods.GetChild(i).GetComponent<Text>().text));
                 Host.Click(goods.GetChild(0).gameObject);
 
+                // the hero list dragged one place to the left: the second hero; the skin list is that hero's
+                void Drag(int from, int to)
+                {
+                    var items = At(6, "PlayerList/Viewport/Content").transform;
+                    Host.Drag(items.GetChild(from).gameObject, items.GetChild(to).gameObject);
+                    Host.Run(Host.DragFrames + 1, 0.03f);
+                }
+                Host.Click(At(6, "R/Role"));
+                Drag(1, 0);
+                Assert.Equal("冰女", At(6, "PlayerList/SelectName").GetComponent<Text>().text);
+                Host.Click(At(6, "R/Skin"));
+                Assert.Equal(1, At(6, "PlayerList/Viewport/Content").transform.childCount);
+
                 // ready: the hero, skin and bag go with it; the room shows the player ready; cancel gives up
                 Host.Click(At(6, "Start"));
-                Assert.Equal(Online.Body(802u, 1u, 102u, 3001u, 2u), server.Sent("C2S_LEVEL_PREPARE").Take(20).ToArray());
+                Assert.Equal(Online.Body(802u, 2u, 201u, 3001u, 2u), server.Sent("C2S_LEVEL_PREPARE").Take(20).ToArray());
                 Assert.NotNull(server.Sent("C2S_MATCH_READYGO"));
                 Assert.True(Online.Until(() => Ready(0)));
                 Host.Click(At(6, "Start"));
@@ -83,6 +96,14 @@ namespace Game.Tests
                 // the rival left with the called-off match: their seat is free again
                 Assert.True(Online.Until(() => !Ready(0) && Seat(1) == new Color(1, 1, 1)));
                 Assert.Equal(new Color(1, 0, 0), Seat(0));
+
+                // back to the first hero; its skin list opens at its last skin, and a drag one place right picks its first
+                Host.Click(At(6, "R/Role"));
+                Drag(0, 1);
+                Host.Click(At(6, "R/Skin"));
+                Drag(0, 1);
+                Host.Click(At(6, "Start"));
+                Assert.Equal(Online.Body(802u, 1u, 101u), server.Sent("C2S_LEVEL_PREPARE").Take(12).ToArray());
             }
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 /// <summary>
 /// 横向滚动列表: 松手后滑动到离中心最近的子节点, currentPage为居中的子节点序号
@@ -19,6 +20,7 @@ public class UUICenterOnChild : MonoBehaviour, IBeginDragHandler, IEndDragHandle
     public void InitPageArray()
     {
         m_pagePos.Clear();
+        LayoutRebuilder.ForceRebuildLayoutImmediate(uUIGrid); // 刚加入的子节点由布局组排好位置后再取
         for (int i = 0; i < uUIGrid.childCount; i++)
         {
             m_pagePos.Add(-uUIGrid.GetChild(i).localPosition.x);
