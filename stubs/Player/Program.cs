@@ -88,7 +88,7 @@ namespace Player
 
             var clock = Stopwatch.StartNew();
             var last = 0.0;
-            for (int n = 0; (frames <= 0 || n < frames) && !quit && !Host.QuitRequested; n++)
+            for (int n = 0; (frames <= 0 || n < frames) && !quit; n++)
             {
                 if (commands != null) quit = !commands.Next();
                 Thread.Sleep(Math.Max(0, (int)(1000.0 / fps - (clock.Elapsed.TotalMilliseconds - last * 1000))));

@@ -62,8 +62,6 @@ namespace UnityEngine
             }
         }
 
-        public static void Quit() { Host.quitRequested = true; }
-
         internal static void Raise(string message, string stack, LogType type)
         {
             var handler = logMessageReceived;

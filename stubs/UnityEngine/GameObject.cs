@@ -148,16 +148,6 @@ namespace UnityEngine
             return Descendants(includeInactive).SelectMany(g => g.components.Where(c => !c.destroyed).OfType<T>()).ToArray();
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
-
         internal IEnumerable<GameObject> Descendants(bool includeInactive)
         {
             if (!includeInactive && !activeInHierarchy) yield break;

@@ -18,7 +18,6 @@ namespace UnityEngine
         static readonly List<Func<bool>> steps = new List<Func<bool>>();
         static readonly List<Action> endOfFrame = new List<Action>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
-        internal static bool quitRequested;
 
         class Timer
         {
@@ -30,9 +29,6 @@ namespace UnityEngine
 
         /// <summary>Builds what a scene holds once SceneManager.LoadScene has unloaded the last one (the host's part).</summary>
         public static Action<string> BuildScene;
-
-        /// <summary>True once the game called Application.Quit.</summary>
-        public static bool QuitRequested { get { return quitRequested; } }
 
         /// <summary>Log lines: written to the console unless a host turns it off.</summary>
         public static bool EchoLog { get; set; } = true;
@@ -113,7 +109,7 @@ namespace UnityEngine
         /// <summary>Runs frames until the game quits or count frames pass.</summary>
         public static void Run(int count, float deltaTime)
         {
-            for (int i = 0; i < count && !quitRequested; i++) Frame(deltaTime);
+            for (int i = 0; i < count; i++) Frame(deltaTime);
         }
 
         /// <summary>Destroys every object and clears the loop (a new run, or a test).</summary>
@@ -126,7 +122,6 @@ namespace UnityEngine
             timers.Clear();
             steps.Clear();
             endOfFrame.Clear();
-            quitRequested = false;
             Time.time = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
@@ -284,18 +279,6 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopCoroutine(MonoBehaviour mb, object routine)
-        {
-            foreach (var c in coroutines)
-                if (c.owner == mb && (ReferenceEquals(c, routine) || ReferenceEquals(c.routine, routine))) c.done = true;
-        }
-
-        internal static void StopCoroutine(MonoBehaviour mb, string methodName)
-        {
-            foreach (var c in coroutines)
-                if (c.owner == mb && c.routine != null && c.routine.GetType().Name.Contains("<" + methodName + ">")) c.done = true;
-        }
-
         internal static void StopAllCoroutines(MonoBehaviour mb)
         {
             foreach (var c in coroutines) if (ReferenceEquals(c.owner, mb)) c.done = true;
@@ -311,11 +294,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour mb, string method)
         {
             timers.RemoveAll(t => ReferenceEquals(t.owner, mb) && (method == null || t.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour mb, string method)
-        {
-            return timers.Any(t => ReferenceEquals(t.owner, mb) && (method == null || t.method == method));
         }
     }
 }

@@ -16,16 +16,11 @@ namespace UnityEngine
             return StartCoroutine(Host.Call(this, methodName, value) as IEnumerator);
         }
 
-        public void StopCoroutine(Coroutine routine) { Host.StopCoroutine(this, routine); }
-        public void StopCoroutine(IEnumerator routine) { Host.StopCoroutine(this, routine); }
-        public void StopCoroutine(string methodName) { Host.StopCoroutine(this, methodName); }
         public void StopAllCoroutines() { Host.StopAllCoroutines(this); }
 
         public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1f); }
         public void CancelInvoke() { Host.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-        public bool IsInvoking() { return Host.IsInvoking(this, null); }
     }
 
     public class YieldInstruction { }
