@@ -26,12 +26,11 @@ namespace Landemex.UI
         {
             base.initUI();
             loginOut = window.GetObjByPath("bg/loginOut").GetComponent<Button>();
-            closeGame = window.GetObjByPath("bg/closeGame").GetComponent<Button>();
+            closeGame = window.GetObjByPath("bg/loginOut").GetComponent<Button>();
             audioValue = window.GetObjByPath("bg/audioValue").GetComponent<Scrollbar>();
             toggle = window.GetObjByPath("bg/Toggle").GetComponent<Toggle>();
             audioValueEffect = window.GetObjByPath("bg/audioValueEffect").GetComponent<Image>();
             closeGame.onClick.AddListener(CloseBtn);
-            loginOut.onClick.AddListener(CloseBtn);
         }
 
         protected override void onOpen()
