@@ -175,6 +175,7 @@ public class GuideLevelManager : MonoBehaviour {
     IEnumerator end2(GameObject obj) {
         yield return new WaitForSeconds(3f);
         float distance = Vector3.Distance(obj.transform.position, character.transform.position);
+        GameObject.Destroy(obj);
         must.gameUnit.Kill();
         if(!isEnd2 && distance < 3f) {
             isEnd2 = true;
@@ -192,6 +193,7 @@ public class GuideLevelManager : MonoBehaviour {
         character.Die();
         yield return new WaitForSeconds(1f);
         character.gameUnit.Kill();
+        character.Recovery();
         doNext();
     }
     //获取npc信息
