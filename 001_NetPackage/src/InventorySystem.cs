@@ -3,6 +3,7 @@ using System.Linq;
 using Cafe.DB;
 using Cafe.Model;
 using GameEvents = Cafe.GameEvents;
+using Cafe.A;
 using Cafe.Model.Inventory;
 using System;
 

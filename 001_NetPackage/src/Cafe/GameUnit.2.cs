@@ -1,5 +1,7 @@
+using Cafe.Assets;
 using Cafe.Core;
 using Cafe.Model;
+using Cafe.World;
 
 namespace Cafe
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using Cafe.Core;
 using Cafe.Model;
 using Cafe.GameEvents;
+using Cafe.Json;
 using RenderHeads.Media.AVProVideo;
 using Cafe.NetPacket;
 

@@ -2,6 +2,7 @@ using System;
 using Cafe.Core;
 using Cafe.Model;
 using Cafe.GameEvents;
+using Cafe.Json;
 using RenderHeads.Media.AVProVideo;
 
 namespace Cafe

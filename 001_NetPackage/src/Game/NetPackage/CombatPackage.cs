@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 
+using Cafe.Scripting;
 
 
 namespace Cafe.NetPacket
@@ -8,6 +9,7 @@ namespace Cafe.NetPacket
     using Cafe.GameEvents;
     using System;
     using Cafe.Model;
+    using Cafe.Data;
 
 
 

@@ -3,6 +3,7 @@ using WelvaBex.Cfg.UI;
 using WelvaBex.Managers.Base;
 using WelvaBex.Managers.Event;
 using WelvaBex.Managers.Res;
+using WelvaBex.Managers.SingletonMono;
 using WelvaBex.Managers.UI;
 using Landemex.UI;
 using System.Collections;

@@ -1,10 +1,14 @@
 using Cafe;
+using Cafe.LevelTask;
 using Cafe.Model;
 using Cafe.NetPacket;
+using Cafe.NetPacket.Extensions;
 using WelvaBex;
 using WelvaBex.Managers;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
+using Landemex.Guide;
+using Landemex.Guide.new_guide;
 using Landemex.UI;
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using Cafe;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
+using Landemex.Guide;
 using Landemex.UI;
 using System;
 using System.Collections;

@@ -5,6 +5,7 @@ using WelvaBex.GUI.Common.FlyTip;
 using Cafe;
 using NetPacket = Cafe.NetPacket;
 using Cafe.Model;
+using Cafe.TableData;
 using WelvaBex.GUI.Common;
 
 public class FightObjectManage:ObjectManage{

@@ -1,4 +1,5 @@
 using Cafe.Core;
+using WelvaBex.Base;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using WelvaBex.Base;
 using UnityEngine;
 using UnityEngine.UI;
 

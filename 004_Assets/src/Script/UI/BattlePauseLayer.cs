@@ -1,4 +1,5 @@
 using Cafe;
+using Cafe.GameCfgDefine;
 using Cafe.Unity;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;

@@ -1,3 +1,4 @@
+using Cafe.GameCfgDefine;
 using WelvaBex.Common;
 using WelvaBex.Managers.Consume;
 using WelvaBex.Managers.Res;

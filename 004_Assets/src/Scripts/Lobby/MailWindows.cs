@@ -1,7 +1,11 @@
 using KidsGame;
 using WelvaBex.Managers;
+using WelvaBex.Managers.Class;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
+using Landemex.Manager;
+using Landemex.Message;
+using Landemex.Vo;
 using UnityEngine;
 using UnityEngine.UI;
 

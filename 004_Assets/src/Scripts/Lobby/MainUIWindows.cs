@@ -3,6 +3,7 @@ using WelvaBex.Managers;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
 using Landemex.UI;
+using Landemex.Vo;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

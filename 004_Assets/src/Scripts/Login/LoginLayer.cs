@@ -7,6 +7,7 @@ using WelvaBex.Managers.UI;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Event;
 using Landemex.UI;
+using Landemex.Vo;
 using KidsGame;
 
 namespace WelvaBex.Login

@@ -1,4 +1,5 @@
 using WelvaBex.Managers.Event;
+using Landemex.Vo;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;

@@ -1,7 +1,11 @@
 using WelvaBex.Managers.Base;
+using WelvaBex.Managers.SingletonMono;
+using WelvaBex.Managers.UI.MainUI;
+using MyLibrary.Request;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using DG.Tweening;
+using Cafe.GUI.Dlg;
 using Cafe;
 public class TouchManager : MgrBase<TouchManager>
 {

@@ -1,6 +1,8 @@
 using UnityEngine;
 using UnityEngine.UI;
 using WelvaBex.Login;
+using Cafe.RoleScene;
+using BarrageTool;
 
 
 public class TimerControl : MonoBehaviour {

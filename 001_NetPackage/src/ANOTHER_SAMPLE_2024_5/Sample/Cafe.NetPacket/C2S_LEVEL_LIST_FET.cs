@@ -1,3 +1,4 @@
+using Led.NetMessage;
 
 namespace Cafe.NetPacket
 {

@@ -1,5 +1,6 @@
 using System;
 
+using Led.NetMessage;
 
 namespace Cafe.NetPacket
 {

@@ -1,3 +1,4 @@
+using Led.NetMessage;
 using Cafe.GameEvents;
 
 namespace Cafe.NetPacket

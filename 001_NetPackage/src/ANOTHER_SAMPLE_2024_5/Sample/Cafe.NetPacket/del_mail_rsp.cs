@@ -1,4 +1,5 @@
 using System;
+using Led.NetMessage;
 
 namespace Cafe.NetPacket
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Cafe.Core;
+using Cafe.Data;
 using Cafe.Model;
 using Cafe.Model.Inventory;
 using Cafe.NetPacket;

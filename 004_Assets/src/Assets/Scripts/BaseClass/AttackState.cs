@@ -1,5 +1,6 @@
 using UnityEngine;
 using WelvaBex.Managers.Res;
+using Cafe.Core.Scheduler;
 using Cafe;
 using Spine.Unity;
 

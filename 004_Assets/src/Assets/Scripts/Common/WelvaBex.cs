@@ -3,6 +3,7 @@
 using UnityEngine;
 using System.Security.Cryptography;
 using WelvaBex.Managers.Res;
+using WelvaBex.Util;
 
 #if UNITY_EDITOR
 using UnityEditor;

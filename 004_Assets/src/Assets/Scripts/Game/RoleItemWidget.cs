@@ -1,4 +1,5 @@
 using Cafe.Model;
+using Cafe.UI;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -2,11 +2,15 @@ using System.Collections.Generic;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Time;
 using WelvaBex.Managers.UI;
+using WelvaBex.Managers.Voice;
+using WelvaBex.Managers.ReadExcel;
+using WelvaBex.Managers.Sound;
 using WelvaBex.Login;
 using UnityEngine;
 using UnityEngine.UI;
 using Spine.Unity;
 using KidsGame;
+using Landemex.Session;
 using System;
 
 namespace Landemex.UI

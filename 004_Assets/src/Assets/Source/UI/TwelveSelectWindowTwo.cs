@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using WelvaBex.Managers.UI;
 using WelvaBex.Managers.Time;
 using WelvaBex.Login;
+using Landemex.Session;
 
 namespace Landemex.UI 
 {

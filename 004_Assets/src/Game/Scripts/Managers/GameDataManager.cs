@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using Cafe;
 using Cafe.DB;
 using Cafe.Model;
+using Cafe.UI;
 using static Cafe.GameEnum;
 
 

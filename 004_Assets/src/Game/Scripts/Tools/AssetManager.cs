@@ -1,6 +1,7 @@
 using UnityEngine;
 using Cafe.Model;
 using WelvaBex.Login;
+using WelvaBex.UI.Controls;
 using Cafe;
 using System;
 using System.Collections.Generic;		// 默认调用的命名空间

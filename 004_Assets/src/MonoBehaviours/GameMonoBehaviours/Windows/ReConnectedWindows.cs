@@ -5,6 +5,7 @@ using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Scene;
 using WelvaBex.Managers.Time;
 using WelvaBex.Managers.UI;
+using WelvaBex.Util;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -3,6 +3,7 @@ using Cafe;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Scene;
 using WelvaBex.Managers.UI;
+using WelvaBex.Util;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Landemex.UI

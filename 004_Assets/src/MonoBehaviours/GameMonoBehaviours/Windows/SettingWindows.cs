@@ -1,8 +1,11 @@
 using Cafe;
 using WelvaBex.GUI.Loading;
+using WelvaBex.JDPlatform;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Scene;
+using WelvaBex.Managers.Sound;
 using WelvaBex.Managers.UI;
+using WelvaBex.Util;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

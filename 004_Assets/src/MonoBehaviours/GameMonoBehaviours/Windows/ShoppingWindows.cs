@@ -7,6 +7,7 @@ using WelvaBex.GUI.Common;
 using WelvaBex.GUI.Common.FlyTip;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
+using WelvaBex.Util;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

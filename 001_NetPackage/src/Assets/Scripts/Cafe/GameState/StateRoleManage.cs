@@ -1,6 +1,8 @@
 using Cafe.Core;
+using Cafe.Character;
 using Cafe.GameEvents;
 using Cafe.Model;
+using Cafe.Packets;
 using Cafe.NetPacket;
 
 using UnityEngine;

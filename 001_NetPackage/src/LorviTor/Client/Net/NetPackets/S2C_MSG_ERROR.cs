@@ -1,4 +1,5 @@
 using Cafe.Model;
+using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

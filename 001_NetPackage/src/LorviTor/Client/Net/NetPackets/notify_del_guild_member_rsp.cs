@@ -1,3 +1,4 @@
+using Cafe.GameSystems;
 using Cafe.Model;
 
 namespace Cafe.NetPacket

@@ -1,3 +1,4 @@
+using Cafe.GameMessages;
 using Cafe.Model;
 using Cafe.GameEvents;
 namespace Cafe.NetPacket

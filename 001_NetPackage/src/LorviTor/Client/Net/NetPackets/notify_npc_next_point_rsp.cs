@@ -1,5 +1,6 @@
 using Cafe.GameEvents;
 using Cafe.Model;
+using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

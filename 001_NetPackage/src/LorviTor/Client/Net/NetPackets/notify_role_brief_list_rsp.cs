@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Cafe.GameEvents;
 using Cafe.Model;
+using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

@@ -1,5 +1,6 @@
 using System;
 using Cafe.Model;
+using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

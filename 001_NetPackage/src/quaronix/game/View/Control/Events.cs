@@ -1,5 +1,6 @@
 using Cafe;
 using Cafe.Core;
+using Cafe.Core.Resource;
 
 using System.Collections.Generic;
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Cafe;
+using Cafe.Cometd;
 
 
 ///  每步镜头行为数据

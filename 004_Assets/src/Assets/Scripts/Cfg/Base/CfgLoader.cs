@@ -1,3 +1,4 @@
+using DorbeTor;
 using ObvoVelFrameWork;
 using WelvaBex.Managers.Res;
 using GARROLIX.Utils;

@@ -3,7 +3,9 @@ using Cafe;
 using Cafe.Core;
 using Cafe.Model;
 using WelvaBex.Managers.Event;
+using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
+using Shake;
 using Spine.Unity;
 using UnityEngine;
 

@@ -2,6 +2,7 @@ using Cafe;
 using Cafe.Core;
 using Cafe.Model;
 using WelvaBex.Managers.Event;
+using WelvaBex.Managers.Event.Protocol;
 using WelvaBex.Managers.Res;
 using UnityEngine;
 using Vector2 = UnityEngine.Vector2;

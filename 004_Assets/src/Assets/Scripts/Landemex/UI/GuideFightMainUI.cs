@@ -1,8 +1,10 @@
 using Cafe;
 using Cafe.Core;
+using Cafe.Map;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
+using WelvaBex.Runtime;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,9 @@
 using Cafe.Model;
+using Cafe.View;
+using Cafe.Unit;
 using Cafe;
 using WelvaBex;
+using UtilityTools;
 using WelvaBex.Managers;
 using UnityEngine;
 

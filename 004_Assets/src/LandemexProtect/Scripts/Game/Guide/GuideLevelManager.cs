@@ -7,9 +7,11 @@ using System.Collections.Generic;
 using UnityEngine;
 using WelvaBex.Managers.UI;
 using WelvaBex.Managers.Res;
+using WelvaBex.Pattern;
 using DG.Tweening;
 using WelvaBex.GUI.Common;
 using WelvaBex.Managers.Audio;
+using LarytMask;
 using Landemex.UI;
 
 /// <summary>

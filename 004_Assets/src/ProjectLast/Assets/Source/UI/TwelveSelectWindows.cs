@@ -1,6 +1,9 @@
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Time;
 using WelvaBex.Managers.UI;
+using WelvaBex.Managers.Voice;
+using WelvaBex.Managers.ReadExcel;
+using WelvaBex.Managers.Sound;
 using UnityEngine;
 using UnityEngine.UI;
 

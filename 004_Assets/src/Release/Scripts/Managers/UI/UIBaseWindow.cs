@@ -1,8 +1,11 @@
 using Cafe;
 using Cafe.Core;
+using Cafe.GUI.Dlg;
 using WelvaBex.Cfg.UI;
 using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Res;
+using WelvaBex.Managers.SingletonMono;
+using WelvaBex.Managers.UI.Windows;
 using System;
 using Cafe.Managers.UI;
 using UnityEngine;

@@ -1,10 +1,15 @@
 using System.Collections.Generic;
 using DG.Tweening;
+using WelvaBex.Cfg.Scene;
+using WelvaBex.Managers.Event;
+using WelvaBex.Managers.SingletonMono;
+using WelvaBex.Managers.UI.MainUI;
 using UnityEngine;
 using UnityEngine.UI;
 using Cafe.GUI.MainUI;
 using Cafe;
 using Cafe.Core;
+using Cafe.Managers.File;
 namespace WelvaBex.Managers.UI
 {
     //ＵＩ摄影机管线

@@ -1,4 +1,5 @@
 using Cafe.Core;
+using Cafe.Utils;
 
 namespace Cafe.GameEvents
 {

@@ -1,3 +1,4 @@
+using Cafe.GameSystems;
 
 namespace Cafe.NetPacket
 {

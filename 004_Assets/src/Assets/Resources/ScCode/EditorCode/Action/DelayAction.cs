@@ -1,4 +1,5 @@
 using UnityEngine;
+using LibMars.Common;
 using Cafe;
 
 ///  延时行为

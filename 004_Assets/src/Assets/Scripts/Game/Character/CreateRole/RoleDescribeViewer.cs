@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Cafe.Model;
+using Cafe.UI;
 using WelvaBex.Managers.Res;
 using UnityEngine;
 using UnityEngine.UI;

@@ -4,6 +4,7 @@ using Cafe;
 using Cafe.Model;
 using WelvaBex.Managers.Res;
 using WelvaBex.Common;
+using Common.Constants;
 using WelvaBex.GUI.Common.FlyTip;
 using WelvaBex.Managers.UI;
 using WelvaBex.GUI.Common.Alert;

@@ -1,6 +1,9 @@
 using KidsGame;
 using WelvaBex.Login;
+using WelvaBex.Managers.Voice;
+using WelvaBex.Managers.ReadExcel;
 using WelvaBex.Managers.UI;
+using WelvaBex.Managers.Sound;
 using UnityEngine;
 using WelvaBex.Managers.Res;
 

@@ -1,3 +1,4 @@
+using Cafe.Character;
 using UnityEngine;
 
 namespace Cafe.Model
