@@ -19,7 +19,7 @@ namespace Game.Tests
             Assert.True(Cafe.Game.Current.InState("SinglePlay"));
             var registered = (Dictionary<string, Type>)typeof(GameSystem).GetField("_factory", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             Assert.Contains("AssetSystem", registered.Keys);
-            Assert.Equal(50, registered.Count);
+            Assert.Equal(51, registered.Count);
             foreach (var type in registered.Values)
             {
                 var system = (GameSystem)type.BaseType.GetProperty("Current").GetValue(null);

@@ -14,6 +14,7 @@ namespace Cafe
         public override void Initialize()
         {
             base.Initialize();
+            CustomInfo.Deserialize(new byte[CustomInfo.Length * 4]);
         }
 
         public override void Uninitialize()

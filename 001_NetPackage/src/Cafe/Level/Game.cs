@@ -79,6 +79,7 @@ namespace Cafe
             GameSystem.Reg<CombatSystem>();
             GameSystem.Reg<EquipEnhanceSystem>();
             GameSystem.Reg<ShortcutConfig>();
+            GameSystem.Reg<CustomInfoSystem>();
             GameSystem.Reg<InputSystem>();
             GameSystem.Reg<ArenaSystem>();
             GameSystem.Reg<ShopSystem>();

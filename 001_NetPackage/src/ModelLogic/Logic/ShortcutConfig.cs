@@ -9,7 +9,6 @@ namespace Cafe
         public override void Initialize()
         {
             base.Initialize();
-            CustomInfo.Deserialize(new byte[CustomInfo.Length * 4]);
         }
 
         public void SetDefaultValues()
