@@ -2,6 +2,7 @@ using System;
 using Cafe.Core;
 using Cafe.Model;
 using Cafe.GameEvents;
+using Cafe.Json;
 using RenderHeads.Media.AVProVideo;
 
 namespace Cafe
@@ -13,6 +14,7 @@ namespace Cafe
         public override void Initialize()
         {
             base.Initialize();
+            CustomInfo.Deserialize(new byte[CustomInfo.Length * 4]);
         }
 
         public override void Uninitialize()

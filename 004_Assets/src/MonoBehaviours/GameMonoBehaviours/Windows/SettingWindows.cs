@@ -1,8 +1,11 @@
 using Cafe;
 using WelvaBex.GUI.Loading;
+using WelvaBex.JDPlatform;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.Scene;
+using WelvaBex.Managers.Sound;
 using WelvaBex.Managers.UI;
+using WelvaBex.Util;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -26,12 +29,11 @@ namespace Landemex.UI
         {
             base.initUI();
             loginOut = window.GetObjByPath("bg/loginOut").GetComponent<Button>();
-            closeGame = window.GetObjByPath("bg/closeGame").GetComponent<Button>();
+            closeGame = window.GetObjByPath("bg/loginOut").GetComponent<Button>();
             audioValue = window.GetObjByPath("bg/audioValue").GetComponent<Scrollbar>();
             toggle = window.GetObjByPath("bg/Toggle").GetComponent<Toggle>();
             audioValueEffect = window.GetObjByPath("bg/audioValueEffect").GetComponent<Image>();
             closeGame.onClick.AddListener(CloseBtn);
-            loginOut.onClick.AddListener(CloseBtn);
         }
 
         protected override void onOpen()
