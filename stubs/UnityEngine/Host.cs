@@ -106,7 +106,7 @@ namespace UnityEngine
                 if (mb.started && Live(mb) && mb.isActiveAndEnabled) Call(mb, message, null);
         }
 
-        /// <summary>Runs frames until the game quits or count frames pass.</summary>
+        /// <summary>Runs count frames.</summary>
         public static void Run(int count, float deltaTime)
         {
             for (int i = 0; i < count; i++) Frame(deltaTime);

@@ -100,6 +100,7 @@ namespace UnityEngine
                     : float.Parse(setting[1], System.Globalization.CultureInfo.InvariantCulture));
             }
         }
+
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
     }

@@ -57,7 +57,7 @@ namespace WelvaBex
 
         ServerCfg Server
         {
-            get { return new ServerCfg { id = 1, name = FindObjectOfType<ClientGame>().ServerIP + ":" + Port }; }
+            get { return new ServerCfg { id = 1, name = _game.ServerIP + ":" + Port }; }
         }
 
         void ShowServerList()
@@ -79,7 +79,7 @@ namespace WelvaBex
             var inLogin = Client.Current != null && Client.Current.InState("Login");
             if (inLogin && !_inLogin)
             {
-                Net.Connect(FindObjectOfType<ClientGame>().ServerIP, Port);
+                Net.Connect(_game.ServerIP, Port);
             }
             _inLogin = inLogin;
             // 第一次进入游戏世界时 (管理器与服务器时间启动一次)
@@ -104,7 +104,7 @@ namespace WelvaBex
 
         void OnConnectFailed(GameEvent e)
         {
-            Loger.LogError("连接服务器失败: " + FindObjectOfType<ClientGame>().ServerIP + ":" + Port);
+            Loger.LogError("连接服务器失败: " + _game.ServerIP + ":" + Port);
         }
     }
 }
