@@ -199,6 +199,7 @@ namespace Cafe.NetPacket
             int totalLength = 256;
             byte[] customInfo = new byte[totalLength];
             Array.Copy(data, startIndex, customInfo, 0, totalLength);
+            startIndex += totalLength;
             CustomInfo.Deserialize(customInfo);
             GameEvent.Notify(Cafe.EventID.CustomValue);
         }
