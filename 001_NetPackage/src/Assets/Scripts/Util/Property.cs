@@ -153,7 +153,7 @@ namespace Cafe.Core
 		{
 			_name = name;
 			_tag = tag;
-			_type = ValueType.Int;
+			_type = ValueType.Float;
 			_strValue = value.ToString();
 			_intValue = (int)value;
 			_u64Value = (UInt64)value;
@@ -164,7 +164,7 @@ namespace Cafe.Core
 		{
 			_name = name;
 			_tag = tag;
-			_type = ValueType.Int;
+			_type = ValueType.Double;
 			_strValue = value.ToString();
 			_intValue = (int)value;
 			_u64Value = (UInt64)value;
@@ -435,7 +435,9 @@ namespace Cafe.Core
 
 		public PropertySet(PropertySet other)
 		{
-			_props = new Dictionary<string, Property>(other.GetProperties());
+			_props = new Dictionary<string, Property>();
+			foreach (var i in other.GetProperties())
+				_props.Add(i.Key, new Property(i.Value));
 		}
 
 		public PropertySet(Dictionary<string, Property> properties)
@@ -466,7 +468,8 @@ namespace Cafe.Core
 
 		public void RemoveProperty(string name)
 		{
-			_props.Remove(name);
+			if (_props.Remove(name))
+				OnPropertyRemoved(name);
 		}
 
 		public Property GetProperty(string name)
