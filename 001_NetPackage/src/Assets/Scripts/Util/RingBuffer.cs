@@ -178,15 +178,17 @@ namespace Cafe.Core
 			if (_cursor + _length > _data.Length)
 			{
 				int index = Array.FindIndex(_data, _cursor, c => c.Equals(match));
+				if (index >= 0) return index - _cursor;
 				if (index < 0)
 				{
 					index = Array.FindIndex(_data, 0, _length - _data.Length + _cursor, c => c.Equals(match));
 				}
-				return index;
+				return index < 0 ? index : index + _data.Length - _cursor;
 			}
 			else 
 			{
-				return Array.FindIndex(_data, _cursor, c => c.Equals(match));
+				int index = Array.FindIndex(_data, _cursor, _length, c => c.Equals(match));
+				return index < 0 ? index : index - _cursor;
 			}
 		}
 		
