@@ -18,7 +18,7 @@ namespace Cafe.NetPacket
             //mail_id
             this.Write(0);//int,暂时传0
             //send_name
-            this.Write(0);//32字节，唯一的游戏名,暂时传0
+            this.Write("", 32);//32字节，唯一的游戏名,暂时传0
             //forge_type
             this.Write(0);//int，保留字段，传0
             this.Write("", 32);//char,保留字段，传空字符
