@@ -36,7 +36,7 @@ public class MessageLoadingSystem : GameSystem.Singleton<MessageLoadingSystem>
 
   public string GetLoadingMessage(int cate, uint level)
   {
-    var msgs = _msgs.Values.ToArray();
+    var msgs = _msgs.Values.Where(m => m.Cate == cate && level >= m.LevelMin && level <= m.LevelMax).ToArray();
     int total = 0;
     foreach (var msg in msgs)
       total += msg.Rate;
