@@ -126,6 +126,7 @@ namespace Cafe
 
         protected GameUnit(UnitID unitId, ProtoID protoId)
         {
+            purgeExpiredUnits();
             Log.Debug("Spawn [{0}]{1}({2},{3})", ObjectId, GetType().ToString(), unitId, protoId);
             
             GameUnit oldUnit = GetGameUnit(unitId);
@@ -149,13 +150,25 @@ namespace Cafe
         }
         ~GameUnit()
         {
-            if (_gameUnitSet.ContainsKey(UnitId))
+            lock (_expiredUnits)
             {
-                if (_gameUnitSet[UnitId] == ObjectId)
+                _expiredUnits.Add(new KeyValuePair<UnitID, Core.Object.ObjectID>(UnitId, ObjectId));
+            }
+        }
+
+        private static void purgeExpiredUnits()
+        {
+            lock (_expiredUnits)
+            {
+                foreach (var kv in _expiredUnits)
                 {
-                    _gameUnitSet.Remove(UnitId);
-                    sightPlayList.Remove(UnitId);
+                    if (_gameUnitSet.ContainsKey(kv.Key) && _gameUnitSet[kv.Key] == kv.Value)
+                    {
+                        _gameUnitSet.Remove(kv.Key);
+                        sightPlayList.Remove(kv.Key);
+                    }
                 }
+                _expiredUnits.Clear();
             }
         }
 
@@ -652,6 +665,7 @@ namespace Cafe
         public override void Update(float deltaSeconds)
         {
             base.Update(deltaSeconds);
+            purgeExpiredUnits();
 
             if (_sightEntry != null)
             {
@@ -815,6 +829,7 @@ namespace Cafe
             ReviveMax,
         }
         private static Dictionary<UnitID, Core.Object.ObjectID> _gameUnitSet = new Dictionary<UnitID, Core.Object.ObjectID>();
+        private static List<KeyValuePair<UnitID, Core.Object.ObjectID>> _expiredUnits = new List<KeyValuePair<UnitID, Core.Object.ObjectID>>();
 
         protected static List<Cafe.UnitID> sightPlayList = new List<Cafe.UnitID>();
     }
