@@ -135,7 +135,12 @@ namespace Cafe
             var evt = e as S2C_ACHIEVEMENT1;
             if (evt != null)
             {
-                AchievementInst inst = _achievementInsts[(AchievementID)(uint)evt.achid];
+                AchievementInst inst;
+                if (!_achievementInsts.TryGetValue((AchievementID)(uint)evt.achid, out inst))
+                {
+                    inst = new AchievementInst();
+                    _achievementInsts[(AchievementID)(uint)evt.achid] = inst;
+                }
 
                 inst.Id = (AchievementInstID)evt.achid;
                 inst.ProtoId = (AchievementID)evt.achid;
