@@ -155,7 +155,7 @@ namespace Cafe.Model
 
         public void SetHpInfo(UInt32 hpPercent)
         {
-            UInt32 percent = hpPercent % 101;
+            UInt32 percent = Math.Min(hpPercent, 100u);
             UInt32 hpMax = GetAttribute(AttrID.HpMax).ToUInt();
             UInt32 hp = GetAttribute(AttrID.Hp).ToUInt();
             if (hpMax > 0 && hp <= 0)
@@ -164,7 +164,7 @@ namespace Cafe.Model
             }
             else if (hpMax <= 0 && hp > 0)
             {
-                SetAttribute(AttrID.HpMax, ((hp * 100) / percent));
+                SetAttribute(AttrID.HpMax, ((hp * 100) / Math.Max(percent, 1u)));
             }
             else if (hpMax <= 0 && hp <= 0)
             {
