@@ -279,6 +279,12 @@ namespace Cafe
                     protoModel.RewardDiamond = prototype.reward_diamond;
                     var rewardItems = Utility.SplitText<uint>(prototype.reward_item, ';');
                     protoModel.RewardItems = new Award[rewardItems.Length / 2];
+                    for (int r = 0; r < protoModel.RewardItems.Length; ++r) {
+                        protoModel.RewardItems[r] = new Award() {
+                            Id = (Award.ID)rewardItems[r * 2],
+                            Quantity = rewardItems[r * 2 + 1]
+                        };
+                    }
 
 
                     _questPrototypes[protoModel.Id] = protoModel;
