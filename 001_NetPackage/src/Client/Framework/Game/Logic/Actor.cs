@@ -18,7 +18,7 @@ namespace Cafe.Core
         }
 
         public Actor(string name)
-            :this()
+            :base(name)
         {
             SetProperty("Name", name);
         }
