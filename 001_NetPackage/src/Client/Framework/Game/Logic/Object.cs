@@ -34,7 +34,7 @@ namespace Cafe.Core
                     //检查名字不为空且添加到快速查找表中
                     if (id > 0 && obj.Name.Length > 0)
                     {
-                        _object_dict.Add(obj.Name, id);
+                        _object_dict[obj.Name] = id;
                     }
                 }
 
