@@ -171,7 +171,9 @@ namespace Cafe
         /// <summary>获得我的权限</summary>
         public int GetMyGuildAuth()
         {
-            return (int)GetMyGuild().Members.Find(member => member.RoleId == RoleSystem.MyId).AuthId;
+            var guild = GetMyGuild();
+            GuildMember me = guild != null ? guild.Members.Find(member => member.RoleId == RoleSystem.MyId) : null;
+            return me != null ? (int)me.AuthId : 0;
         }
         public GuildPrototype GetGuildPrototype(uint level)
         {
@@ -230,7 +232,8 @@ namespace Cafe
         }
         public void ChangeGuildMemberInfo(uint memberid,uint auth)
         {
-           GuildMember  info= GetMyGuild().Members.Find((member) => (uint)member.RoleId == memberid);
+           var guild = GetMyGuild();
+           GuildMember  info= guild != null ? guild.Members.Find((member) => (uint)member.RoleId == memberid) : null;
             if (info != null)
             {
                 info.AuthId = (GuildAuth.ID)auth;
