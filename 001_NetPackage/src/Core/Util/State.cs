@@ -163,7 +163,7 @@ namespace Cafe.Core
 			{
                 if (_parent != null)
                 {
-    				if (_parent._curr != null) _parent._curr.Exit();
+    				if (_parent._curr != null && !_parent._curr.Exit()) return false;
     				_parent._curr = this;
                 }
 				_prev = prev;
@@ -204,8 +204,8 @@ namespace Cafe.Core
 				if (_curr != null) _curr.Update(delta);
 				else if (_auto != null)
 				{
-					_auto.trustEnter(_prev, null);
-					_curr = _auto;
+					if (_auto.trustEnter(_prev, null))
+						_curr = _auto;
 				}
 			}
 		}
