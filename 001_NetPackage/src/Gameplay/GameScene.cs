@@ -57,7 +57,7 @@ namespace Cafe
 
                 AttrAll = Buff | Hero | Skin | Buff3 | State | AttackDelta | Camp | Force | GuildId,
                 PlayerAll = Send | Avatar | AvatarEx | AttrAll | Drag,
-                NpcAll = Send | Npc | AttrAll,
+                NpcAll = Send | Npc | AttrAll | Drop,
             }
         }
 
