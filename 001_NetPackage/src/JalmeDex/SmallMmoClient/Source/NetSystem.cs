@@ -434,6 +434,7 @@ namespace Cafe
 					if (_client.Poll(0, SelectMode.SelectError) == true)
 					{
 						_client.Close();
+						_client = null;
 						_pendingNotifyDiconnectEvent = true;
 						return;
 					}
@@ -484,7 +485,7 @@ namespace Cafe
 				}
 
 				GameEvent.Notify(packet.ConvertToEvent());
-				packet = _recBuffer.Pick();
+				packet = test_count < 60 ? _recBuffer.Pick() : null;
 			}
 		}
 
@@ -548,7 +549,7 @@ namespace Cafe
 					}
 					catch (System.Exception ex)
 					{
-						result = true;
+						result = false;
 						Log.Error(ex.ToString());
 					}
 
