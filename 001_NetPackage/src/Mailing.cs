@@ -328,7 +328,7 @@ namespace Cafe
                                 }
                                 else
                                 {
-                                    _sequences.Insert(index, ids[j]);
+                                    _sequences.Insert(0, ids[j]);
                                 }
                             }
                         }
