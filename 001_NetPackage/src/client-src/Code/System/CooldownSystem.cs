@@ -153,10 +153,10 @@ namespace Cafe
                             if (on)
                             {
                                 WCooldown.ID chn = (WCooldown.ID)(i * 32 + j + 1);
-                                chns.Add(chn);
                                 WCooldown cd = GetCooldown(chn);
                                 if (cd != null)
                                 {
+                                    chns.Add(chn);
                                     _activeChannels[chn] = now.AddMilliseconds(cd.DurationMs);
                                     Log.Debug("[cd] actchn={0} left={1}", chn, cd.DurationMs);
                                 }
