@@ -52,7 +52,13 @@ namespace Cafe
                 Cookie c = listener != null && _c.ContainsKey(listener) ? _c[listener] : null;
                 if(c != null)
                 {
-                    Unlisten(c.g);
+                    if(c.g != null)
+                    {
+                        foreach(System.Delegate d in c.g.GetInvocationList())
+                        {
+                            Unlisten((EventDelegate)d);
+                        }
+                    }
                     _c.Remove(listener);
                 }
             }
