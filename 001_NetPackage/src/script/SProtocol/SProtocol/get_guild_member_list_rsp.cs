@@ -5,6 +5,8 @@ namespace Cafe.NetPacket
 {
     public class get_guild_member_list_rsp : Packet
     {
+        private static bool s_first_page = true;
+
         public get_guild_member_list_rsp(byte[] data)
             : base(ID.get_guild_member_list_rsp, data)
 		{
@@ -26,7 +28,8 @@ namespace Cafe.NetPacket
             Guild guild = GameSystem.Singleton<GuildSystem>.Current.GetMyGuild();
             if (guild != null)
             {
-                guild.Members.Clear();
+                if (s_first_page)
+                    guild.Members.Clear();
                 for (int i = 0; i < len; i++)
                 {
                     Info info = arr[i];
@@ -41,6 +44,7 @@ namespace Cafe.NetPacket
                 }
                 GameSystem.Singleton<GuildSystem>.Current.PatchInfo(guild);
             }
+            s_first_page = is_last != 0;
             GameEvent.Notify(EventID.GuildMemberList);
 		}
 
