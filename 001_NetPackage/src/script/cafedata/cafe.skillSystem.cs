@@ -169,7 +169,7 @@ namespace Cafe
 			List<SkillInfo> results = new List<SkillInfo>();
 			foreach( KeyValuePair<WSkillPrototype.ID, SkillInfo> info in _skillInfos )
 			{
-				WSkillPrototype proto = GetWSkillPrototype( info.Key );
+				WSkillPrototype proto = GetWSkillPrototype( info.Value.Id );
 				if ( proto != null && proto.Category == category )
 				{
 					results.Add( info.Value );
