@@ -17,6 +17,7 @@ namespace KidsGame
         public static Client Current { get; private set; }
 
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        static readonly HttpClient uploadHttp = new HttpClient { Timeout = TimeSpan.FromMinutes(5) };
 
         readonly string url;
 
@@ -67,7 +68,7 @@ namespace KidsGame
             T rsp;
             try
             {
-                var res = http.PostAsync(url + path, content).Result;
+                var res = (content is MultipartFormDataContent ? uploadHttp : http).PostAsync(url + path, content).Result;
                 res.EnsureSuccessStatusCode();
                 rsp = JsonHelper<T>.fromJson(res.Content.ReadAsStringAsync().Result);
             }
