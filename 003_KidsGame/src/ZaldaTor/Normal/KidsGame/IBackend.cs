@@ -434,6 +434,8 @@ namespace KidsGame
                         modify.packageName = elem.packageName;
                         modify.videoId = elem.videoId;
                         modify.url = elem.url;
+                        modify.resourceType = elem.resourceType;
+                        modify.resourceName = elem.resourceName;
                         list.Add(modify);
                     }
                     else
@@ -452,6 +454,8 @@ namespace KidsGame
                         modify.packageName = elem.packageName;
                         modify.videoId = elem.videoId;
                         modify.url = elem.url;
+                        modify.resourceType = elem.resourceType;
+                        modify.resourceName = elem.resourceName;
                     }
                 }
             }
