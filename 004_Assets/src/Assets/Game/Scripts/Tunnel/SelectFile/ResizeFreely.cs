@@ -221,6 +221,7 @@ public class ResizeFreely : Text {
                 contentGroup[contentIndex] = prefix;
                 contentIndex++;
                 prefix = innerText;
+                text = innerText;
             }
             else
             {
@@ -293,6 +294,8 @@ public class ResizeFreely : Text {
         this.mTime = clearTime;
         this.text = value;
         this.onComplete = onComplete;
+        isResize = true;
+        ReSize();
     }
 
 
