@@ -123,7 +123,7 @@ namespace WelvaBex.Login
             if (!isDefault)
             {
                 var nowTime = DateTime.Now;
-                var weekDayNum = Convert.ToInt32(nowTime.DayOfWeek.ToString("d"));
+                var weekDayNum = nowTime.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)nowTime.DayOfWeek;
                 var monday = nowTime.AddDays(1 - weekDayNum);
                 var nextMonday = monday.AddDays(7);
                 var time = nextMonday - DateTime.Now;
