@@ -53,7 +53,8 @@ namespace WelvaBex.Game.camera
         {
             if (Time.timeScale == 0)
                 return;
-            m_tarPos = m_target.position;
+            if (m_target != null)
+                m_tarPos = m_target.position;
 			transform.rotation = Quaternion.Euler(cameraAngle);
             transform.position = Vector3.SmoothDamp(transform.position, m_tarPos + cameraDistance + transform.forward * moveForward, ref m_moveVelocity, moveSmoothTime);
         }
