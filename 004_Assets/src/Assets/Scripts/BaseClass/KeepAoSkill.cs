@@ -32,6 +32,7 @@ public class KeepAoSkill : AoSkill
 
     public void StopLoop(){
         Owner.AnimatorCom.SetLoopParam(false);
+        isCheck = true;
         Owner.AnimatorCom.NormalizedTime = 0;
     }
 
