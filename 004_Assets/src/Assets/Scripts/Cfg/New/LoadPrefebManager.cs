@@ -27,6 +27,7 @@ public class LoadPrefebManager : CfgMgrBase<LoadPrefebCfgItem, LoadPrefebManager
     /// </summary>
     public LoadPrefebCfgItem GetItem(uint key)
     {
+        item = null;
         if (_cfgDic.ContainsKey(key))
         {
             item = _cfgDic[key];
