@@ -27,6 +27,7 @@ namespace WelvaBex.Cfg.UI
 
         public UIConfiguration GetMapItem(uint key)
         {
+            mapItem = default(UIConfiguration);
             if (_cfgDic.ContainsKey(key))
             {
                 mapItem = _cfgDic[key];
