@@ -78,6 +78,7 @@ namespace UnityEngine
         /// path per line, the children the code counts or walks), made under the placeholder.</summary>
         public Object LoadAsset(string name, Type type)
         {
+            if (names.Length == 0) return null;
             if (type == typeof(TextAsset)) return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
             var asset = Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
             if (asset is GameObject prefab && File.Exists(file)) foreach (var line in File.ReadAllLines(file)) Make(prefab, line);
@@ -103,5 +104,8 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
+
+        /// <summary>Unloads the bundle: it holds no asset after this.</summary>
+        public void Unload(bool unloadAllLoadedObjects) { names = new string[0]; file = null; }
     }
 }

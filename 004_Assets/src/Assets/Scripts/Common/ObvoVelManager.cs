@@ -23,6 +23,8 @@ namespace ObvoVelFrameWork
 
         public static void UnloadAssetBundle(string bundleName)
         {
+            ObvoVelBundle bundle;
+            if (Bundles.TryGetValue(bundleName, out bundle)) bundle.assetBundle.Unload(false);
             Bundles.Remove(bundleName);
         }
     }
@@ -55,6 +57,7 @@ namespace ObvoVelFrameWork
         /// </summary>
         public void loadManifest()
         {
+            foreach (var cached in ObvoVelCache.Bundles.Values) cached.assetBundle.Unload(false);
             ObvoVelCache.Bundles.Clear();
             if (ManifestName != null)
             {
