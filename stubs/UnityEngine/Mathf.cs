@@ -19,6 +19,8 @@ namespace UnityEngine
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
+        /// <summary>Equal but for float rounding (a hundred-thousandth of the larger, or of 1).</summary>
+        public static bool Approximately(float a, float b) { return Math.Abs(a - b) <= 1e-5f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b))); }
 
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {

@@ -72,6 +72,7 @@ namespace WelvaBex.Managers.RT
         public RTComponent SpawnRT()
         {
             var prefab = SingletonMono<ResManager>.Current.LoadAsset(CommonDefine.HeroRT).LoadPrefab();
+            uint slot = FindFreeSlot();
 
             var rtGo = UnityEngine.Object.Instantiate(prefab) as GameObject;
             rtGo.transform.SetParent(transform, false);
@@ -83,7 +84,7 @@ namespace WelvaBex.Managers.RT
             }
 
             Vector3 originPos = rtGo.transform.localPosition;
-            rtGo.transform.localPosition = new Vector3(1000 + 100 * m_rtCnt, 1000f, originPos.z);
+            rtGo.transform.localPosition = new Vector3(1000 + 100 * slot, 1000f, originPos.z);
 
             ++m_rtCnt;
             return rt;
@@ -108,6 +109,26 @@ namespace WelvaBex.Managers.RT
 
         public void AddModel(RTComponent rt, ResId modelId)
         {
+        }
+
+        private uint FindFreeSlot()
+        {
+            uint slot = 0;
+            bool used = true;
+            while (used)
+            {
+                used = false;
+                foreach (Transform child in transform)
+                {
+                    if (Mathf.Approximately(child.localPosition.x, 1000 + 100 * slot))
+                    {
+                        used = true;
+                        ++slot;
+                        break;
+                    }
+                }
+            }
+            return slot;
         }
 
        
