@@ -54,6 +54,8 @@ namespace UnityEngine
     {
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
+        /// <summary>Runs when the operation is done: at once, as each one here is done when made.</summary>
+        public event Action<AsyncOperation> completed { add { value(this); } remove { } }
     }
 
     public class AssetBundleRequest : AsyncOperation

@@ -288,7 +288,12 @@ namespace WelvaBex.Managers.Res
         {
             if (m_obvoVel != null)
             {
-                m_obvoVel.assetBundle.LoadAssetAsync<GameObject>(m_mainResName);
+                var request = m_obvoVel.assetBundle.LoadAssetAsync<GameObject>(m_mainResName);
+                request.completed += op => callBack(request.asset as GameObject);
+            }
+            else
+            {
+                callBack(null);
             }
         }
 
@@ -519,7 +524,7 @@ namespace WelvaBex.Managers.Res
         {
             ObvoVelBundle bundle = null;
             bool isLoad = false;
-            bundle = ObvoVelManager.Instance.LoadAssetBundle(resId.AssetBundleName);
+            bundle = ObvoVelManager.Instance.LoadAssetBundle(resId.BundleName);
             var request = bundle.assetBundle.LoadAssetAsync<T>(bundle.mainAssetName);
             yield return request;
             callBack(request.asset as T);
