@@ -186,12 +186,12 @@ namespace FendaDor.PopUpWindow
             {
                 if (numericOkEvent != null)
                 {
-                    numericOkEvent((int)_id, _type, Convert.ToInt32(NumericInput.text));
+                    numericOkEvent((int)_id, _type, Mathf.Clamp(Extension.ToInt32(NumericInput.text), minCount, maxCount));
                     numericOkEvent = null;
                 }
                 if (sellOKEvent != null)
                 {
-                    sellOKEvent(_id, Convert.ToInt32(NumericInput.text));
+                    sellOKEvent(_id, Mathf.Clamp(Extension.ToInt32(NumericInput.text), minCount, maxCount));
                     sellOKEvent = null;
                 }
             }
