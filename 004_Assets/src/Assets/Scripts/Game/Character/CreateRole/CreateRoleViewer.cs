@@ -67,7 +67,12 @@ namespace WelvaBex.Character.CreateRole
         {
             tipText.gameObject.SetActive(true);
             tipText.text = tips;
-            Invoke("HideTips", 2f);
+            Invoke("HideTipsDelayed", 2f);
+        }
+
+        private void HideTipsDelayed()
+        {
+            HideTips(null);
         }
 
         public void HideTips(string tips)
