@@ -27,7 +27,7 @@ namespace Landemex.UI
             base.initUI();
 
             start = window.GetObjByPath("Center/Right/start").GetComponent<Button>();
-            item = window.GetObjByPath("Center/Right/item").GetComponent<GameObject>();
+            item = window.GetObjByPath("Center/Right/item").gameObject;
 
             hero1 = window.GetObjByPath("Left/bt1/base/hero1").GetComponent<Button>();
             hero2 = window.GetObjByPath("Left/bt2/base/hero2").GetComponent<Button>();
