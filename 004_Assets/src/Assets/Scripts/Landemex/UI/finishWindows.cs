@@ -87,7 +87,7 @@ namespace Landemex.UI
             {
                 if ((int)item.RoleId > 0)
                 {
-                    GameObject itemObj = ResManager.Current.LoadPrefab(ResId.mk(2, 1, 15));
+                    GameObject itemObj = GameObject.Instantiate(ResManager.Current.LoadPrefab(ResId.mk(2, 1, 15)));
                     itemObj.transform.Find("isMvp").gameObject.SetActive(item.Mvp);
                     HeroSkin hs = SkinSystem.Current.GetSkinPrototype((HeroSkinID)item.SkinId);
                     if (hs != null) {
@@ -111,7 +111,7 @@ namespace Landemex.UI
                     }
                         
 
-                    FunctionExtra.AddChildAndReset(list.transform, GameObject.Instantiate(itemObj));
+                    FunctionExtra.AddChildAndReset(list.transform, itemObj);
                     if (item.RoleId == RoleSystem.MyId)
                     {
                         GoldLabel.text = item.Gold.ToString();
