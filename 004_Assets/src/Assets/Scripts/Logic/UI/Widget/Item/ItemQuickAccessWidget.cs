@@ -43,7 +43,7 @@ public class ItemQuickAccessWidget : MonoBehaviour
         _zhuangbeiButton.onClick.AddListener(OnClickZhuangbei);
     }
 
-    void Start ()
+    void OnEnable ()
     {
         Cafe.GameEvent.Listen(this, EventID.RoleInfoPatched, OnEventRoleInfoPatched);
         GameEvent.Listen(this, EventID.ItemSlotDirty, ItemSlotChanged);
