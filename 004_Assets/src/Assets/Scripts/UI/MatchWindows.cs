@@ -133,6 +133,7 @@ namespace Landemex.UI
 			friendCenter = window.GetObjByPath("friends/playList/v/c").gameObject;
 
 			MakeButton();
+			patchInfo ();
 			GameEvent.Listen(EventID.MatchInfo, RefMatchInfo); 
 
 			GameSystem.Singleton<NetSystem>.Current.Send(new get_friend_list_req());
