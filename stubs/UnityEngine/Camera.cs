@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera, Screen, SystemInfo, Canvas and RectTransformUtility: a fixed
+// Stand-in for UnityEngine.Camera, Screen, SystemInfo, Canvas, CanvasGroup and RectTransformUtility: a fixed
 // 1280x720 screen; nothing is drawn.
 namespace UnityEngine
 {
@@ -50,6 +50,12 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public int sortingOrder { get; set; }
+    }
+
+    /// <summary>A UI group's settings; the hands name the drop target, so no raycast reads blocksRaycasts.</summary>
+    public sealed class CanvasGroup : Behaviour
+    {
+        public bool blocksRaycasts { get; set; } = true;
     }
 
     public static class RectTransformUtility

@@ -36,6 +36,7 @@ public class UIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHa
     {
         var obj = new GameObject("note" + target);
         var bg = obj.AddComponent<Image>();
+        obj.AddComponent<CanvasGroup>().blocksRaycasts = false;
         bg.sprite = bgSprite;
         bg.color = bgColor;
         var icon = new GameObject("icon").AddComponent<Image>();
