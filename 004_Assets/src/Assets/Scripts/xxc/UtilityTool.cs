@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Cafe;
 
@@ -22,7 +23,7 @@ public class UtilityTool
     public static Vector3 ConvertToVector3(string value)
     {
         string[] temstr = value.Substring(1, value.Length - 2).Split(',');
-        return new Vector3(Convert.ToSingle(temstr[0]), Convert.ToSingle(temstr[1]), Convert.ToSingle(temstr[2]));
+        return new Vector3(Convert.ToSingle(temstr[0], CultureInfo.InvariantCulture), Convert.ToSingle(temstr[1], CultureInfo.InvariantCulture), Convert.ToSingle(temstr[2], CultureInfo.InvariantCulture));
     }
 
     public static Vector3 CheckTerrainPos(Vector3 pos)
