@@ -177,7 +177,7 @@ namespace Landemex.UI
             center.transform.AddChildAndReset(ob);
         }
 
-        public virtual void SetConfig(string[] str)
+        public override void SetConfig(string[] str)
         {
             FunctionExtra.ClearChild(center.transform);
             enterList.Clear();
