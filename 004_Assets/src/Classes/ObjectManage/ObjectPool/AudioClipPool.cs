@@ -72,7 +72,7 @@ public class AudioClipPool
         {
             return AppendAudio(clipId);
         }
-        p.DyimgTimer = DyingTime;
+        p.DyimgTimer = 0;
         return p.Clip;
     }
 
@@ -93,7 +93,7 @@ public class AudioClipPool
             });
             return;
         }
-        p.DyimgTimer = DyingTime;
+        p.DyimgTimer = 0;
         callBack(p.Clip);
     }
 
