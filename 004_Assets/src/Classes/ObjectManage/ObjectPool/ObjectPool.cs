@@ -54,6 +54,7 @@ public abstract class ObjectPool<T> where T : PoolObject
         // 创建极限后继续创建
         var instance = CreateObject();
         InitAction(instance);
+        Reset(instance);
         return instance;
     }
 
