@@ -114,7 +114,7 @@ public class ItemController : MonoBehaviour
     }
     public void MakeNodeList()
     {
-        nodeList.Clear();
+        nodeList = new List<ItemNode>();
         if (AllNodeList == null) return;
         var doodads = LevelSystem.Current.GetDoodads();
         for (int i = 0; i < doodads.Length; i++)
