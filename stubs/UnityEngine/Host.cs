@@ -51,6 +51,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime * Time.timeScale;
+            Time.realtimeSinceStartup += deltaTime;
             Time.time += Time.deltaTime;
             Time.frameCount++;
 

@@ -16,6 +16,8 @@ namespace UnityEngine
             return StartCoroutine(Host.Call(this, methodName, value) as IEnumerator);
         }
 
+        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
+
         public void StopAllCoroutines() { Host.StopAllCoroutines(this); }
 
         public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1f); }
@@ -47,6 +49,14 @@ namespace UnityEngine
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>Waits real seconds, whatever Time.timeScale is.</summary>
+    public sealed class WaitForSecondsRealtime : CustomYieldInstruction
+    {
+        readonly float until;
+        public WaitForSecondsRealtime(float seconds) { until = Time.realtimeSinceStartup + seconds; }
+        public override bool keepWaiting { get { return Time.realtimeSinceStartup < until; } }
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }

@@ -14,6 +14,8 @@ namespace WelvaBex.Managers.Time
         uint m_sysTime;         //UI显示的系统时间
 
         bool m_setuped = false;
+        Coroutine m_timingCo;
+        Coroutine m_reqCo;
 
         public uint SysTime
         {
@@ -31,8 +33,10 @@ namespace WelvaBex.Managers.Time
         public void Setup()
         {
             m_setuped = true;
-            StartCoroutine(timing());
-            StartCoroutine(reqSysTime());
+            if (m_timingCo != null) StopCoroutine(m_timingCo);
+            if (m_reqCo != null) StopCoroutine(m_reqCo);
+            m_timingCo = StartCoroutine(timing());
+            m_reqCo = StartCoroutine(reqSysTime());
         }
 
         void onReLogin()
@@ -44,7 +48,7 @@ namespace WelvaBex.Managers.Time
         {
             while (true)
             {
-                yield return new WaitForSeconds(1 * UnityEngine.Time.timeScale);
+                yield return new WaitForSecondsRealtime(1f);
                 ++m_sysTime;
             }
         }
