@@ -212,7 +212,7 @@ public class SpaceMgr
             }
         }
 
-        if (groupOverCount == groupCount)
+        if (!_spaceOver && groupOverCount == groupCount)
         {
             _spaceOver = true;
             GetWalls();
