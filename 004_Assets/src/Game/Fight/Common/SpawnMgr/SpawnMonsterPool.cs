@@ -196,6 +196,10 @@ public class SpawnMonsterPool
         {
             count = 1;
         }
+        if (_monstersRes.ContainsKey(model) && _monstersRes[model] != null && !_monsterObjs.ContainsKey(model))
+        {
+            _monsterObjs.Add(model, new List<GameObject>());
+        }
         if (_monstersRes.ContainsKey(model) && _monsterObjs.ContainsKey(model))
         {
             for (int i = 0; i < count; i++)
