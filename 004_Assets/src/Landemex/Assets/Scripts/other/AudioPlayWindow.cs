@@ -124,16 +124,18 @@ namespace Landemex.UI
                 audioButton[i].transform.Find("Name").GetComponent<Text>().color = i == id ? Color.red : Color.white;
             }
             currId = id;
+            isPlay = false;
 
-            window.StartCoroutine(audioLoad.loadAudio(() => Play(), audio, url));
+            window.StartCoroutine(audioLoad.loadAudio(() => { audio.time = 0; Play(); }, audio, url));
         }
 
         private void Play()
         {
             if (audio.clip != null)
             {
-                audio.time = 0;
+                float resumeTime = audio.time;
                 audio.Play();
+                audio.time = resumeTime;
                 audio.loop = false;
                 isPlay = true;
                 SetTime(Mathf.FloorToInt(audio.clip.length));
