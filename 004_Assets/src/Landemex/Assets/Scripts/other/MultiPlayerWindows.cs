@@ -225,7 +225,7 @@ namespace Landemex.UI
 
         private void SelectItemToBag(itemMap map)
         {
-            if (map.count <= 0)
+            if (GetSurplusCount(map) <= 0)
             {
                 return;
             }
@@ -254,7 +254,7 @@ namespace Landemex.UI
 
             if (b)
             {
-                bagItem[bagId] = map;
+                bagItem[bagId] = new itemMap(map.item, 1);
             }
 
             var img = bagList[bagId].transform.GetChild(0).GetComponent<Image>();
