@@ -101,7 +101,7 @@ namespace Landemex.UI
             buttonList[5].AddComponent<UIDrag>().SetDrag(ResId.mk(4, 102, 9), ResId.mk(4, 104, 2), bgColor, Color.white, 5, gameObject);
             buttonList[4].AddComponent<UIDrag>().SetDrag(ResId.mk(4, 102, 9), ResId.mk(4, 104, 2), bgColor, Color.white, 4, gameObject);
         }
-        public virtual void SetConfig(string[] str)
+        public override void SetConfig(string[] str)
         {
             helpui.Set(str[1]);
             helpui.Play();
