@@ -22,6 +22,8 @@ public class TriggerEnterMap : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        if (_myPlayer == null)
+            _myPlayer = Player.Current != null ? Player.Current.gameObject : null;
         if (other.gameObject == _myPlayer && _isOnce == true)
         {
             _isOnce = false;
