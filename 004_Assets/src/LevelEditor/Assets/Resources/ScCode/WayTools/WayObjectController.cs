@@ -14,7 +14,10 @@ public class WayObjectController : MonoBehaviour
         {
             for(int i = 0;i<objs.Count;i++)
             {
-                v3s.Add(objs[i].transform.position);
+                if(objs[i] != null)
+                {
+                    v3s.Add(objs[i].transform.position);
+                }
             }
         }
         
@@ -24,9 +27,9 @@ public class WayObjectController : MonoBehaviour
     {
         Transform points = this.gameObject.transform.Find(pointsName);
         Transform paths = this.gameObject.transform.Find(pathsName);
+        WayController.Instance.WayRoot.WayPoints.Clear();
         if(points != null && points.childCount > 0 )
         {
-            WayController.Instance.WayRoot.WayPoints.Clear();
 
             for(int i = 0;i<points.childCount;i++)
             {
@@ -38,9 +41,9 @@ public class WayObjectController : MonoBehaviour
 
         }
 
+        WayController.Instance.WayRoot.WayPaths.Clear();
         if(paths != null && paths.childCount > 0)
         {
-            WayController.Instance.WayRoot.WayPaths.Clear();
 
             for(int i = 0;i<paths.childCount;i++)
             {
