@@ -364,6 +364,12 @@ namespace Landemex.UI
                     if (curIndex == itemButton.Count) break;
                 }
             }
+            for (; curIndex < itemButton.Count; curIndex++)
+            {
+                itemButton[curIndex].onClick.RemoveAllListeners();
+                itemButton[curIndex].transform.GetChild(0).GetComponent<Image>().enabled = false;
+                itemButton[curIndex].enabled = false;
+            }
         }
 
 
@@ -692,6 +698,7 @@ namespace Landemex.UI
         {
             Cafe.Model.ItemPrototype item = Cafe.InventorySystem.GetItemPrototype((Cafe.Model.ItemPrototype.ID)(int)itemId);
             Image skillIcon = button.transform.GetChild(0).GetComponent<Image>();
+            button.onClick.RemoveAllListeners();
             if (item == null)
             {
                 skillIcon.enabled = false;
