@@ -225,6 +225,7 @@ namespace WelvaBex.Managers.UI
             {
                 return;
             }
+            isShown = true;
             window.Visible = true;
             this.onVisibleChange();
             this.onOpen();
