@@ -161,6 +161,7 @@ namespace WelvaBex
                                     else
                                     {
                                         Debug.Log(www.error);
+                                        break;
                                     }
                                 }
                             }
@@ -251,6 +252,7 @@ namespace WelvaBex
                                             else
                                             {
                                                 Debug.Log(www.error);
+                                                break;
                                             }
                                         }
                                     }
