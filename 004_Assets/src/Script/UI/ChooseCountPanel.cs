@@ -35,17 +35,14 @@ namespace WelvaBex.GUI
 
         private void onConfirm()
         {
-            if (m_ctrl.ItemId != 0)
+            if (m_ctrl.ItemId == 0 || Singleton<ConsumeMgr>.Current.CheckCost((int)m_ctrl.ItemId, m_ctrl.CurrentCost))
             {
-                if (Singleton<ConsumeMgr>.Current.CheckCost((int)m_ctrl.ItemId, m_ctrl.CurrentCost))
+                if (CallBack != null)
                 {
-                    if (CallBack != null)
-                    {
-                        CallBack(m_ctrl.CurrentValue);
-                        CallBack = null;
-                    }
-                    close();
+                    CallBack(m_ctrl.CurrentValue);
+                    CallBack = null;
                 }
+                close();
             }
         }
 
