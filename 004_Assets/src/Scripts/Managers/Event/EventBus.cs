@@ -47,10 +47,30 @@ namespace WelvaBex.Managers.Event
     public static class EventBus
     {
         static readonly Dictionary<Event, Action<object[]>> m_listeners = new Dictionary<Event, Action<object[]>>();
+        static readonly Dictionary<Event, Dictionary<Action, Action<object[]>>> m_wrappers = new Dictionary<Event, Dictionary<Action, Action<object[]>>>();
 
         public static void AddEventListener(Event evt, Action handler)
         {
-            AddEventListener(evt, args => handler());
+            Dictionary<Action, Action<object[]>> wrappers;
+            if (!m_wrappers.TryGetValue(evt, out wrappers))
+                m_wrappers[evt] = wrappers = new Dictionary<Action, Action<object[]>>();
+            Action<object[]> wrapper;
+            if (!wrappers.TryGetValue(handler, out wrapper))
+                wrappers[handler] = wrapper = args => handler();
+            AddEventListener(evt, wrapper);
+        }
+
+        public static void RemoveEventListener(Event evt, Action handler)
+        {
+            Dictionary<Action, Action<object[]>> wrappers;
+            Action<object[]> wrapper;
+            if (m_wrappers.TryGetValue(evt, out wrappers) && wrappers.TryGetValue(handler, out wrapper))
+            {
+                RemoveEventListener(evt, wrapper);
+                Action<object[]> listeners;
+                if (!m_listeners.TryGetValue(evt, out listeners) || listeners == null || Array.IndexOf(listeners.GetInvocationList(), wrapper) < 0)
+                    wrappers.Remove(handler);
+            }
         }
 
         public static void AddEventListener(Event evt, Action<object[]> handler)
