@@ -89,7 +89,7 @@ namespace SpawnTool
 			if (tgps.Length > 0)
 			{
 				foreach (var item in tgps) {
-					sb.AppendFormat("{0} ", item);
+					sb.AppendFormat("{0},", item);
 				}
 				sb.Remove(sb.Length - 1, 1);
 			}
