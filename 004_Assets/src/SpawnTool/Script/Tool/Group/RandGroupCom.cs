@@ -125,7 +125,7 @@ namespace SpawnTool
 			if (tgps.Length > 0)
 			{
 				foreach (var item in tgps) {
-					sb.AppendFormat("{0} ", item);
+					sb.AppendFormat("{0},", item);
 				}
 				sb.Remove(sb.Length - 1, 1);
 			}
@@ -135,7 +135,7 @@ namespace SpawnTool
 			Units = new UnitInfo[Data.Units.Length];
 			for (int i = 0; i < Units.Length; i++)
 			{
-				int count = Data.GetUnitAttrCount(i);
+				int count = Data.Units[i] != null ? Data.GetUnitAttrCount(i) : 0;
 				if (count > 0)
 				{
 					UnitInfo unit = new UnitInfo();
@@ -155,7 +155,8 @@ namespace SpawnTool
 							{
 								attr.Value = Data.GetUnitAttrValue(i, j);
 							}
-							attr.Name = (Attr.AttrName)j;
+							Attr.AttrName parsedName;
+							attr.Name = Enum.TryParse(attrName, true, out parsedName) ? parsedName : Attr.AttrName.None;
 							unit.Attrs[j - 1] = attr;
 						}
 					}
