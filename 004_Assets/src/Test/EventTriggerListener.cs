@@ -17,7 +17,8 @@ public class EventTriggerListener : MonoBehaviour, IPointerClickHandler, IPointe
 
     static public EventTriggerListener Get(GameObject go)
     {
-        var listener =  go.GetComponent<EventTriggerListener>() ?? go.AddComponent<EventTriggerListener>();
+        var listener =  go.GetComponent<EventTriggerListener>();
+        if (listener == null) listener = go.AddComponent<EventTriggerListener>();
         return listener;
     }
 
