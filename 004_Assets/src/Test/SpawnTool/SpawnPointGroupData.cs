@@ -142,7 +142,8 @@ namespace SpawnTool
             for (int i = 0; i < transform.childCount; i++)
             {
                 var com = transform.GetChild(i).GetComponent<MapObjectCom>();
-                MapObjectComs.Add(com);
+                if (com != null)
+                    MapObjectComs.Add(com);
             }
         }
 
