@@ -54,7 +54,7 @@ namespace Landemex.UI
             end.onClick.AddListener(this.JS);
 
         }
-        public virtual void SetConfig(string[] str)
+        public override void SetConfig(string[] str)
         {
             helpui.Set(str[1]);
             helpui.Play();

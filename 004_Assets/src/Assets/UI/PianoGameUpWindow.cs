@@ -76,7 +76,7 @@ namespace Landemex.UI
 
             musicCheck.KeyUp(target);
         }
-        public virtual void SetConfig(string[] str)
+        public override void SetConfig(string[] str)
         {
             helpui.Set(str[1]);
             helpui.Play();

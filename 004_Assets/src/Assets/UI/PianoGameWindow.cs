@@ -73,7 +73,7 @@ namespace Landemex.UI
 
         }
       
-        public virtual void SetConfig(string[] str)
+        public override void SetConfig(string[] str)
         {
             helpui.Set(str[1]);
             helpui.Play();
