@@ -12,7 +12,7 @@ namespace SpawnTool
         public uint GetUnitId(int index)
         {
             uint id = 0;
-            if (index >= 0 && index < Units.Length)
+            if (index >= 0 && index < Units.Length && Units[index] != null)
             {
                 string[] contents = Units[index].Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (contents.Length > 0)
