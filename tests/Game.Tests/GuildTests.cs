@@ -65,6 +65,11 @@ namespace Game.Tests
                 Assert.NotNull(server.Push("S2C_GUILD_PROMOTE_ATTR", Online.Body(2u, 2u), EventID.GuildPromote));
                 Assert.NotNull(server.Push("S2C_GUILD_ATTR_NTF", Online.Body(0u, 0u, 3u, 0u), EventID.GuildAttr));
                 Assert.Equal(new[] { 1, 2, 3 }, mine.AuraIds.OrderBy(a => a.Key).Select(a => (int)a.Value));
+
+                // A member list longer than a page comes in pages; the last one has is_last set.
+                server.Send("get_guild_member_list_rsp", Wire.Pad(97, (byte)0, 1u, 1u, 0u));
+                server.Send("get_guild_member_list_rsp", Wire.Pad(97, (byte)1, 64u, 4u, 0u));
+                Assert.True(Online.Until(() => mine.Members.Select(m => (int)m.RoleId).SequenceEqual(new[] { 1, 64 }), 5));
             }
         }
 

@@ -62,6 +62,11 @@ namespace Game.Tests
                 Assert.NotNull(server.Push("S2C_MAIL_LIST_1", Wire.Pad(455, 0u, (byte)0, Brief(31, 0, "A"), Brief(32, 0, "B")), EventID.MailList));
                 Assert.NotNull(server.Push("S2C_MAIL_LIST_1", Wire.Pad(455, 0u, (byte)0, Brief(32, 0, "B")), EventID.MailList));
                 Assert.Equal(new uint[] { 32 }, mail.GetMailList().Select(id => (uint)id));
+
+                // A page before mail 32 with more mails than the list holds before it: they lead the list, in order.
+                Assert.NotNull(server.Push("S2C_MAIL_LIST_1", Wire.Pad(455, 0u, (byte)0, Brief(31, 0, "A"), Brief(32, 0, "B")), EventID.MailList));
+                Assert.NotNull(server.Push("S2C_MAIL_LIST_1", Wire.Pad(455, 32u, (byte)1, Brief(29, 0, "Y"), Brief(30, 0, "Z")), EventID.MailList));
+                Assert.Equal(new uint[] { 29, 30, 32 }, mail.GetMailList().Select(id => (uint)id));
             }
         }
     }

@@ -68,6 +68,9 @@ namespace Game.Tests
                 Assert.Equal((true, false, 4), (achievements.HasAchievement((AchievementID)1), achievements.HasAchievement((AchievementID)2), achievements.GetAchievementValue((AchievementID)2)));
                 Assert.NotNull(server.Push("S2C_ACHIEVEMENT1", Online.Body((ushort)2, (ushort)10, (byte)1), EventID.AchievementChange));
                 Assert.Equal((true, 10), (achievements.HasAchievement((AchievementID)2), achievements.GetAchievementValue((AchievementID)2)));
+                // progress on an achievement the list did not hold yet
+                Assert.NotNull(server.Push("S2C_ACHIEVEMENT1", Online.Body((ushort)5, (ushort)3, (byte)0), EventID.AchievementChange));
+                Assert.Equal((false, 3), (achievements.HasAchievement((AchievementID)5), achievements.GetAchievementValue((AchievementID)5)));
 
                 var badges = BadgeSystem.Current;
                 server.Send("S2C_BADGE_LIST", Wire.Pad(512, 1u));
