@@ -46,6 +46,13 @@ namespace Game.Tests
                 Assert.NotNull(server.Sent("get_svr_time_req"));
                 Assert.NotNull(server.Push("get_svr_time_rsp", Online.Body(1700000000u), EventID.ServerTime));
                 Assert.InRange(WelvaBex.Managers.Time.TimeMgr.Current.SysTime, 1700000000u, 1700000001u);
+
+                // Entering the game again (the lobby's Help does, for the tutorial) sets the clock up again: it still keeps
+                // one second a second.
+                new UnityEngine.GameObject("GameEnter").AddComponent<WelvaBex.GameEnter>();
+                var before = WelvaBex.Managers.Time.TimeMgr.Current.SysTime;
+                UnityEngine.Host.Run(150, 1 / 30f);
+                Assert.InRange(WelvaBex.Managers.Time.TimeMgr.Current.SysTime - before, 4u, 6u);
             }
         }
     }
