@@ -107,6 +107,15 @@ namespace Game.Tests
                 Click(Hud + "skillMap/skill3");
                 Assert.True(Online.Until(() => Count(server, "C2S_UNIT_ATTACK16") == 2, 5));
                 Assert.Equal(1000u, BitConverter.ToUInt32(server.Frames.Last(f => f.Id == "C2S_UNIT_ATTACK16").Body, 0));
+
+                // goods in the carry bag (3001, the grenade: skill 5001) take the first item button, refreshed at each
+                // notice of the bag; a press casts it once
+                server.Send("S2C_BACKPACK_ITEM_LIST", Wire.Pad(128, 101ul, 3001u, 2u));
+                server.Send("S2C_BACKPACK_ITEM_LIST", Wire.Pad(128, 101ul, 3001u, 1u));
+                Assert.True(Online.Until(() => InventorySystem.GetItem((Cafe.Model.ItemID)101)?.Quantity == 1, 5));
+                Click(Hud + "ItemL/item1");
+                Online.Until(() => false, 0.5);
+                Assert.Equal(new[] { 4101u, 1000u, 5001u }, server.Frames.Where(f => f.Id == "C2S_UNIT_ATTACK16").Select(f => BitConverter.ToUInt32(f.Body, 0)));
             }
         }
 
