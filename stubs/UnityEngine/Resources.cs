@@ -54,6 +54,8 @@ namespace UnityEngine
     {
         public bool isDone { get { return true; } }
         public float progress { get { return 1f; } }
+        /// <summary>Runs when the operation is done: at once, as each one here is done when made.</summary>
+        public event Action<AsyncOperation> completed { add { value(this); } remove { } }
     }
 
     public class AssetBundleRequest : AsyncOperation
@@ -78,6 +80,7 @@ namespace UnityEngine
         /// path per line, the children the code counts or walks), made under the placeholder.</summary>
         public Object LoadAsset(string name, Type type)
         {
+            if (names.Length == 0) return null;
             if (type == typeof(TextAsset)) return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = name } : null;
             var asset = Resources.Blank(Path.GetFileNameWithoutExtension(name), type);
             if (asset is GameObject prefab && File.Exists(file)) foreach (var line in File.ReadAllLines(file)) Make(prefab, line);
@@ -103,5 +106,8 @@ namespace UnityEngine
 
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { return new AssetBundleRequest { asset = LoadAsset<T>(name) }; }
+
+        /// <summary>Unloads the bundle: it holds no asset after this.</summary>
+        public void Unload(bool unloadAllLoadedObjects) { names = new string[0]; file = null; }
     }
 }
