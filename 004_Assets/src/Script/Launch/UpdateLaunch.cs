@@ -74,7 +74,7 @@ namespace WelvaBex
                     messageText.text = "下载成功";
                     yield return new WaitForEndOfFrame();
                     ZipUtil.SaveZip(ZipID, www.bytes, string.Empty);
-                    ObvoVelFrameWork.ObvoVelManager.Instance.loadManifest();
+                    AssetBundleFrameWork.AssetBundleManager.Instance.loadManifest();
                     PlayerPrefs.SetInt("isUnzip", 99);
                     StartCoroutine(LoadPathWithDLC());
                 }

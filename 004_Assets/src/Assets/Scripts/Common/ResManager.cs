@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using ObvoVelFrameWork;
+using AssetBundleFrameWork;
 using UnityEngine;
 
 namespace WelvaBex.Managers.Res
@@ -211,11 +211,11 @@ namespace WelvaBex.Managers.Res
 
         public string m_mainResName;
 
-        public ObvoVelBundle m_obvoVel;
+        public LoadedAssetBundle m_loadedBundle;
 
         public AssetBundle Bundle
         {
-            get { return m_obvoVel.assetBundle; }
+            get { return m_loadedBundle.assetBundle; }
         }
 
         public bool canNotUnload;
@@ -237,9 +237,9 @@ namespace WelvaBex.Managers.Res
                 return this;
             }
 
-            m_obvoVel = ObvoVelManager.Instance.LoadAssetBundle(m_assetBundleName);
+            m_loadedBundle = AssetBundleManager.Instance.LoadAssetBundle(m_assetBundleName);
 
-            if (m_obvoVel == null)
+            if (m_loadedBundle == null)
             {
                 m_state = State.Error;
             }
@@ -259,10 +259,10 @@ namespace WelvaBex.Managers.Res
                 return;
             }
             m_state = State.Loading;
-            ObvoVelManager.Instance.LoadAssetBundleAsyn(m_assetBundleName, bundle =>
+            AssetBundleManager.Instance.LoadAssetBundleAsyn(m_assetBundleName, bundle =>
              {
-                 m_obvoVel = bundle;
-                 if (m_obvoVel == null)
+                 m_loadedBundle = bundle;
+                 if (m_loadedBundle == null)
                  {
                      m_state = State.Error;
                  }
@@ -276,19 +276,19 @@ namespace WelvaBex.Managers.Res
 
         public GameObject LoadPrefab()
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<GameObject>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<GameObject>(m_mainResName) : null;
         }
 
         public GameObject LoadPrefabAysn()
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<GameObject>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<GameObject>(m_mainResName) : null;
         }
 
         public void LoadPrefabAsyn(Action<GameObject> callBack)
         {
-            if (m_obvoVel != null)
+            if (m_loadedBundle != null)
             {
-                var request = m_obvoVel.assetBundle.LoadAssetAsync<GameObject>(m_mainResName);
+                var request = m_loadedBundle.assetBundle.LoadAssetAsync<GameObject>(m_mainResName);
                 request.completed += op => callBack(request.asset as GameObject);
             }
             else
@@ -299,32 +299,32 @@ namespace WelvaBex.Managers.Res
 
         public Sprite LoadSprite()
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<Sprite>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<Sprite>(m_mainResName) : null;
         }
 
         public RenderTexture LoadRenderTexture()
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<RenderTexture>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<RenderTexture>(m_mainResName) : null;
         }
 
         public AudioClip LoadAudio()
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<AudioClip>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<AudioClip>(m_mainResName) : null;
         }
 
         public Texture2D LoadTexture2D()
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<Texture2D>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<Texture2D>(m_mainResName) : null;
         }
 
         public UnityEngine.Object LoadOther(Type type)
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset(m_mainResName, type) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset(m_mainResName, type) : null;
         }
 
         public T LoadAsset<T>() where T : UnityEngine.Object
         {
-            return m_obvoVel != null ? m_obvoVel.assetBundle.LoadAsset<T>(m_mainResName) : null;
+            return m_loadedBundle != null ? m_loadedBundle.assetBundle.LoadAsset<T>(m_mainResName) : null;
         }
 
         public GameObject Initialize()
@@ -366,9 +366,9 @@ namespace WelvaBex.Managers.Res
         }
         IEnumerator DoLoadPrefabAsyn(Action<GameObject> callBack)
         {
-            if (m_obvoVel != null)
+            if (m_loadedBundle != null)
             {
-                var request = m_obvoVel.assetBundle.LoadAssetAsync<GameObject>(m_mainResName);
+                var request = m_loadedBundle.assetBundle.LoadAssetAsync<GameObject>(m_mainResName);
                 yield return request;
                 GameObject go = UnityEngine.Object.Instantiate(request.asset) as GameObject;
                 Utility.BugFixedShaderLost(go);
@@ -384,7 +384,7 @@ namespace WelvaBex.Managers.Res
         {
             if (!canNotUnload)
             {
-                ObvoVelCache.UnloadAssetBundle(m_assetBundleName);
+                AssetBundleCache.UnloadAssetBundle(m_assetBundleName);
                 m_state = State.None;
             }
 
@@ -392,9 +392,9 @@ namespace WelvaBex.Managers.Res
 
         private void initMainResName()
         {
-            if (m_obvoVel != null)
+            if (m_loadedBundle != null)
             {
-                var names = m_obvoVel.assetBundle.GetAllAssetNames();
+                var names = m_loadedBundle.assetBundle.GetAllAssetNames();
                 if (names != null && names.Length > 0)
                 {
                     m_mainResName = names[0];
@@ -424,14 +424,14 @@ namespace WelvaBex.Managers.Res
             m_uiAsset = new Dictionary<string, UIResLoaderAdapter>();
             if (isUpdateLoading)
             {
-                ObvoVelManager.FolderPath = string.Format("{0}/{1}", Application.persistentDataPath, "AssetBundle");
+                AssetBundleManager.FolderPath = string.Format("{0}/{1}", Application.persistentDataPath, "AssetBundle");
             }
             else
             {
-                ObvoVelManager.FolderPath = string.Format("{0}/{1}", Utility.streamingAssetsPath, "AssetBundle");
+                AssetBundleManager.FolderPath = string.Format("{0}/{1}", Utility.streamingAssetsPath, "AssetBundle");
             }
-            ObvoVelManager.ManifestName = "AssetBundle";
-            ObvoVelManager.Instance.Init(this.gameObject);
+            AssetBundleManager.ManifestName = "AssetBundle";
+            AssetBundleManager.Instance.Init(this.gameObject);
 
             //提前缓存下公共资源
             var fontRes = fetchResloader("font.u");
@@ -445,7 +445,7 @@ namespace WelvaBex.Managers.Res
 
         public T LoadAsset<T>(ResId resId) where T : UnityEngine.Object
         {
-            var assetBundle = ObvoVelManager.Instance.LoadAssetBundle(resId.BundleName);
+            var assetBundle = AssetBundleManager.Instance.LoadAssetBundle(resId.BundleName);
          
             var tmpLoad = assetBundle.assetBundle.LoadAsset<T>(assetBundle.mainAssetName) as T;
             return tmpLoad;
@@ -522,9 +522,9 @@ namespace WelvaBex.Managers.Res
         IEnumerator doLoadAssetAsyn<T>(ResId resId, Action<T> callBack)
             where T : UnityEngine.Object
         {
-            ObvoVelBundle bundle = null;
+            LoadedAssetBundle bundle = null;
             bool isLoad = false;
-            bundle = ObvoVelManager.Instance.LoadAssetBundle(resId.BundleName);
+            bundle = AssetBundleManager.Instance.LoadAssetBundle(resId.BundleName);
             var request = bundle.assetBundle.LoadAssetAsync<T>(bundle.mainAssetName);
             yield return request;
             callBack(request.asset as T);
@@ -586,9 +586,9 @@ namespace WelvaBex.Managers.Res
         }
 
 
-        public ObvoVelBundle LoadConfig(string path)
+        public LoadedAssetBundle LoadConfig(string path)
         {
-            return ObvoVelManager.Instance.LoadAssetBundle(path);
+            return AssetBundleManager.Instance.LoadAssetBundle(path);
         }
 
 

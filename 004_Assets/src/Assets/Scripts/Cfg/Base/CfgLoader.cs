@@ -1,5 +1,5 @@
 using DorbeTor;
-using ObvoVelFrameWork;
+using AssetBundleFrameWork;
 using WelvaBex.Managers.Res;
 using GARROLIX.Utils;
 using System;
@@ -22,7 +22,7 @@ namespace WelvaBex.Cfg.Base
             string path = "cfg/" + cfgName + ".u";
             path = path.ToLower();
 
-            ObvoVelBundle bundle = ResManager.Current.LoadConfig(path);
+            LoadedAssetBundle bundle = ResManager.Current.LoadConfig(path);
 
             if (bundle == null)
             {

@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace ObvoVelFrameWork
+namespace AssetBundleFrameWork
 {
     /// <summary>
     /// 已加载的资源包, mainAssetName 为包内第一个资源
     /// </summary>
-    public class ObvoVelBundle
+    public class LoadedAssetBundle
     {
         public AssetBundle assetBundle;
         public string mainAssetName;
@@ -17,13 +17,13 @@ namespace ObvoVelFrameWork
     /// <summary>
     /// 已加载资源包缓存 (包名 -> 包)
     /// </summary>
-    public static class ObvoVelCache
+    public static class AssetBundleCache
     {
-        internal static readonly Dictionary<string, ObvoVelBundle> Bundles = new Dictionary<string, ObvoVelBundle>();
+        internal static readonly Dictionary<string, LoadedAssetBundle> Bundles = new Dictionary<string, LoadedAssetBundle>();
 
         public static void UnloadAssetBundle(string bundleName)
         {
-            ObvoVelBundle bundle;
+            LoadedAssetBundle bundle;
             if (Bundles.TryGetValue(bundleName, out bundle)) bundle.assetBundle.Unload(false);
             Bundles.Remove(bundleName);
         }
@@ -32,16 +32,16 @@ namespace ObvoVelFrameWork
     /// <summary>
     /// 资源包管理: 从 FolderPath 目录读包, ManifestName 为总清单包
     /// </summary>
-    public class ObvoVelManager
+    public class AssetBundleManager
     {
         public static string FolderPath;
         public static string ManifestName;
 
-        private static ObvoVelManager m_instance;
+        private static AssetBundleManager m_instance;
 
-        public static ObvoVelManager Instance
+        public static AssetBundleManager Instance
         {
-            get { return m_instance ?? (m_instance = new ObvoVelManager()); }
+            get { return m_instance ?? (m_instance = new AssetBundleManager()); }
         }
 
         private MonoBehaviour m_runner;
@@ -57,18 +57,18 @@ namespace ObvoVelFrameWork
         /// </summary>
         public void loadManifest()
         {
-            foreach (var cached in ObvoVelCache.Bundles.Values) cached.assetBundle.Unload(false);
-            ObvoVelCache.Bundles.Clear();
+            foreach (var cached in AssetBundleCache.Bundles.Values) cached.assetBundle.Unload(false);
+            AssetBundleCache.Bundles.Clear();
             if (ManifestName != null)
             {
                 LoadAssetBundle(ManifestName);
             }
         }
 
-        public ObvoVelBundle LoadAssetBundle(string bundleName)
+        public LoadedAssetBundle LoadAssetBundle(string bundleName)
         {
-            ObvoVelBundle bundle;
-            if (!ObvoVelCache.Bundles.TryGetValue(bundleName, out bundle))
+            LoadedAssetBundle bundle;
+            if (!AssetBundleCache.Bundles.TryGetValue(bundleName, out bundle))
             {
                 var assetBundle = AssetBundle.LoadFromFile(FolderPath + "/" + bundleName);
                 if (assetBundle == null)
@@ -76,18 +76,18 @@ namespace ObvoVelFrameWork
                     return null;
                 }
                 var names = assetBundle.GetAllAssetNames();
-                bundle = new ObvoVelBundle { assetBundle = assetBundle, mainAssetName = names.Length > 0 ? names[0] : string.Empty };
-                ObvoVelCache.Bundles.Add(bundleName, bundle);
+                bundle = new LoadedAssetBundle { assetBundle = assetBundle, mainAssetName = names.Length > 0 ? names[0] : string.Empty };
+                AssetBundleCache.Bundles.Add(bundleName, bundle);
             }
             return bundle;
         }
 
-        public void LoadAssetBundleAsyn(string bundleName, Action<ObvoVelBundle> callBack)
+        public void LoadAssetBundleAsyn(string bundleName, Action<LoadedAssetBundle> callBack)
         {
             m_runner.StartCoroutine(doLoadAssetBundleAsyn(bundleName, callBack));
         }
 
-        IEnumerator doLoadAssetBundleAsyn(string bundleName, Action<ObvoVelBundle> callBack)
+        IEnumerator doLoadAssetBundleAsyn(string bundleName, Action<LoadedAssetBundle> callBack)
         {
             yield return null;
             callBack(LoadAssetBundle(bundleName));
