@@ -61,7 +61,7 @@ namespace WelvaBex.Managers.UI
     /// </summary>
     public struct UIType
     {
-        public const int kUIWindow = 2;
+        public const int kUIWindow = ResId.WND;
         public const int kUIGroup = ResManager.UI_PACK_ID;
 
         uint m_id;
