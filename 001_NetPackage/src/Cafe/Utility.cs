@@ -67,13 +67,13 @@ namespace Cafe {
             Type t = typeof(T);
             if (t.IsPrimitive) {
                 if (string.IsNullOrEmpty(text)) {
-                    result[0] = (T)Convert.ChangeType((int)0, typeof(T));
+                    result[0] = (T)Convert.ChangeType(0, typeof(T));
                 } else {
                     result[0] = (T)Convert.ChangeType(text, typeof(T));
                 }
             } else if (t.IsEnum) {
                 if (string.IsNullOrEmpty(text)) {
-                    result[0] = (T)Convert.ChangeType((int)0, typeof(int));
+                    result[0] = (T)Convert.ChangeType(0, typeof(int));
                 } else {
                     result[0] = (T)Convert.ChangeType(text, typeof(int));
                 }

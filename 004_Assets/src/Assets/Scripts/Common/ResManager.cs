@@ -447,8 +447,7 @@ namespace WelvaBex.Managers.Res
         {
             var assetBundle = AssetBundleManager.Instance.LoadAssetBundle(resId.BundleName);
          
-            var tmpLoad = assetBundle.assetBundle.LoadAsset<T>(assetBundle.mainAssetName) as T;
-            return tmpLoad;
+            return assetBundle.assetBundle.LoadAsset<T>(assetBundle.mainAssetName);
         }
 
         public GameObject LoadPrefab(ResId resId)

@@ -162,7 +162,7 @@ public class Player : Character
             }
         }
         UInt32[] targetId = testSkill.SelectTarget();
-        SynchronizeSkill(testSkill.SkillId, (int) 0, targetId);
+        SynchronizeSkill(testSkill.SkillId, 0, targetId);
         UseKungFuSkill(testSkill, target);
     }
 
@@ -178,7 +178,7 @@ public class Player : Character
             }
         }
         UInt32[] targetId = testSkill.SelectTarget();
-        SynchronizeSkill(testSkill.SkillId, (int)0, targetId);
+        SynchronizeSkill(testSkill.SkillId, 0, targetId);
         UseKungFuSkill(testSkill, this);
 
     }
@@ -195,7 +195,7 @@ public class Player : Character
             }
         }
         UInt32[] targetId = testSkill.SelectTarget();
-        SynchronizeSkill(testSkill.SkillId, (int)0, targetId);
+        SynchronizeSkill(testSkill.SkillId, 0, targetId);
         UseKungFuSkill(testSkill, this);
     }
 
