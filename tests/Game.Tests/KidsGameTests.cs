@@ -114,6 +114,13 @@ namespace Game.Tests
                 Click("2_2_11/classPop/center/class2");
                 Assert.Equal(12, Online.At("2_2_3/c/ButtonList").transform.childCount);
                 Assert.Equal("2_2_4", Open(1, 1));
+                // the player's pause and play: the song goes on from where it stood
+                var audio = Online.At("2_2_4").GetComponent<AudioSource>();
+                Assert.True(Online.Until(() => audio.time > 1));
+                Click("2_2_4/l/ButtonList/s");
+                var paused = audio.time;
+                Click("2_2_4/l/ButtonList/p");
+                Assert.InRange(audio.time, paused, paused + 0.1f);
                 Assert.True(Online.Until(() => Online.At("2_2_4/16(Clone)/info") != null));
                 Assert.Equal(new[] { "小星星", "两只老虎" }, Online.At("2_2_4/r/l/Scroll View/Viewport/Content").transform.GetChildren().Select(t => t.Find("Name").GetComponent<Text>().text));
                 Host.Click(Online.At("2_2_4/l/ButtonList/r"));
