@@ -35,7 +35,7 @@ public class MailView : MonoBehaviour
         times.text = nowTime.ToString("yyyy/MM/dd");
 
 
-        if (mailinfo.courseName == string.Empty)
+        if (mailinfo.courseName != string.Empty)
         {
             State1();
         }
