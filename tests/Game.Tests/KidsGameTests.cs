@@ -82,6 +82,8 @@ namespace Game.Tests
                 Assert.NotNull(Online.At("2_2_16/list/19(Clone)"));
                 Click("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/close");
                 Assert.Equal("2018/12/31", Text("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/time"));
+                // the homework mail left shows its course and that the homework is not done
+                Assert.Equal(("第二课", "未完成"), (Text("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/state1/name"), Text("2_2_11/mail/Scroll View/Viewport/Content/10(Clone)/state1/result")));
                 Assert.Equal(1, Online.At("2_2_11/mail/Scroll View/Viewport/Content").transform.childCount);
                 Assert.Equal(new[] { "/mail/receiveReward  playerId=1001&token=t1001&mailId=3", "/mail/del  playerId=1001&token=t1001&mailId=3",
                     "/mail/homeworkReward  playerId=1001&token=t1001&mailId=1", "/mail/del  playerId=1001&token=t1001&mailId=1" },
