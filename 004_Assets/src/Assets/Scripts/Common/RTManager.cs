@@ -1,3 +1,4 @@
+using System.Linq;
 using WelvaBex.Common;
 using UnityEngine;
 using WelvaBex.Managers.Base;
@@ -62,8 +63,6 @@ namespace WelvaBex.Managers.RT
     /// </summary>
     public class RTManager : MgrBase<RTManager>
     {
-        private uint m_rtCnt = 0;
-
 
         /// <summary>
         /// 创建贴图对象
@@ -86,7 +85,6 @@ namespace WelvaBex.Managers.RT
             Vector3 originPos = rtGo.transform.localPosition;
             rtGo.transform.localPosition = new Vector3(1000 + 100 * slot, 1000f, originPos.z);
 
-            ++m_rtCnt;
             return rt;
         }
 
@@ -101,7 +99,6 @@ namespace WelvaBex.Managers.RT
                 return;
             }
 
-            --m_rtCnt;
             rt.ClearModel();
 
             GameObject.Destroy(rt.gameObject);
@@ -114,19 +111,9 @@ namespace WelvaBex.Managers.RT
         private uint FindFreeSlot()
         {
             uint slot = 0;
-            bool used = true;
-            while (used)
+            while (transform.Cast<Transform>().Any(child => Mathf.Approximately(child.localPosition.x, 1000 + 100 * slot)))
             {
-                used = false;
-                foreach (Transform child in transform)
-                {
-                    if (Mathf.Approximately(child.localPosition.x, 1000 + 100 * slot))
-                    {
-                        used = true;
-                        ++slot;
-                        break;
-                    }
-                }
+                ++slot;
             }
             return slot;
         }
