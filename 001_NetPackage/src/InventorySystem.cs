@@ -246,6 +246,12 @@ namespace Cafe
 			return _items.ContainsKey(id) ? _items[id] : null;
 		}
 
+		public static Item GetOtherItem(ItemID id)
+		{
+			var others = GameSystem.Singleton<InventorySystem>.Current._otherItems;
+			return others.ContainsKey(id) ? others[id] : null;
+		}
+
 		public static uint GetItemCount(int id)
 		{
 			if ( id < 1000)
@@ -695,8 +701,8 @@ namespace Cafe
 				{
 					if (info.equip_instance_id > 0 && info.equip_proto_id != 0)
 					{
-						var item = (GetItem((ItemID)info.equip_instance_id) ?? new Item((ItemID)info.equip_instance_id, (ItemPrototype.ID)info.equip_proto_id));
-						PatchItem(item);
+						var item = (GetOtherItem((ItemID)info.equip_instance_id) ?? new Item((ItemID)info.equip_instance_id, (ItemPrototype.ID)info.equip_proto_id));
+						_otherItems[item.Id] = item;
 						equips.PatchSlot(EquipSystem.ToSlot((EquipSlot.ID)info.part), (ItemID)info.equip_instance_id);
 
 						//set other part enhance level

@@ -84,6 +84,7 @@ namespace Game.Tests
                     Assert.Equal(new[] { "王", "雪" }, names);
                     var slot = EquipSystem.ToSlot(EquipSlot.ID.HeadSlot);
                     Assert.Equal((ItemPrototype.ID)1001, InventorySystem.GetOtherEquips().GetSlot(slot).ProtoId);
+                    Assert.Null(InventorySystem.GetItem((ItemID)9001)); // not among my own items
                     var equips = GameSystem.Singleton<EquipSystem>.Current;
                     Assert.Equal((4u, 2001u), (equips.GetSlotEnhanceLevelOther(EquipSlot.ID.HeadSlot), equips.GetSlotStoneIdsOther(EquipSlot.ID.HeadSlot)[0]));
                 }

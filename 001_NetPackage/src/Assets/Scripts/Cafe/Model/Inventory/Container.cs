@@ -42,7 +42,7 @@ namespace Cafe.Model.Inventory
             if (_items != null && ii >= 0 && ii < _items.Length)
             {
                 ItemID itemId = _items[ii];
-                return InventorySystem.GetItem(itemId);
+                return Id == ID.OtherEquip ? InventorySystem.GetOtherItem(itemId) : InventorySystem.GetItem(itemId);
             }
 
             return null;
