@@ -158,5 +158,27 @@ namespace Game.Tests
             using (var server = Online.Start(Online.LoginScript, launch: typeof(WelvaBex.DebugLaunch)))
                 Assert.True(Online.Until(() => UIManager.Current?.GetGameWindow<NewMainUIWindows>()?.IsShown == true));
         }
+
+        [Fact]
+        public void APageWidgetTurnsOnlyItsOwnScrollView()
+        {
+            Func<string, ScrollPageWidget> paged = name =>
+            {
+                var go = new GameObject(name);
+                go.SetActive(false);
+                var content = new GameObject("Content", typeof(RectTransform));
+                content.transform.SetParent(new GameObject("Viewport", typeof(RectTransform)).transform, false);
+                go.AddComponent<ScrollRect>().content = (RectTransform)content.transform;
+                var widget = go.AddComponent<ScrollPageWidget>();
+                widget.ScrollViewExtension = go.AddComponent<ScrollRectExtension>();
+                go.SetActive(true);
+                return widget;
+            };
+            ScrollPageWidget a = null, b = null;
+            Assert.Empty(Play.Run(2, () => { a = paged("A"); b = paged("B"); }));
+            a.MaxPage = b.MaxPage = 3;
+            a.OnClickNext();
+            Assert.Equal((2, 2, 1, 1), (a.Page, a.ScrollViewExtension.Page, b.Page, b.ScrollViewExtension.Page));
+        }
     }
 }

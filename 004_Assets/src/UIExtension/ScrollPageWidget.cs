@@ -76,8 +76,11 @@ public class ScrollPageWidget : MonoBehaviour
 	void Start()
 	{
 		Draw();
-		ScrollRectExtension.PageChangedEvent += OnPageChangedEvent;
-		ScrollRectExtension.MaxPageChangedEvent += OnMaxPageChangedEvent;
+		if(ScrollViewExtension != null)
+		{
+			ScrollViewExtension.PageChangedEvent += OnPageChangedEvent;
+			ScrollViewExtension.MaxPageChangedEvent += OnMaxPageChangedEvent;
+		}
 		if(PrevButton != null)
 		{
 			PrevButton.onClick.AddListener(OnClickPrevious);
@@ -90,8 +93,11 @@ public class ScrollPageWidget : MonoBehaviour
 	
 	void OnDestroy()
 	{
-		ScrollRectExtension.PageChangedEvent -= OnPageChangedEvent;
-		ScrollRectExtension.MaxPageChangedEvent -= OnMaxPageChangedEvent;
+		if(ScrollViewExtension != null)
+		{
+			ScrollViewExtension.PageChangedEvent -= OnPageChangedEvent;
+			ScrollViewExtension.MaxPageChangedEvent -= OnMaxPageChangedEvent;
+		}
 	}
 	
 	void Update()

@@ -7,8 +7,8 @@ using Cafe;
 [RequireComponent(typeof(ScrollRect))]
 public class ScrollRectExtension : MonoBehaviour, IBeginDragHandler , IEndDragHandler
 {
-	public static event Action<int> PageChangedEvent;
-	public static event Action<int> MaxPageChangedEvent;
+	public event Action<int> PageChangedEvent;
+	public event Action<int> MaxPageChangedEvent;
 
 	private ScrollRect _target = null;
 	private Vector3 _endPoint;
