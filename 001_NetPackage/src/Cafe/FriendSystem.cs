@@ -140,8 +140,8 @@ namespace Cafe
                 if (_isLastFriendList)
                 {
                     _friends.Clear();
-                    _isLastFriendList = rsp.is_last > 0;
                 }
+                _isLastFriendList = rsp.is_last > 0;
                 foreach (S2C_FRIEND_LIST.Friend friend in rsp.friends)
                 {
                     _friends[(RoleID)(int)friend.role_id] = new Friend
