@@ -1,6 +1,7 @@
 using Cafe;
 using Cafe.GameCfgDefine;
 using Cafe.Unity;
+using WelvaBex.Managers.Audio;
 using WelvaBex.Managers.Res;
 using WelvaBex.Managers.UI;
 using UnityEngine;
@@ -47,8 +48,8 @@ public class BattlePauseLayer : UIBaseWindow
     protected override void onOpen()
     {
         base.onOpen();
-        SwitchSoundOnClick(false);
-        SwitchMusicOnClick(true);
+        SwitchSoundOnClick(AudioMgr.Current.OtherMusicOn);
+        SwitchMusicOnClick(AudioMgr.Current.BgMusicOn);
         Time.timeScale = 0;
 
     }
@@ -67,7 +68,7 @@ public class BattlePauseLayer : UIBaseWindow
             MusicBg.sprite = GetSp(7, 17, (int)SubNode.BG_33);
             Music.transform.Find("on").gameObject.SetActive(true);
             Music.transform.Find("off").gameObject.SetActive(false);
-            AudioListener.enabled = true;
+            AudioMgr.Current.BgMusicOn = true;
         }
         else
         {
@@ -75,7 +76,7 @@ public class BattlePauseLayer : UIBaseWindow
             MusicBg.sprite = GetSp(7, 17, (int)SubNode.BG_34);
             Music.transform.Find("on").gameObject.SetActive(false);
             Music.transform.Find("off").gameObject.SetActive(true);
-            AudioListener.enabled = false;
+            AudioMgr.Current.BgMusicOn = false;
         }
     }
 
@@ -95,6 +96,7 @@ public class BattlePauseLayer : UIBaseWindow
     private void SwitchSoundOnClick(bool arg0)
     {
         GameObject switchKey = Sound.transform.Find("key").gameObject;
+        AudioMgr.Current.OtherMusicOn = arg0;
         if (arg0)
         {
             switchKey.transform.localPosition = new Vector3(42, 0, 0);
