@@ -474,12 +474,6 @@ namespace Cafe.Model
         protected override void OnPropertyChanged(Cafe.Core.Property prop, Cafe.Core.Property expired)
         {
             base.OnPropertyChanged(prop, expired);
-            AttrID aid = Cafe.Model.Attr.GetId(prop.GetName());
-            if (aid != 0)
-            {
-                this.OnAttrChanged(aid);
-                this.OnAttrChanged(GetAttribute(aid), new Attr(expired));
-            }
         }
 
         protected override void OnPropertyRemoved(string name)
