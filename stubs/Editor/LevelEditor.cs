@@ -45,7 +45,7 @@ namespace Editor
                 Debug.Log("trigger " + t.Id + ": space " + t.SpaceId + " at " + t.Pos);
 
             var npc = Point<NpcPointCom>(1, 3f, 4f);
-            npc.Units = new[] { new SpawnTool.UnitInfo { Id = 400003 } };
+            npc.Units = new[] { new SpawnTool.UnitInfo { Id = 400003 }, new SpawnTool.UnitInfo() };
             var tele = Point<TelePointCom>(3, 7f, 8f);
             tele.Tele = new TeleInfo { LevelId = 802, X = 1f, Y = 2f };
             var points = new SpawnToolData

@@ -39,6 +39,8 @@ namespace Game.Tests
 
             T Loaded<T>(string name) where T : MapPointCom { return GameObject.Find("Loaded/" + name).GetComponent<T>(); }
             Assert.Equal((3f, 4f, 400003u), (Loaded<NpcPointCom>("Npc1").X, Loaded<NpcPointCom>("Npc1").Y, Loaded<NpcPointCom>("Npc1").Units[0].Id));
+            // the unit entry left at id 0 comes back empty, and the point saves again as it was
+            Assert.Equal(new[] { "Id:400003;", null }, ((NpcPointData)Loaded<NpcPointCom>("Npc1").ToData()).Units);
             Assert.Equal((2f, 3f), (Loaded<EntryPointCom>("Entry4").X, Loaded<EntryPointCom>("Entry4").Y));
             Assert.Equal((5f, 6f), (Loaded<RevivePointCom>("Revive2").X, Loaded<RevivePointCom>("Revive2").Y));
             var tele = Loaded<TelePointCom>("Tele3");

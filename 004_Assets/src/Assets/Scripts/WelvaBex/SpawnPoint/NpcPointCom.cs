@@ -102,6 +102,7 @@ namespace SpawnTool
             this.Units = new UnitInfo[Data.Units.Length];
             for (int i = 0; i < Units.Length; ++i)
             {
+                Units[i] = new UnitInfo();
                 int attrCount = Data.Units[i] != null ? Data.GetUnitAttrCount(i) : 0;
                 if (attrCount > 0)
                 {

@@ -135,6 +135,7 @@ namespace SpawnTool
 			Units = new UnitInfo[Data.Units.Length];
 			for (int i = 0; i < Units.Length; i++)
 			{
+				Units[i] = new UnitInfo();
 				int count = Data.Units[i] != null ? Data.GetUnitAttrCount(i) : 0;
 				if (count > 0)
 				{
