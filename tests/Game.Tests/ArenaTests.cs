@@ -50,6 +50,10 @@ namespace Game.Tests
                 Assert.Equal(("Bob", 4, 0), arena.GetCurStreakRankList().Select(r => (r.RoleName, r.WinStreak, r.WinCount)).Single());
                 Assert.NotNull(server.Push("arena_last_list_fet_rsp", Wire.Pad(530, (byte)1, (byte)1, Ranked(2, 7, "Cid")), EventID.ArenaLastRankListFetched));
                 Assert.Equal(("Cid", 2), arena.GetLastRankList().Select(r => (r.RoleName, r.WinCountRank)).Single());
+                // a list in two pages keeps both
+                server.Send("arena_last_list_fet_rsp", Wire.Pad(530, (byte)1, (byte)0, Ranked(1, 9, "Ann")));
+                Assert.NotNull(server.Push("arena_last_list_fet_rsp", Wire.Pad(530, (byte)1, (byte)1, Ranked(9, 2, "Eve")), EventID.ArenaLastRankListFetched));
+                Assert.Equal(new[] { "Ann", "Eve" }, arena.GetLastRankList().Select(r => r.RoleName));
 
                 Assert.NotNull(server.Push("arena_host_info_fet_rsp", Online.Body((byte)9, (byte)4, ("Ann", 32), ("Lions", 32)), EventID.ArenaCurChampion));
                 Assert.Equal(("Ann", "Lions", 9, 4), (arena.CurChampion.RoleName, arena.CurChampion.GuildName, arena.CurChampion.WinCount, arena.CurChampion.WinStreak));

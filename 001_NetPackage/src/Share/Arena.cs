@@ -262,7 +262,7 @@ namespace Cafe
                 {
                     if (!string.IsNullOrEmpty(msg.single_win_list_info[i].role_name))
                     {
-                        list[i] = new Model.ArenaRankData()
+                        list[list.Count] = new Model.ArenaRankData()
                         {
                             RoleName = msg.single_win_list_info[i].role_name,
                             GuildName = msg.single_win_list_info[i].guild_name,
@@ -295,7 +295,7 @@ namespace Cafe
                 {
                     if (!string.IsNullOrEmpty(msg.single_win_list_info[i].role_name))
                     {
-                        list[i] = new Model.ArenaRankData()
+                        list[list.Count] = new Model.ArenaRankData()
                         {
                             RoleName = msg.single_win_list_info[i].role_name,
                             GuildName = msg.single_win_list_info[i].guild_name,
