@@ -696,6 +696,7 @@ namespace Cafe
 			if ( msg != null)
 			{
 				var equips = GetOtherEquips();
+				equips.RemoveAll();
 
 				foreach(var info in msg.equip_info_arr)
 				{

@@ -87,6 +87,11 @@ namespace Game.Tests
                     Assert.Null(InventorySystem.GetItem((ItemID)9001)); // not among my own items
                     var equips = GameSystem.Singleton<EquipSystem>.Current;
                     Assert.Equal((4u, 2001u), (equips.GetSlotEnhanceLevelOther(EquipSlot.ID.HeadSlot), equips.GetSlotStoneIdsOther(EquipSlot.ID.HeadSlot)[0]));
+                    // the next role viewed wears nothing: none of the last one's equipment is left
+                    other = false;
+                    server.Send("S2C_OTHER_ROLE_INFO", Wire.Pad(204));
+                    Assert.True(Online.Until(() => other, 5));
+                    Assert.Null(InventorySystem.GetOtherEquips().GetSlot(slot));
                 }
             }
             finally { GameEvent.Unlisten(this); }
